@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class GatyaBoardMaker : MonoBehaviour {
+  /// <summary>
+  /// Creates the board under this object's transform.
+  /// </summary>
+  public GameObject CreateBoard(GameObject obj) {
+    GameObject g = CreateObject.CreateGameObject(obj, transform);
+    return g;
+  }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class VestScoreAnim : MonoBehaviour
+{
+    public void EndAnim()
+    {
+        FindObjectOfType<VestScoreBoard>().OnButton();
+    }
+}
