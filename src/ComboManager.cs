@@ -93,22 +93,22 @@ public class ComboManager : MonoBehaviour {
 
         for (int i = 0; i < comboNumber.Length; i++)
         {
-            comboNumber[i].GetComponent<NumberImage>().NumberImageUpdate((long)comboCount, num, comboNumber[i]);
+            comboNumber[i].GetComponent<NumberImage>().NumberImageUpdate((long)comboCount, num, comboNumber[i], false);
 
             // Each image shows one digit: 1s, 10s, 100s and so on, in array order.
             num *= 10;
 
             if (time < 0.3f)
             {
-                imageManager.ChangeAlpha(comboNumber[i], alpha);
+                imageManager.ChangeAlpha(comboNumber[i], alpha, false);
             }
             else
             {
-                imageManager.ChangeAlpha(comboNumber[i], alpha);
+                imageManager.ChangeAlpha(comboNumber[i], alpha, false);
             }
         }
 
-        imageManager.ChangeAlpha(comboImage, alpha);
+        imageManager.ChangeAlpha(comboImage, alpha, false);
 
     }
 

@@ -255,6 +255,7 @@ public class PuzzleManager : MonoBehaviour
     {
         LOAD,
         READY,
+        TRADETIMING,    // bumb uses after this (from PLAY on) count; the READY drop does not
         PLAY,
         STOP,
         FINISH,

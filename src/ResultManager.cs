@@ -189,7 +189,7 @@ public class ResultManager : MonoBehaviour
 
 		for(int i = 0; i < resultScoreNumber.Length; i++)
 		{
-			resultScoreNumber[i].GetComponent<NumberImage>().NumberImageUpdate(currentResultScore, keta, resultScoreNumber[i]);
+			resultScoreNumber[i].GetComponent<NumberImage>().NumberImageUpdate(currentResultScore, keta, resultScoreNumber[i], true);
 			keta *= 10;
 		}	
 
@@ -199,7 +199,7 @@ public class ResultManager : MonoBehaviour
 			keta = 1;
 			for(int i = 0; i < resultScoreNumber.Length; i++)
 			{
-				resultScoreNumber[i].GetComponent<NumberImage>().NumberImageUpdate(currentResultScore, keta, resultScoreNumber[i]);
+				resultScoreNumber[i].GetComponent<NumberImage>().NumberImageUpdate(currentResultScore, keta, resultScoreNumber[i], true);
 				keta *= 10;
 			}	
 			NextStep();
@@ -248,7 +248,7 @@ public class ResultManager : MonoBehaviour
 		int keta = 1;
 		for(int i = 0; i < fish.Length; i++)
 		{
-			resultScoreNumber[i].GetComponent<NumberImage>().NumberImageUpdate(currentFishNum, keta, fish[i]);
+			resultScoreNumber[i].GetComponent<NumberImage>().NumberImageUpdate(currentFishNum, keta, fish[i], true);
 			keta *= 10;
 		}	
 
@@ -259,7 +259,7 @@ public class ResultManager : MonoBehaviour
 			keta = 1;
 			for(int i = 0; i < fish.Length; i++)
 			{
-				resultScoreNumber[i].GetComponent<NumberImage>().NumberImageUpdate(currentFishNum, keta, fish[i]);
+				resultScoreNumber[i].GetComponent<NumberImage>().NumberImageUpdate(currentFishNum, keta, fish[i], true);
 				keta *= 10;
 			}	
 
@@ -481,7 +481,7 @@ public class ResultManager : MonoBehaviour
 		int keta = 1;
 		for(int i = 0; i < highScoreNumber.Length; i++)
 		{
-			highScoreNumber[i].GetComponent<NumberImage>().NumberImageUpdate((long)resultScore, keta, highScoreNumber[i]);
+			highScoreNumber[i].GetComponent<NumberImage>().NumberImageUpdate((long)resultScore, keta, highScoreNumber[i], true);
 			keta *= 10;
 		}	
         AudioManager.instance.PlaySE("23_ハイスコアジングル");

@@ -1,0 +1,13 @@
+using UnityEngine;
+
+/// <summary>
+/// Base of the button makers: creates one button from a template, spaced betweenX apart.
+/// </summary>
+public class ButtonMaker : MonoBehaviour {
+  [SerializeField]
+  protected float betweenX;
+
+  protected UnityEngine.Object ButtonMake(GameObject baseObj, Vector3 position) {
+    throw new System.NotImplementedException();
+  }
+}

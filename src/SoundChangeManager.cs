@@ -1,0 +1,20 @@
+using UnityEngine;
+
+/// <summary>
+/// Background music.
+/// </summary>
+public class SoundChangeManager : MonoBehaviour
+{
+    private static SoundChangeManager _instance;
+    public static SoundChangeManager instance { get { return _instance; } }
+
+    private void Awake()
+    {
+        _instance = this;
+    }
+
+    public void StopBGM()
+    {
+        throw new System.NotImplementedException();
+    }
+}
