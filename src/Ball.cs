@@ -15,6 +15,7 @@ public class Ball : MonoBehaviour
     private bool _actFlag;
     public bool actFlag { get { return _actFlag; } }
 
+    // 猫ならDropBallManagerの番号、バンブならBumb.Kind
     [SerializeField]
     private int _ballID;
     public int ballID { get { return _ballID; } }
@@ -26,23 +27,37 @@ public class Ball : MonoBehaviour
     //消える予定のぴーすか
     public bool removableFlag;
 
+    private int flashCount;
+
     public void SetActFlag(bool flag)
     {
         _actFlag = flag;
     }
 
-    public void SetRemovable()
+    /// <summary>
+    /// Makes the piece the given cat; the name is the cat's ID, which a RAINBOW bumb matches.
+    /// </summary>
+    public void SetUp(int id, NekoData neko)
     {
-        throw new System.NotImplementedException();
+        _ballID = id;
+        name = neko.id.ToString();
+        GetComponent<SpriteRenderer>().sprite = neko.GetNekoImage();
     }
 
+    public void SetRemovable()
+    {
+        removableFlag = true;
+    }
+
+    //点滅 (5フレームごとに消えたり出たり)
     public void Frashing()
     {
-        throw new System.NotImplementedException();
+        flashCount++;
+        GetComponent<SpriteRenderer>().enabled = flashCount / 5 % 2 == 0;
     }
 
     public bool CheckDistance(GameObject other, float maxDistance)
     {
-        throw new System.NotImplementedException();
+        return Vector2.Distance(transform.position, other.transform.position) <= maxDistance;
     }
 }
