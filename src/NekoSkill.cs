@@ -1,9 +1,10 @@
 using UnityEngine;
 
 /// <summary>
-/// A cat's leader skill: its level, its level cap, the gauge it needs and the effect itself.
+/// A cat's leader skill: its level, its level cap, the gauge it needs and the effect itself. Each
+/// kind of skill is a subclass on the cat's object, the one its skill category names.
 /// </summary>
-public class NekoSkill : MonoBehaviour
+public abstract class NekoSkill : MonoBehaviour
 {
     public int level;
 
@@ -11,18 +12,24 @@ public class NekoSkill : MonoBehaviour
     private int _limitLevel;
     public int limitLevel { get { return _limitLevel; } }
 
+    //ゲージが満タンになるまでに消す数
+    [SerializeField]
+    private int eraseNum = 30;
+
     public int GetEraseNum()
     {
-        throw new System.NotImplementedException();
+        return eraseNum;
     }
 
-    public void Use()
-    {
-        throw new System.NotImplementedException();
-    }
+    public abstract void Use();
 
+    /// <summary>
+    /// Raises the level by num up to limitLevel; true when it changed.
+    /// </summary>
     public bool SkillLvUp(int num)
     {
-        throw new System.NotImplementedException();
+        int before = level;
+        level = Mathf.Min(level + num, _limitLevel);
+        return level != before;
     }
 }
