@@ -7,21 +7,25 @@ public class EffectMaker : MonoBehaviour
 {
     public void AddEffect(EffectManager.EffectID id, Vector3 position)
     {
-        throw new System.NotImplementedException();
+        GameObject obj = Instantiate(EffectManager.instance.GetEffect(id), position, Quaternion.identity);
+        obj.transform.SetParent(transform);
     }
 
     public void AddEffect(EffectManager.EffectID id)
     {
-        throw new System.NotImplementedException();
+        AddEffect(id, transform);
     }
 
     public void AddEffect(EffectManager.EffectID id, Transform parent)
     {
-        throw new System.NotImplementedException();
+        Instantiate(EffectManager.instance.GetEffect(id), parent);
     }
 
+    /// <summary>
+    /// The cut-in ends with its animation event, LeaderSkillEnd.EndSkill, which applies the skill.
+    /// </summary>
     public void AddSkillEffect(EffectManager.EffectID id)
     {
-        throw new System.NotImplementedException();
+        AddEffect(id);
     }
 }

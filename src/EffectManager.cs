@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Holds one effect template per EffectID.
+/// Holds one effect template per EffectID: the leader skill effects from the downloaded skill
+/// effect bundle, the others from its own list (matched by name).
 /// </summary>
 public class EffectManager : MonoBehaviour
 {
@@ -42,13 +43,36 @@ public class EffectManager : MonoBehaviour
         LVUPKIRAKIRA,
     }
 
+    [SerializeField]
+    private GameObject[] effect;
+
+    // AssetBundleDownloaderSkillEffectが読み込んだリーダースキルのエフェクト
+    private AssetBundle skillEffect;
+    public bool isSkillEffectLoaded { get { return skillEffect != null; } }
+
     private void Awake()
     {
         _instance = this;
     }
 
+    public void SetSkillEffect(AssetBundle bundle)
+    {
+        skillEffect = bundle;
+    }
+
     public GameObject GetEffect(EffectID id)
     {
-        throw new System.NotImplementedException();
+        if (id >= EffectID.LEADERSKILL1 && id <= EffectID.LEADERSKILL23)
+        {
+            return skillEffect.LoadAsset<GameObject>(id.ToString());
+        }
+        for (int i = 0; i < effect.Length; i++)
+        {
+            if (effect[i].name == id.ToString())
+            {
+                return effect[i];
+            }
+        }
+        return null;
     }
 }
