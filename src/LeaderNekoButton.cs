@@ -46,6 +46,7 @@ public class LeaderNekoButton : MonoBehaviour
                 gameObject.GetComponent<Button>().interactable = false;
                 // The gauge empties at use; SetBarLength below then redraws it as empty.
                 TutorialBallManager.instance.skill = 0;
+                LeaderSkillManager.instance.SetUp(neko);
                 instance.ChangeStateStop();
                 instance.EnableCurtain();
                 FindObjectOfType<EffectMaker>().AddEffect(EffectManager.EffectID.LEADEREFFECT, new Vector2(0, 0));
@@ -70,6 +71,7 @@ public class LeaderNekoButton : MonoBehaviour
                 skillOn = false;
                 gameObject.GetComponent<Button>().interactable = false;
                 BallManager.instance.skill = 0;
+                LeaderSkillManager.instance.SetUp(neko);
                 PuzzleManager.instance.ChangeStateStop();
                 PuzzleManager.instance.EnableCurtain();
                 FindObjectOfType<EffectMaker>().AddEffect(EffectManager.EffectID.LEADEREFFECT, new Vector2(0, 0));
@@ -98,6 +100,7 @@ public class LeaderNekoButton : MonoBehaviour
         gameObject.GetComponent<Button>().interactable = false;
         skillOn = false;
         BallManager.instance.skill = 0;
+        LeaderSkillManager.instance.SetUp(neko);
         PuzzleManager.instance.ChangeStateStop();
         PuzzleManager.instance.EnableCurtain();
         FindObjectOfType<EffectMaker>().AddEffect(EffectManager.EffectID.LEADEREFFECT, new Vector2(0, 0));
