@@ -85,11 +85,11 @@ public class Bumb : MonoBehaviour {
         // During the tutorial every use is counted; otherwise only uses after the TRADETIMING
         // state are counted.
         if ( GameManager.instance.tutorialState != GameManager.TUTORIAL_STATE.TUTORIAL_END ) {
-            PuzzleDataManager.instance.AddUseBumbNum( ( Bumb.Kind )ball.ballKind );
+            PuzzleDataManager.instance.AddUseBumbNum( ( Bumb.Kind )ball.ballID );
         }
         else {
             if ( PuzzleManager.instance.state > PuzzleManager.STATE.TRADETIMING ) {
-                PuzzleDataManager.instance.AddUseBumbNum( ( Bumb.Kind )ball.ballKind );
+                PuzzleDataManager.instance.AddUseBumbNum( ( Bumb.Kind )ball.ballID );
             }
         }
     }
