@@ -2,78 +2,66 @@ using UnityEngine;
 using System.Collections.Generic;
 
 /// <summary>
-/// Board of the tutorial puzzle, the counterpart of BallManager. TutorialPuzzleManager ticks it by
-/// state.
+/// Board of the tutorial puzzle: the puzzle's board and rules, with the tutorial's cats and leader,
+/// no score, combo or fish, and the tutorial's end once the leader skill has been used.
+/// TutorialPuzzleManager ticks it by state. It also sets BallManager.instance, so the skills and
+/// the parts that read BallManager find this board.
 /// </summary>
-public class TutorialBallManager : MonoBehaviour
+public class TutorialBallManager : BallManager
 {
     private static TutorialBallManager _instance;
-    public static TutorialBallManager instance { get { return _instance; } }
+    public static new TutorialBallManager instance { get { return _instance; } }
 
-    public enum SkillState
+    //リーダースキルを使ったか
+    private bool skillUsed;
+
+    protected override void Awake()
     {
-        SKILLNONE,
-    }
-
-    private List<GameObject> _ballManagerList;
-    public List<GameObject> ballManagerList { get { return _ballManagerList; } }
-
-    private List<RemovableBall> _removableBallList;
-    public List<RemovableBall> removableBallList { get { return _removableBallList; } }
-
-    //スキルゲージ
-    public int skill;
-    public SkillState skillState;
-
-    [SerializeField]
-    private float _maxDistance;
-    public float maxDistance { get { return _maxDistance; } }
-
-    private NekoData _leader;
-    public NekoData leader { get { return _leader; } }
-
-    private void Awake()
-    {
+        base.Awake();
         _instance = this;
     }
 
     public void ChangeColorAlpha(GameObject ball, float alpha)
     {
-        throw new System.NotImplementedException();
+        GetComponent<ImageManager>().ChangeAlpha(ball, alpha, false);
     }
 
-    public void Init()
+    //猫1をリセットしてリーダーにし、猫0から5を落として並べる
+    public override void Init()
     {
-        throw new System.NotImplementedException();
+        NekoDataManager.instance.TutorialInit();
+        _leader = NekoDataManager.instance.GetNekoData(PlayerDataManager.instance.leader);
+        dropBallManager.TutorialInit();
+        Ready();
     }
 
-    public void PlayUpdate()
+    /// <summary>
+    /// Once the leader skill has been used and its balls are gone, the tutorial finishes.
+    /// </summary>
+    public override void PlayUpdate()
     {
-        throw new System.NotImplementedException();
+        base.PlayUpdate();
+        if (skillUsed && removableBallList.Count == 0)
+        {
+            TutorialPuzzleManager.instance.ChangeStateFinish();
+        }
     }
 
-    public void LastSkillUpdate()
+    // スキルの演出が終わると呼ばれる
+    public override void ReleasePause()
     {
-        throw new System.NotImplementedException();
+        skillUsed = true;
     }
 
-    public void LastUpdate()
+    //チュートリアル終了 (保存はGameManagerがする)
+    public override void Finish()
     {
-        throw new System.NotImplementedException();
+        base.Finish();
+        GameManager.instance.SetTutorialState(GameManager.TUTORIAL_STATE.TUTORIAL_END);
+        GameManager.instance.LoadScene("Main", 0.3f);
     }
 
-    public void OnPause()
+    protected override void AddResult(RemovableBall list, List<NekoData> erase, Vector3 pos)
     {
-        throw new System.NotImplementedException();
-    }
-
-    public void ReleasePause()
-    {
-        throw new System.NotImplementedException();
-    }
-
-    public void Finish()
-    {
-        throw new System.NotImplementedException();
     }
 }
