@@ -2,7 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// Persistent key/int store. Set stages a value and Save() commits the staged values; Save(key,
-/// value) writes one key at once.
+/// value) writes one key at once. Values go through the Rijndael component on the same object, so
+/// PlayerPrefs keeps them only enciphered.
 /// </summary>
 public class SaveData : MonoBehaviour {
     private static SaveData _instance;
@@ -12,35 +13,47 @@ public class SaveData : MonoBehaviour {
         }
     }
 
+    private Rijndael rijndael;
+
     void Awake() {
         _instance = this;
+        DontDestroyOnLoad(gameObject);
+        rijndael = GetComponent<Rijndael>();
     }
 
+    // The flag of the three-argument forms changes nothing (every caller passes false), so a key
+    // written by one form reads back by the other.
+
     public int LoadInt(string key, int defaultValue) {
-        throw new System.NotImplementedException();
+        if (!PlayerPrefs.HasKey(key)) {
+            return defaultValue;
+        }
+        return int.Parse(rijndael.Decrypt(PlayerPrefs.GetString(key)));
     }
 
     public int LoadInt(string key, int defaultValue, bool flag) {
-        throw new System.NotImplementedException();
+        return LoadInt(key, defaultValue);
     }
 
+    // PlayerPrefs holds it in memory until the next PlayerPrefs.Save, whoever calls it.
     public void Set(string key, int value) {
-        throw new System.NotImplementedException();
+        PlayerPrefs.SetString(key, rijndael.Encrypt(value.ToString()));
     }
 
     public void Set(string key, int value, bool flag) {
-        throw new System.NotImplementedException();
+        Set(key, value);
     }
 
     public void Save() {
-        throw new System.NotImplementedException();
+        PlayerPrefs.Save();
     }
 
     public void Save(string key, int value) {
-        throw new System.NotImplementedException();
+        Set(key, value);
+        Save();
     }
 
     public void Save(string key, int value, bool flag) {
-        throw new System.NotImplementedException();
+        Save(key, value);
     }
 }

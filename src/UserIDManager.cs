@@ -1,5 +1,6 @@
 /// <summary>
-/// ユーザー固有のID管理: the user's own ID, sent with the ranking score.
+/// ユーザー固有のID管理: the user's own ID, sent with the ranking score. One ID is held at a time;
+/// 0 means none.
 /// </summary>
 public class UserIDManager {
     public enum IDNumber {
@@ -7,7 +8,10 @@ public class UserIDManager {
         SECOND,
     }
 
+    private const string USER_ID_KEY = "UserIDKey";
+
     public UserIDManager() {
+        _userID = (uint)SaveData.instance.LoadInt(USER_ID_KEY, 0);
     }
 
     private uint _userID;
@@ -15,19 +19,30 @@ public class UserIDManager {
         get { return _userID; }
     }
 
+    /// <summary>
+    /// Makes and saves a new ID only while none is held; num does not change how.
+    /// </summary>
     public void CreateID(IDNumber num) {
-        throw new System.NotImplementedException();
+        if (_userID != 0) {
+            return;
+        }
+        _userID = new IDFactory().CreateID();
+        Save();
     }
 
     public void DestroyUserID() {
-        throw new System.NotImplementedException();
+        _userID = 0;
+        Save();
     }
 
+    // IDが無ければ作る
     public void CheckUserID() {
-        throw new System.NotImplementedException();
+        if (_userID == 0) {
+            CreateID(IDNumber.FIRST);
+        }
     }
 
     public void Save() {
-        throw new System.NotImplementedException();
+        SaveData.instance.Save(USER_ID_KEY, (int)_userID);
     }
 }

@@ -1,0 +1,122 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+// Boots GameManager with the managers these tests need, set as the inspector would (until the
+// start's boot lands); a restart keeps the data folder.
+static class SaveBoot
+{
+    public static void Start(bool restart = false)
+    {
+        if (restart) Host.Restart(); else Host.Reset();
+        Host.RegisterScene("Boot", () =>
+        {
+            new GameObject("GameManager", typeof(GameManager));
+            GameObject nekoManager = new GameObject("NekoDataManager");
+            nekoManager.SetActive(false);
+            Host.Set(nekoManager.AddComponent<NekoDataManager>(), "releaseNeko", new[] { NekoData.NekoID.ID_NEKO1 });
+            nekoManager.SetActive(true);
+            new GameObject("PlayerDataManager", typeof(PlayerDataManager));
+        });
+        SceneManager.LoadScene("Boot");
+        Host.Frame();
+        PlayerDataManager.instance.Init();
+    }
+}
+
+public class SaveTests
+{
+    static NekoData Cat()
+    {
+        GameObject cat = new GameObject("Neko1");
+        cat.SetActive(false);
+        NekoData neko = cat.AddComponent<NekoData>();
+        cat.AddComponent<NekoSkill>();
+        Host.Set(neko, "_saveKey", "Neko1");
+        Host.Set(neko, "_maxLv", 10);
+        cat.SetActive(true);
+        return neko;
+    }
+
+    static MissionData Mission()
+    {
+        MissionData mission = new GameObject("Mission").AddComponent<MissionData>();
+        mission.saveKey = "Mission1";
+        return mission;
+    }
+
+    // The PlayerPrefs file keeps the value under key as text that is not the number itself.
+    static void Enciphered(string key)
+    {
+        string text = PlayerPrefs.GetString(key, "");
+        Assert.NotEqual("", text);
+        Assert.False(int.TryParse(text, out _));
+    }
+
+    [Fact]
+    public void ProgressAndUserIDComeBackAfterRestart()
+    {
+        SaveBoot.Start();
+        PlayerDataManager.instance.UpdateHighScore(98765, NekoData.NekoID.ID_NEKO1);
+        Cat().AddExp(250);
+        MissionData mission = Mission();
+        mission.clearFlag = true;
+        mission.Save();
+        GameManager.instance.CheckUserID();
+        uint id = GameManager.instance.userID;
+        Assert.NotEqual(0u, id);
+
+        SaveBoot.Start(restart: true);
+        Assert.Equal(98765, PlayerDataManager.instance.highScore);
+        NekoData neko = Cat();
+        neko.LoadNekoData();
+        Assert.Equal(250, neko.exp);
+        Assert.Equal(2, neko.lv);
+        mission = Mission();
+        mission.LoadMissionDataForSave();
+        Assert.True(mission.clearFlag);
+        Enciphered("HighScoreKey");
+        Enciphered("Neko1Exp");
+        Enciphered("Mission1");
+
+        Assert.Equal(id, GameManager.instance.userID);
+        // One ID at a time: a new one only after the old one is destroyed.
+        GameManager.instance.CreateID(UserIDManager.IDNumber.FIRST);
+        Assert.Equal(id, GameManager.instance.userID);
+        GameManager.instance.DestroyUserID();
+        GameManager.instance.CreateID(UserIDManager.IDNumber.FIRST);
+        Assert.NotEqual(0u, GameManager.instance.userID);
+        Assert.NotEqual(id, GameManager.instance.userID);
+    }
+
+    [Fact]
+    public void AutoSaveRunsOnlyInMainAfterSixtySeconds()
+    {
+        SaveBoot.Start();
+        SceneManager.LoadScene("Title");
+        PlayerDataManager.instance.GetFish(5);
+        Host.Seconds(61);
+        SaveBoot.Start(restart: true);
+        Assert.Equal(0, PlayerDataManager.instance.fishNum);
+
+        PlayerDataManager.instance.GetFish(5);
+        SceneManager.LoadScene("Main");
+        Host.Seconds(61);
+        SaveBoot.Start(restart: true);
+        Assert.Equal(5, PlayerDataManager.instance.fishNum);
+    }
+
+    [Fact]
+    public void MissingKeyGivesDefaultAndFlagFormsShareKeys()
+    {
+        SaveBoot.Start();
+        Assert.Equal(1, SaveData.instance.LoadInt("NoSuchKey", 1));
+        Assert.Equal(1, SaveData.instance.LoadInt("NoSuchKey", 1, false));
+
+        // MainManager saves the leader with the flag; PlayerDataManager.Init reads it without.
+        SaveData.instance.Save("SelectLeaderNeko", 3, false);
+        Assert.Equal(3, SaveData.instance.LoadInt("SelectLeaderNeko", 0));
+        SaveData.instance.Set("Mission1", 1);
+        Assert.Equal(1, SaveData.instance.LoadInt("Mission1", 0, false));
+    }
+}
