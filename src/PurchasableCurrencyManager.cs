@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Balance and purchase of the paid currency (nekocan).
+/// Balance and purchase of the paid currency (nekocan). The count is saved through SaveData on
+/// every change.
 /// </summary>
 public class PurchasableCurrencyManager : MonoBehaviour {
     private static PurchasableCurrencyManager _instance;
@@ -11,6 +12,10 @@ public class PurchasableCurrencyManager : MonoBehaviour {
         }
     }
 
+    private const string NEKOCAN_NUM_KEY = "NekocanNumKey";
+
+    private IPurchasableCurrencyAssets currencyAssets;
+
     private int _currencyCount;
     public int currencyCount {
         get { return _currencyCount; }
@@ -18,17 +23,38 @@ public class PurchasableCurrencyManager : MonoBehaviour {
 
     void Awake() {
         _instance = this;
+        DontDestroyOnLoad(gameObject);
+        currencyAssets = new CurrencyAssets();
+        _currencyCount = SaveData.instance.LoadInt(NEKOCAN_NUM_KEY, 0);
     }
 
     public void Save() {
-        throw new System.NotImplementedException();
+        SaveData.instance.Save(NEKOCAN_NUM_KEY, _currencyCount);
     }
 
+    // 負の数で消費
     public void AddCurrency(int num) {
-        throw new System.NotImplementedException();
+        _currencyCount += num;
+        Save();
     }
 
     public bool IsNekocanEnough(int num) {
-        throw new System.NotImplementedException();
+        return _currencyCount >= num;
+    }
+
+    /// <summary>
+    /// Buys pack index of the pack table from the store; its cans are added only when paid.
+    /// </summary>
+    public bool Purchase(int index) {
+        PurchasableCurrencyPack pack = currencyAssets.purchasableCurrencyPack[index];
+        string productId = pack.productIdOnGooglePlay;
+#if UNITY_IOS
+        productId = pack.productIdOnAppleStore;
+#endif
+        if (!AppStore.Purchase(productId)) {
+            return false;
+        }
+        AddCurrency(pack.currencyCount);
+        return true;
     }
 }

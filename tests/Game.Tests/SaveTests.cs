@@ -102,6 +102,7 @@ public class SaveTests
         PlayerDataManager.instance.GetFish(5);
         SceneManager.LoadScene("Main");
         Host.Seconds(61);
+        Assert.Empty(Host.Exceptions);
         SaveBoot.Start(restart: true);
         Assert.Equal(5, PlayerDataManager.instance.fishNum);
     }
