@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -11,11 +12,20 @@ public class AssetBundleManager : MonoBehaviour {
         }
     }
 
+    // ダウンロード済みのアセットバンドル（バンドル名で引く）
+    private Dictionary<string, AssetBundle> assetBundle = new Dictionary<string, AssetBundle>();
+
     void Awake() {
         _instance = this;
+        // 読み込んだバンドルをシーンをまたいで持つ
+        DontDestroyOnLoad(gameObject);
+    }
+
+    public void SetAssetBundle(string bundleName, AssetBundle bundle) {
+        assetBundle[bundleName] = bundle;
     }
 
     public Object LoadAsset(string bundleName, string assetName) {
-        throw new System.NotImplementedException();
+        return assetBundle[bundleName].LoadAsset(assetName);
     }
 }

@@ -17,6 +17,14 @@ public class ItemDataManager : MonoBehaviour
         ITEMSKILLUP,
     }
 
+    private const string SAVE_KEY = "ItemUse";
+
+    // アイテムのデータ（KINDの順）
+    [SerializeField] private ItemData[] _itemData;
+    // 魚アップの倍率の幅
+    [SerializeField] private float fishUpMin;
+    [SerializeField] private float fishUpMax;
+
     //使用するアイテム
     private Dictionary<KIND, bool> _use;
     public Dictionary<KIND, bool> use { get { return _use; } }
@@ -24,20 +32,30 @@ public class ItemDataManager : MonoBehaviour
     private void Awake()
     {
         _instance = this;
+        _use = new Dictionary<KIND, bool>();
+        for (int i = 0; i < _itemData.Length; i++)
+        {
+            KIND kind = _itemData[i].kind;
+            _use.Add(kind, SaveData.instance.LoadInt(SAVE_KEY + kind, 0) == 1);
+        }
     }
 
     public void Save()
     {
-        throw new System.NotImplementedException();
+        foreach (KeyValuePair<KIND, bool> item in _use)
+        {
+            SaveData.instance.Set(SAVE_KEY + item.Key, item.Value ? 1 : 0);
+        }
+        SaveData.instance.Save();
     }
 
     public ItemData GetItemData(KIND kind)
     {
-        throw new System.NotImplementedException();
+        return _itemData[(int)kind];
     }
 
     public float FishUpRandom()
     {
-        throw new System.NotImplementedException();
+        return Random.Range(fishUpMin, fishUpMax);
     }
 }

@@ -13,8 +13,9 @@ public class SoundChangeManager : MonoBehaviour
         _instance = this;
     }
 
+    // BGMは同じオブジェクトのAudioSource（ループ）
     public void StopBGM()
     {
-        throw new System.NotImplementedException();
+        GetComponent<AudioSource>().Stop();
     }
 }
