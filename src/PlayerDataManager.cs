@@ -325,6 +325,8 @@ public class PlayerDataManager : MonoBehaviour
         // today is midnight, so a stored midnight yesterday gives 1.0 day and keeps the streak.
         // Two days earlier gives 2.0 and resets it.
         double 経過日数 = 経過時間.TotalDays;
+        //  今日をログイン日として残す（次の起動はこれと比べる）
+        PlayerPrefs.SetString("LOGINDAY", today.ToString());
 
         if (経過日数 <= 0 )
         {
