@@ -1,0 +1,10 @@
+using UnityEngine;
+
+// One line per scene builder; each job adds its scene's builder in a file of its own and its line here.
+public static class Scenes
+{
+    public static void Register()
+    {
+        Host.RegisterScene("Init", Boot.Scene);
+    }
+}
