@@ -4,7 +4,7 @@ using UnityEngine;
 /// A cat's leader skill: its level, its level cap, the gauge it needs and the effect itself. Each
 /// kind of skill is a subclass on the cat's object, the one its skill category names.
 /// </summary>
-public abstract class NekoSkill : MonoBehaviour
+public class NekoSkill : MonoBehaviour
 {
     public int level;
 
@@ -21,7 +21,10 @@ public abstract class NekoSkill : MonoBehaviour
         return eraseNum;
     }
 
-    public abstract void Use();
+    //スキルの効果 (種類ごとのサブクラスが書く)
+    public virtual void Use()
+    {
+    }
 
     /// <summary>
     /// Raises the level by num up to limitLevel; true when it changed.
