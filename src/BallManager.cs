@@ -318,7 +318,11 @@ public class BallManager : MonoBehaviour
         {
             return;
         }
-        skill += erase.Count;
+        // スキルで消した分はゲージにならない
+        if (list.listKind != RemovableBall.KIND.SKILL)
+        {
+            skill += erase.Count;
+        }
         AddResult(list, erase, pos);
 
         // 長くつないだら最後の玉がバンブになる (2つ長いごとに次の種類)
