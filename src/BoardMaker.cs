@@ -5,10 +5,15 @@ using UnityEngine;
 /// </summary>
 public class BoardMaker : MonoBehaviour {
   public GameObject CreateBoard(GameObject boardPrefab) {
-    throw new System.NotImplementedException();
+    return CreateObject.CreateGameObject(boardPrefab, transform);
   }
 
   public void DestroyAllBoard() {
-    throw new System.NotImplementedException();
+    for (int i = transform.childCount - 1; 0 <= i; i--) {
+      Transform child = transform.GetChild(i);
+      // Detached first, so childCount drops at once and the main balls move again this frame.
+      child.parent = null;
+      Destroy(child.gameObject);
+    }
   }
 }

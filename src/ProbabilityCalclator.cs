@@ -10,7 +10,7 @@ public static class ProbabilityCalclator
     /// </summary>
     public static bool DetectFromPercent(float percent)
     {
-        throw new System.NotImplementedException();
+        return UnityEngine.Random.Range(0f, 100f) < percent;
     }
 
     /// <summary>
@@ -18,6 +18,28 @@ public static class ProbabilityCalclator
     /// </summary>
     public static T DetermineFromDict<T>(Dictionary<T, float> weights)
     {
-        throw new System.NotImplementedException();
+        float total = 0;
+        foreach (float w in weights.Values)
+        {
+            total += w;
+        }
+
+        float r = UnityEngine.Random.Range(0f, total);
+        T picked = default(T);
+        foreach (var pair in weights)
+        {
+            // A weight of 0 is never picked; a draw of exactly the total goes to the last weighted key.
+            if (pair.Value <= 0)
+            {
+                continue;
+            }
+            picked = pair.Key;
+            if (r < pair.Value)
+            {
+                break;
+            }
+            r -= pair.Value;
+        }
+        return picked;
     }
 }
