@@ -1,5 +1,6 @@
-// Stand-in for the Adfurikun ad network SDK (banner and interstitial ads). It shows no ads; it only
-// declares what the game's scripts call.
+// Stand-in for the Adfurikun ad network SDK (banner and interstitial ads). It shows no ads; it records what was
+// asked (banner shown or hidden, interstitials opened) so a test can see it, and answers as the callers need.
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -17,6 +18,10 @@ public class AdfurikunManager : MonoBehaviour
     private float _durationCheckInters;
     public float durationCheckInters { get { return _durationCheckInters; } }
 
+    // What was asked, in order: "ShowBanner", "HideBanner", "Inters" (an interstitial opened).
+    public readonly List<string> asked = new List<string>();
+    private bool banner;
+
     private void Awake()
     {
         _instance = this;
@@ -24,21 +29,28 @@ public class AdfurikunManager : MonoBehaviour
 
     public void ShowBannerAd(int index)
     {
-        throw new System.NotImplementedException();
+        banner = true;
+        asked.Add("ShowBanner");
     }
 
     public void HideBannerAd(int index)
     {
-        throw new System.NotImplementedException();
+        banner = false;
+        asked.Add("HideBanner");
     }
 
+    // Opens the interstitial that canShowInters allowed, once.
     public void CheckOpenInters()
     {
-        throw new System.NotImplementedException();
+        if (canShowInters)
+        {
+            canShowInters = false;
+            asked.Add("Inters");
+        }
     }
 
     public bool IsBanner()
     {
-        throw new System.NotImplementedException();
+        return banner;
     }
 }

@@ -1,5 +1,5 @@
-// Stand-in for the Adfurikun movie-ad network SDK (rewarded video ads). It plays no movie; it only
-// declares what the game's scripts call.
+// Stand-in for the Adfurikun movie-ad network SDK (rewarded video ads). It plays no movie, and no movie can
+// play unless a test sets movieReady itself.
 using UnityEngine;
 
 /// <summary>
@@ -10,6 +10,8 @@ public class AdfurikunMovieManager : MonoBehaviour
     private static AdfurikunMovieManager _instance;
     public static AdfurikunMovieManager instance { get { return _instance; } }
 
+    private bool movieReady;
+
     private void Awake()
     {
         _instance = this;
@@ -17,6 +19,6 @@ public class AdfurikunMovieManager : MonoBehaviour
 
     public bool OKToPlayMovie()
     {
-        throw new System.NotImplementedException();
+        return movieReady;
     }
 }
