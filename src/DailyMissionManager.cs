@@ -9,33 +9,89 @@ public class DailyMissionManager : MonoBehaviour
     private static DailyMissionManager _instance;
     public static DailyMissionManager instance { get { return _instance; } }
 
+    // 今日のノルマ (the day's totals to reach)
+    [SerializeField]
+    private int normaScore;
+    [SerializeField]
+    private int normaFish;
+
+    private string day;
+    private int score;
+    private int fish;
+    // The last round's share, replaced by its item bonus at the result.
+    private int roundScore;
+    private int roundFish;
+    private bool clear;
+
     private void Awake()
     {
         _instance = this;
+        day = PlayerPrefs.GetString("DailyMissionDay", string.Empty);
+        score = PlayerPrefs.GetInt("DailyMissionScore", 0);
+        fish = PlayerPrefs.GetInt("DailyMissionFish", 0);
+        clear = PlayerPrefs.GetInt("DailyMissionClear", 0) == 1;
+        CheckDay();
+    }
+
+    /// <summary>
+    /// A new day starts the counts again.
+    /// </summary>
+    private void CheckDay()
+    {
+        string today = System.DateTime.Today.ToString("yyyyMMdd");
+        if (day != today)
+        {
+            day = today;
+            score = 0;
+            fish = 0;
+            clear = false;
+            SaveMission();
+        }
     }
 
     public void SaveMission()
     {
-        throw new System.NotImplementedException();
+        PlayerPrefs.SetString("DailyMissionDay", day);
+        PlayerPrefs.SetInt("DailyMissionScore", score);
+        PlayerPrefs.SetInt("DailyMissionFish", fish);
+        PlayerPrefs.SetInt("DailyMissionClear", clear ? 1 : 0);
     }
 
     public void CheckClear()
     {
-        throw new System.NotImplementedException();
+        CheckDay();
+        if (!clear && score >= normaScore && fish >= normaFish)
+        {
+            clear = true;
+            Debug.Log("デイリーミッション達成");
+            SaveMission();
+        }
     }
 
+    /// <summary>
+    /// Adds the round just played, from PuzzleDataManager.
+    /// </summary>
     public void SetDailyMissionScore()
     {
-        throw new System.NotImplementedException();
+        CheckDay();
+        roundScore = PuzzleDataManager.instance.GetScore();
+        roundFish = PuzzleDataManager.instance.GetFishNum();
+        score += roundScore;
+        fish += roundFish;
+        SaveMission();
     }
 
     public void SetDailyMissionScoreItemBonus(int score)
     {
-        throw new System.NotImplementedException();
+        this.score += score - roundScore;
+        roundScore = score;
+        SaveMission();
     }
 
     public void SetDailyMissionFishItemBonus(int fish)
     {
-        throw new System.NotImplementedException();
+        this.fish += fish - roundFish;
+        roundFish = fish;
+        SaveMission();
     }
 }
