@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections.Generic;
 
 /// <summary>
 /// Owner of the bouncing cat balls on the main menu: which ball is grabbed, the present table and
@@ -8,6 +9,10 @@ public class MainNekoBallManager : MonoBehaviour
 {
     //掴んでいるボール
     public MainNekoBall tapNekoBall;
+
+    // Index 0 is the leader, 4 the present ball, the others draw from the usable cats.
+    [SerializeField]
+    private MainNekoBall[] nekoBall;
 
     [SerializeField]
     private PresentData.Kind[] _presentKind;
@@ -25,8 +30,26 @@ public class MainNekoBallManager : MonoBehaviour
     private GameObject _nekoPresentBoard;
     public GameObject nekoPresentBoard { get { return _nekoPresentBoard; } }
 
+    // Start, so MainManager has reset its present flag in Awake first.
+    void Start()
+    {
+        List<NekoData.NekoID> useNeko = NekoDataManager.instance.GetCanUseNekoData();
+        // The leader has its own ball, so no other ball shows it again.
+        useNeko.Remove(PlayerDataManager.instance.leader);
+        for (int i = 0; i < nekoBall.Length; i++)
+        {
+            // A random ball with no cat left to draw stays hidden.
+            if (i != 0 && i != 4 && useNeko.Count == 0)
+            {
+                nekoBall[i].gameObject.SetActive(false);
+                continue;
+            }
+            nekoBall[i].SetUp(i, useNeko);
+        }
+    }
+
     public bool CheckPresentNekoFlag()
     {
-        throw new System.NotImplementedException();
+        return FindObjectOfType<MainButtonManager>().CheckPresentNekoFlag();
     }
 }
