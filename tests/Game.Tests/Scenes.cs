@@ -6,5 +6,6 @@ public static class Scenes
     public static void Register()
     {
         Host.RegisterScene("Init", Boot.Scene);
+        Host.RegisterScene("Main", MainScene.Build);
     }
 }

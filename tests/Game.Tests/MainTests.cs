@@ -1,0 +1,249 @@
+using System;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using Xunit;
+using ID = NekoData.NekoID;
+
+public class MainTests
+{
+    static GameObject Screen(MainButtonManager m) => Host.Get<GameObject>(m, "selectMenu");
+    static Sprite Look(GameObject g) => g.GetComponent<Image>().sprite;
+
+    static void ShowsLeader(ID id)
+    {
+        NekoData neko = NekoDataManager.instance.GetNekoData(id);
+        Assert.Equal(id, PlayerDataManager.instance.leader);
+        Assert.Equal(neko.GetNekoImage(), Look(Host.Get<GameObject>(MainManager.instance, "leaderImage")));
+        Assert.Equal(neko.nekoName, Host.Get<Text>(MainManager.instance, "nekoName").text);
+    }
+
+    static void Usable(params ID[] ids)
+    {
+        foreach (ID id in ids) NekoDataManager.instance.GetNekoData(id).canUse = true;
+    }
+
+    [Fact]
+    public void LeaderIsShownChangedOnItsScreenKeptAfterRestartAndTheDrawOpensGatya()
+    {
+        Boot.Start();
+        Assert.Equal("Main", Host.ActiveScene);
+        ShowsLeader(ID.ID_NEKO1);
+
+        // The leader screen's first button makes the next usable cat the leader.
+        Usable(ID.ID_NEKO1, ID.ID_NEKO3);
+        var m = Boot.Find<MainButtonManager>();
+        Boot.Press(m.PushButton1);
+        Boot.Press(m.PushButton1);
+        ShowsLeader(ID.ID_NEKO3);
+
+        Boot.Restart();
+        Assert.Equal("Main", Host.ActiveScene);
+        ShowsLeader(ID.ID_NEKO3);
+
+        Boot.Press(Boot.Find<MainButtonManager>().PushButton3);
+        Assert.True(Host.RunUntil(() => Host.ActiveScene == "Gatya", 120));
+        Assert.Empty(Host.Exceptions);
+    }
+
+    [Fact]
+    public void SharedButtonsSwitchScreensPageTheHowToPlayListAndShowTheBannerOnTheSystemMenuOnly()
+    {
+        Boot.Start();
+        var m = Boot.Find<MainButtonManager>();
+        GameObject[] bar = Host.Get<GameObject[]>(m, "menuButton");
+        Func<bool> mainOnly = () => bar[3].activeSelf && bar[4].activeSelf && bar[5].activeSelf;
+        Assert.StartsWith("MainMenu", Screen(m).name);
+        Assert.True(mainOnly());
+
+        Boot.Press(m.PushButton1);
+        Assert.StartsWith("NekoSelectMenu", Screen(m).name);
+        Assert.False(bar[3].activeSelf || bar[4].activeSelf || bar[5].activeSelf);
+        Assert.False(m.CheckPresentNekoFlag());
+        // Each screen sets the shared buttons' looks.
+        Assert.Equal("ButtonLeader", Look(bar[0].transform.Find("Image").gameObject).name);
+        Assert.True(bar[6].activeSelf);
+
+        Boot.Press(m.PushButton7);
+        Assert.StartsWith("MainMenu", Screen(m).name);
+        Assert.True(mainOnly());
+        Assert.True(m.CheckPresentNekoFlag());
+        Assert.False(bar[6].GetComponent<Button>().interactable);
+
+        Boot.Press(m.MainMenuPushSystemButton);
+        Assert.StartsWith("SystemMenu", Screen(m).name);
+        Assert.True(AdfurikunManager.instance.IsBanner());
+        Boot.Press(m.PushButton1);
+        Assert.StartsWith("HowToPlayMenu", Screen(m).name);
+        Assert.False(AdfurikunManager.instance.IsBanner());
+        // The how-to-play list: 18 rows in groups of 6 give three pages; the current page's icon is black.
+        Transform list = Screen(m).transform.Find("PageIcon"), arrow = Screen(m).transform.Find("Arrow");
+        Action<string, bool, bool> page = (icons, back, next) =>
+        {
+            Assert.Equal(3, list.childCount);
+            for (int i = 0; i < 3; i++)
+                Assert.Equal(icons[i] == 'B' ? "PageIconBlack" : "PageIconWhite", Look(list.GetChild(i).gameObject).name);
+            Assert.Equal(back, arrow.Find("Back").gameObject.activeSelf);
+            Assert.Equal(next, arrow.Find("Next").gameObject.activeSelf);
+        };
+        page("BWW", false, true);
+        Boot.Press(m.PushButton2);
+        page("WBW", true, true);
+        Boot.Press(m.PushButton2);
+        page("WWB", true, false);
+        Boot.Press(m.PushButton2);
+        page("WWB", true, false);
+        Boot.Press(m.PushButton1);
+        page("WBW", true, true);
+        Boot.Press(m.PushButton7);
+        Assert.True(AdfurikunManager.instance.IsBanner());
+        Boot.Press(m.SystemMenuPushBackButton);
+        Assert.False(AdfurikunManager.instance.IsBanner());
+        Assert.True(mainOnly());
+
+        Boot.Press(m.PushButton2);
+        Assert.StartsWith("PuzzleStartMenu", Screen(m).name);
+        Boot.Press(m.PushButton2);
+        Assert.True(Host.RunUntil(() => Host.ActiveScene == "GameMain", 120));
+        Assert.Empty(Host.Exceptions);
+    }
+
+    [Fact]
+    public void BackgroundNewInfoMarkAndQuitDialog()
+    {
+        Boot.Start();
+        var m = Boot.Find<MainButtonManager>();
+        Func<string> bg = () => Host.Get<Image>(m, "bg").sprite.name;
+        // The event's season is over, so the default one, last in the list, is used.
+        Assert.Equal("BGDefault", bg());
+
+        // The new-info mark shows until the info screen is opened with button 5.
+        GameObject mark = Host.Get<GameObject>(Boot.Find<CheckNewInfo>(), "icon");
+        Assert.True(mark.activeSelf);
+        Boot.Press(m.PushButton1);
+        Boot.Press(m.PushButton7);
+        Assert.True(mark.activeSelf);
+        Boot.Press(m.PushButton5);
+        Assert.StartsWith("InfoMenu", Screen(m).name);
+        Host.Frame();
+        Assert.False(mark.activeSelf);
+
+        // Back (Escape) opens the quit dialog; No closes it.
+        EndApp endApp = Boot.Find<EndApp>();
+        GameObject dialog = Host.Get<GameObject>(endApp, "endApp");
+        Host.SetKey(KeyCode.Escape, true);
+        Host.Frame();
+        Host.SetKey(KeyCode.Escape, false);
+        Assert.True(dialog.activeSelf);
+        Boot.Press(endApp.OffBoard);
+        Assert.False(dialog.activeSelf);
+
+        // In the event's season its background wins over the default.
+        Host.RegisterScene("Main", () => MainScene.Build(DateTime.Now.Year));
+        SceneManager.LoadScene("Main");
+        Host.Frame();
+        Assert.Equal("BGEvent", Host.Get<Image>(Boot.Find<MainButtonManager>(), "bg").sprite.name);
+        Assert.False(Host.Get<GameObject>(Boot.Find<CheckNewInfo>(), "icon").activeSelf);
+        Assert.Empty(Host.Exceptions);
+    }
+
+    // A fresh Main scene whose present ball gives a heart; two frames in, so the balls are still 60 apart.
+    static MainNekoBall[] OpenMain(out MainNekoBallManager manager)
+    {
+        SceneManager.LoadScene("Main");
+        manager = Boot.Find<MainNekoBallManager>();
+        Host.Set(manager, "_presentProbability", new[] { 0f, 0f, 1f, 0f });
+        Host.Frame();
+        return Host.Get<MainNekoBall[]>(manager, "nekoBall");
+    }
+
+    [Fact]
+    public void BallsAreTappedDraggedAndThrownInBoundsAndThePresentBallGivesItsPresentOnce()
+    {
+        Boot.Start();
+        Usable(ID.ID_NEKO1, ID.ID_NEKO2, ID.ID_NEKO3, ID.ID_NEKO4, ID.ID_NEKO5);
+        MainNekoBall[] ball = OpenMain(out var manager);
+        // Ball 0 is the leader, 1 to 3 three other cats.
+        Assert.Equal(NekoDataManager.instance.GetNekoData(ID.ID_NEKO1).GetNekoImage(), Look(ball[0].gameObject));
+        var cats = new System.Collections.Generic.HashSet<Sprite>();
+        for (int i = 0; i < 4; i++) cats.Add(Look(ball[i].gameObject));
+        Assert.Equal(4, cats.Count);
+
+        // A tap plays the cat's sound.
+        Host.Tap(ball[1].transform.position);
+        Assert.Equal(Host.Get<NekoData>(ball[1], "neko").wSoundFile, Host.Sounds[Host.Sounds.Count - 1]);
+
+        // Held ten frames the ball is dragged, kept in bounds, and thrown on release.
+        Host.SetPointer(ball[2].transform.position, true);
+        Host.Frames(11);
+        Assert.Same(ball[2], manager.tapNekoBall);
+        Host.SetPointer(new Vector3(400, 400, 0), true);
+        Host.Frame();
+        Assert.Equal(new Vector3(170, 250, 0), ball[2].transform.localPosition);
+        Host.SetPointer(new Vector3(100, 100, 0), true);
+        Host.Frame();
+        Host.SetPointer(new Vector3(100, 100, 0), false);
+        Host.Frame();
+        Assert.Null(manager.tapNekoBall);
+        Vector3 from = ball[2].transform.localPosition;
+        for (int i = 0; i < 300; i++)
+        {
+            Host.Frame();
+            Vector3 p = ball[2].transform.localPosition;
+            Assert.InRange(p.x, -170, 170);
+            Assert.InRange(p.y, -155, 250);
+        }
+        Assert.NotEqual(from, ball[2].transform.localPosition);
+
+        // The present ball's heart goes to the stock and its board opens; the balls stand still, the present ball is gone.
+        ball = OpenMain(out manager);
+        Assert.Equal(PresentData.Kind.HEART, ball[4].GetComponent<PresentData>().kind);
+        Host.Tap(ball[4].transform.position);
+        var stock = Host.Get<System.Collections.Generic.List<PresentData>>(PresentStock.instance, "presents");
+        Assert.Equal(PresentData.Kind.HEART, Assert.Single(stock).kind);
+        Assert.Equal(DateTime.Today, stock[0].presentDate.Date);
+        Transform board = Boot.Find<BoardMaker>().transform.GetChild(0);
+        Assert.Equal("PresentHeart", Look(board.Find("Image").gameObject).name);
+        Assert.False(ball[4].gameObject.activeSelf);
+        Vector3 still = ball[1].transform.localPosition;
+        Host.Frames(10);
+        Assert.Equal(still, ball[1].transform.localPosition);
+        var m = Boot.Find<MainButtonManager>();
+        Boot.Press(m.PushButton1);
+        Boot.Press(m.PushButton7);
+        Assert.False(ball[4].gameObject.activeSelf);
+
+        Boot.Restart();
+        stock = Host.Get<System.Collections.Generic.List<PresentData>>(PresentStock.instance, "presents");
+        Assert.Equal(PresentData.Kind.HEART, Assert.Single(stock).kind);
+        Assert.Empty(Host.Exceptions);
+    }
+
+    [Fact]
+    public void DailyMissionCountsTheRoundWithItemBonusesClearsOnMainAndRenewsNextDay()
+    {
+        Boot.Start();
+        DailyMissionManager daily = DailyMissionManager.instance;
+        Func<bool> clear = () => Host.Get<bool>(DailyMissionManager.instance, "clear");
+        Host.Spawn("PuzzleDataManager");
+        PuzzleDataManager.instance.SetScore(9500);
+        PuzzleDataManager.instance.SetFishNum(25);
+        // As the round's end and the result call them.
+        daily.SetDailyMissionScore();
+        SceneManager.LoadScene("Main");
+        Assert.False(clear());
+        daily.SetDailyMissionScoreItemBonus(10450);
+        daily.SetDailyMissionFishItemBonus(37);
+        SceneManager.LoadScene("Main");
+        Assert.True(clear());
+        Assert.Equal(10450, Host.Get<int>(daily, "score"));
+
+        Boot.Restart();
+        Assert.True(clear());
+        PlayerPrefs.SetString("DailyMissionDay", DateTime.Today.AddDays(-1).ToString("yyyyMMdd"));
+        Boot.Restart();
+        Assert.False(clear());
+        Assert.Equal(0, Host.Get<int>(DailyMissionManager.instance, "score"));
+        Assert.Empty(Host.Exceptions);
+    }
+}
