@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -147,12 +148,12 @@ public class MainTests
         Assert.Empty(Host.Exceptions);
     }
 
-    // A fresh Main scene whose present ball gives a heart; two frames in, so the balls are still 60 apart.
-    static MainNekoBall[] OpenMain(out MainNekoBallManager manager)
+    // A fresh Main scene with the present weights for FISH, NEKOCAN, HEART, ITEM; a frame in, the balls are still 60 apart.
+    static MainNekoBall[] OpenMain(out MainNekoBallManager manager, params float[] present)
     {
         SceneManager.LoadScene("Main");
         manager = Boot.Find<MainNekoBallManager>();
-        Host.Set(manager, "_presentProbability", new[] { 0f, 0f, 1f, 0f });
+        Host.Set(manager, "_presentProbability", present);
         Host.Frame();
         return Host.Get<MainNekoBall[]>(manager, "nekoBall");
     }
@@ -162,10 +163,10 @@ public class MainTests
     {
         Boot.Start();
         Usable(ID.ID_NEKO1, ID.ID_NEKO2, ID.ID_NEKO3, ID.ID_NEKO4, ID.ID_NEKO5);
-        MainNekoBall[] ball = OpenMain(out var manager);
+        MainNekoBall[] ball = OpenMain(out var manager, 0, 0, 1, 0);
         // Ball 0 is the leader, 1 to 3 three other cats.
         Assert.Equal(NekoDataManager.instance.GetNekoData(ID.ID_NEKO1).GetNekoImage(), Look(ball[0].gameObject));
-        var cats = new System.Collections.Generic.HashSet<Sprite>();
+        var cats = new HashSet<Sprite>();
         for (int i = 0; i < 4; i++) cats.Add(Look(ball[i].gameObject));
         Assert.Equal(4, cats.Count);
 
@@ -196,10 +197,10 @@ public class MainTests
         Assert.NotEqual(from, ball[2].transform.localPosition);
 
         // The present ball's heart goes to the stock and its board opens; the balls stand still, the present ball is gone.
-        ball = OpenMain(out manager);
+        ball = OpenMain(out manager, 0, 0, 1, 0);
         Assert.Equal(PresentData.Kind.HEART, ball[4].GetComponent<PresentData>().kind);
         Host.Tap(ball[4].transform.position);
-        var stock = Host.Get<System.Collections.Generic.List<PresentData>>(PresentStock.instance, "presents");
+        var stock = Host.Get<List<PresentData>>(PresentStock.instance, "presents");
         Assert.Equal(PresentData.Kind.HEART, Assert.Single(stock).kind);
         Assert.Equal(DateTime.Today, stock[0].presentDate.Date);
         Transform board = Boot.Find<BoardMaker>().transform.GetChild(0);
@@ -213,8 +214,17 @@ public class MainTests
         Boot.Press(m.PushButton7);
         Assert.False(ball[4].gameObject.activeSelf);
 
+        // A can needs a movie: with none the ball hides; with one its tap opens the movie board, not the stock.
+        ball = OpenMain(out manager, 0, 1, 0, 0);
+        Assert.False(ball[4].gameObject.activeSelf);
+        Host.Set(AdfurikunMovieManager.instance, "movieReady", true);
+        ball = OpenMain(out manager, 0, 1, 0, 0);
+        Host.Tap(ball[4].transform.position);
+        Assert.StartsWith("MovieBoard", Boot.Find<BoardMaker>().transform.GetChild(0).name);
+        Assert.Single(stock);
+
         Boot.Restart();
-        stock = Host.Get<System.Collections.Generic.List<PresentData>>(PresentStock.instance, "presents");
+        stock = Host.Get<List<PresentData>>(PresentStock.instance, "presents");
         Assert.Equal(PresentData.Kind.HEART, Assert.Single(stock).kind);
         Assert.Empty(Host.Exceptions);
     }
