@@ -22,10 +22,10 @@ public static class Boot
         Open();
     }
 
-    // The app quits and starts again on the same data folder.
-    public static void Restart()
+    // The app quits (or is killed, with no quit message) and starts again on the same data folder.
+    public static void Restart(bool kill = false)
     {
-        Host.SendQuit();
+        if (!kill) Host.SendQuit();
         Host.Restart();
         Open();
     }

@@ -6,21 +6,21 @@ public class CurrencyTests
     [Fact]
     public void CansAddedSpentRefusedWhenShortAndKept()
     {
-        SaveBoot.Start();
+        Boot.Start();
         PlayerDataManager.instance.GetNekocan(10);
         PlayerDataManager.instance.GetNekocan(-4);
         Assert.Equal(6, PlayerDataManager.instance.GetNekoCanNum());
         Assert.True(PurchasableCurrencyManager.instance.IsNekocanEnough(6));
         Assert.False(PurchasableCurrencyManager.instance.IsNekocanEnough(7));
 
-        SaveBoot.Start(restart: true);
+        Boot.Restart();
         Assert.Equal(6, PurchasableCurrencyManager.instance.currencyCount);
     }
 
     [Fact]
     public void StoreAnswersUnpaidUnlessTheTestPays()
     {
-        SaveBoot.Start();
+        Boot.Start();
         int pack = new CurrencyAssets().purchasableCurrencyPack[1].currencyCount;
         Assert.False(PurchasableCurrencyManager.instance.Purchase(1));
         Assert.Equal(0, PurchasableCurrencyManager.instance.currencyCount);
@@ -36,7 +36,7 @@ public class CurrencyTests
     [Fact]
     public void CansAndFishExchangeBothWaysAndRefuseWhenShort()
     {
-        SaveBoot.Start();
+        Boot.Start();
         PlayerDataManager player = PlayerDataManager.instance;
         Assert.False(player.ChangeNekoKanToFish(5, 100));
         Assert.Equal(0, player.fishNum);
@@ -56,7 +56,7 @@ public class CurrencyTests
     [Fact]
     public void TicketsAddedAndSpent()
     {
-        SaveBoot.Start();
+        Boot.Start();
         PlayerDataManager.instance.AddGatyaTicket(3);
         PlayerDataManager.instance.AddGatyaTicket(-1);
         Assert.Equal(2, PlayerDataManager.instance.gatyaTicketNum);

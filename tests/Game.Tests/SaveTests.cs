@@ -2,42 +2,8 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-// Boots GameManager with the managers these tests need, set as the inspector would (until the
-// start's boot lands); a restart keeps the data folder.
-static class SaveBoot
-{
-    public static void Start(bool restart = false)
-    {
-        if (restart) Host.Restart(); else Host.Reset();
-        Host.RegisterScene("Boot", () =>
-        {
-            new GameObject("GameManager", typeof(GameManager));
-            GameObject nekoManager = new GameObject("NekoDataManager");
-            nekoManager.SetActive(false);
-            Host.Set(nekoManager.AddComponent<NekoDataManager>(), "releaseNeko", new[] { NekoData.NekoID.ID_NEKO1 });
-            nekoManager.SetActive(true);
-            new GameObject("PlayerDataManager", typeof(PlayerDataManager));
-        });
-        SceneManager.LoadScene("Boot");
-        Host.Frame();
-        PlayerDataManager.instance.Init();
-    }
-}
-
 public class SaveTests
 {
-    static NekoData Cat()
-    {
-        GameObject cat = new GameObject("Neko1");
-        cat.SetActive(false);
-        NekoData neko = cat.AddComponent<NekoData>();
-        cat.AddComponent<NekoSkill>();
-        Host.Set(neko, "_saveKey", "Neko1");
-        Host.Set(neko, "_maxLv", 10);
-        cat.SetActive(true);
-        return neko;
-    }
-
     static MissionData Mission()
     {
         MissionData mission = new GameObject("Mission").AddComponent<MissionData>();
@@ -56,9 +22,9 @@ public class SaveTests
     [Fact]
     public void ProgressAndUserIDComeBackAfterRestart()
     {
-        SaveBoot.Start();
+        Boot.Start();
         PlayerDataManager.instance.UpdateHighScore(98765, NekoData.NekoID.ID_NEKO1);
-        Cat().AddExp(250);
+        NekoDataManager.instance.GetNekoData(NekoData.NekoID.ID_NEKO1).AddExp(250);
         MissionData mission = Mission();
         mission.clearFlag = true;
         mission.Save();
@@ -66,17 +32,16 @@ public class SaveTests
         uint id = GameManager.instance.userID;
         Assert.NotEqual(0u, id);
 
-        SaveBoot.Start(restart: true);
+        Boot.Restart();
         Assert.Equal(98765, PlayerDataManager.instance.highScore);
-        NekoData neko = Cat();
-        neko.LoadNekoData();
+        NekoData neko = NekoDataManager.instance.GetNekoData(NekoData.NekoID.ID_NEKO1);
         Assert.Equal(250, neko.exp);
         Assert.Equal(2, neko.lv);
         mission = Mission();
         mission.LoadMissionDataForSave();
         Assert.True(mission.clearFlag);
         Enciphered("HighScoreKey");
-        Enciphered("Neko1Exp");
+        Enciphered(neko.saveKey + "Exp");
         Enciphered("Mission1");
 
         Assert.Equal(id, GameManager.instance.userID);
@@ -92,25 +57,25 @@ public class SaveTests
     [Fact]
     public void AutoSaveRunsOnlyInMainAfterSixtySeconds()
     {
-        SaveBoot.Start();
+        Boot.Start();
         SceneManager.LoadScene("Title");
         PlayerDataManager.instance.GetFish(5);
         Host.Seconds(61);
-        SaveBoot.Start(restart: true);
+        Boot.Restart(kill: true);
         Assert.Equal(0, PlayerDataManager.instance.fishNum);
 
         PlayerDataManager.instance.GetFish(5);
         SceneManager.LoadScene("Main");
         Host.Seconds(61);
         Assert.Empty(Host.Exceptions);
-        SaveBoot.Start(restart: true);
+        Boot.Restart(kill: true);
         Assert.Equal(5, PlayerDataManager.instance.fishNum);
     }
 
     [Fact]
     public void MissingKeyGivesDefaultAndFlagFormsShareKeys()
     {
-        SaveBoot.Start();
+        Boot.Start();
         Assert.Equal(1, SaveData.instance.LoadInt("NoSuchKey", 1));
         Assert.Equal(1, SaveData.instance.LoadInt("NoSuchKey", 1, false));
 
