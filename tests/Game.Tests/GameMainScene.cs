@@ -1,0 +1,98 @@
+using System;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+
+// The "GameMain" scene: the objects PuzzleManager and its parts look up or wire,
+// with their inspector settings.
+public static class GameMainScene
+{
+    // The pause panel, hidden until the stop button opens it.
+    public static PauseButton Pause;
+
+    public static void Build()
+    {
+        Common(out GameObject button, out GameObject skillLimit, out GameObject loading);
+        GameObject fishMakerParent = new GameObject("FishMakerParent");
+        GameObject stopButton = new GameObject("StopButton", typeof(Button));
+        Board<BallManager>(fishMakerParent.transform, Make("Logo", typeof(LogoSwipEffect)).g);
+
+        Make("ScoreManager", typeof(ScoreManager), typeof(ImageManager)).Set("scoreNumber", Digits(true)).Set("addScoreNumber", Digits(false))
+            .Set("fishNumber", Digits(true)).Set("intervalTime", 1.0f).On();
+        Make("ComboManager", typeof(ComboManager), typeof(ImageManager)).Set("comboNumber", Digits(false))
+            .Set("comboImage", new GameObject("Combo", typeof(SpriteRenderer))).Set("intervalTime", 3.0f).On();
+        Make("TimerCount", typeof(TimerCount)).Set("time", 60.0f).Set("timeCounter", Digits(true)).Set("digitNum", new[] { 1 })
+            .Set("digitKind", new[] { NumberImage.KIND.SECOND }).Set("countDown", Digits(false)[0]).On();
+        Make("FishManager", typeof(FishManager)).Set("fishObj", Resources.Load<GameObject>("Puzzle/Fish")).On();
+
+        Make("PuzzleManager", typeof(PuzzleManager)).Set("leaderNekoButton", button).Set("tapStart", new GameObject("TapStart"))
+            .Set("finishObj", Make("Finish", typeof(FinishAnim)).g).Set("stopButton", stopButton).Set("fishMakerParent", fishMakerParent)
+            .Set("leaderSkillCurtain", new GameObject("Curtain")).Set("skillLimit", skillLimit)
+            .Set("assetBundleDownloaderSkillEffect", Loader()).Set("loading", loading).On();
+        Pause = Make("Pause", typeof(PauseButton)).Set("stop", stopButton).g.GetComponent<PauseButton>();
+        button.SetActive(true);
+    }
+
+    // What both puzzles share: camera, input, effects, skill manager, round data and the leader button (left off
+    // until the manager has chosen the leader).
+    internal static void Common(out GameObject button, out GameObject skillLimit, out GameObject loading)
+    {
+        new GameObject("Main Camera", typeof(Camera)).tag = "MainCamera";
+        new GameObject("EventSystem", typeof(EventSystem));
+        new GameObject("EffectMaker", typeof(EffectMaker));
+        Make("PuzzleEffectMaker", typeof(PuzzleEffectMaker)).Set("effectIDTable", new[] { EffectManager.EffectID.BUMBSHERE,
+            EffectManager.EffectID.HORIZONTAL, EffectManager.EffectID.VIRTICAL, EffectManager.EffectID.BUMB }).On();
+        Make("LeaderSkillManager", typeof(LeaderSkillManager)).Set("effectTime", new GameObject("EffectTime")).On();
+        new GameObject("PuzzleDataManager", typeof(PuzzleDataManager));
+        button = Make("LeaderNekoButton", typeof(LeaderNekoButton), typeof(Button)).Set("interactable", false)
+            .Set("nekoImage", new GameObject("Neko", typeof(Image)))
+            .Set("guage", Make("Guage", typeof(SpecialGuage), typeof(Image)).Set("image", new[] { Sprite.Create("charge"), Sprite.Create("full") }).On())
+            .Set("effect", new GameObject("Glow")).g;
+        skillLimit = new GameObject("SkillLimit");
+        loading = new GameObject("Loading");
+    }
+
+    internal static void Board<T>(Transform fishMakerParent, GameObject logo) where T : BallManager
+    {
+        Part drop = Make("DropBallManager", typeof(DropBallManager))
+            .Set("eventDropBall", new GameObject("EventDropBall", typeof(EventDropBall)).GetComponent<EventDropBall>());
+        GameObject[] bumb = Array.ConvertAll(new[] { "SPHERE", "HORIZONTAL", "VIRTICAL", "TIME", "RAINBOW" }, k => Resources.Load<GameObject>("Puzzle/Bumb" + k));
+        Part board = Make("BallManager", typeof(T), typeof(ImageManager)).Set("dropBallManager", drop.g.GetComponent<DropBallManager>())
+            .Set("ballObj", Resources.Load<GameObject>("Puzzle/Ball")).Set("bumbObj", bumb).Set("logo", logo)
+            .Set("connectCountEffect", Resources.Load<GameObject>("Puzzle/ConnectCountEffect"))
+            .Set("fishMaker", Resources.Load<GameObject>("Puzzle/FishMaker")).Set("fishMakerParent", fishMakerParent).On();
+        drop.Set("ballManager", board.g.GetComponent<BallManager>()).On();
+    }
+
+    internal static AssetBundleDownloaderSkillEffect Loader() =>
+        new GameObject("Loader", typeof(AssetBundleDownloaderSkillEffect)).GetComponent<AssetBundleDownloaderSkillEffect>();
+
+    // One-digit number images: a UI Image or a SpriteRenderer.
+    static GameObject[] Digits(bool ui)
+    {
+        Part digit = Make("Digit", typeof(NumberImage), typeof(ImageManager), ui ? typeof(Image) : typeof(SpriteRenderer));
+        return new[] { digit.Set("sprite", Array.ConvertAll(new int[10], i => Sprite.Create("digit"))).On().g };
+    }
+
+    // An inactive object whose fields are set before its Awake; On() activates it.
+    public sealed class Part
+    {
+        public GameObject g;
+        public Part Set(string field, object value)
+        {
+            if (value is Part p) value = p.g;
+            foreach (Component c in g.GetComponents<Component>())
+                try { Host.Set(c, field, value); return this; } catch (MissingFieldException) { }
+            throw new MissingFieldException(g.name, field);
+        }
+        public Part On() { g.SetActive(true); return this; }
+    }
+
+    internal static Part Make(string name, params Type[] components)
+    {
+        GameObject g = new GameObject(name);
+        g.SetActive(false);
+        foreach (Type t in components) g.AddComponent(t);
+        return new Part { g = g };
+    }
+}

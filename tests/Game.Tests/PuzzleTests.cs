@@ -1,0 +1,214 @@
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using Xunit;
+
+// The board is 7 x 8 slots, slot = row * 7 + column, row 0 at the bottom, one unit apart around the origin.
+public class PuzzleTests
+{
+    static BallManager Board => BallManager.instance;
+    static PuzzleManager.STATE State => PuzzleManager.instance.state;
+    static Ball At(int slot) => Board.ballManagerList[slot].GetComponent<Ball>();
+    static Vector3 Pos(int slot) => Board.ballManagerList[slot].transform.position;
+    static NekoData Cat(int id) => Boot.Find<DropBallManager>().GetDropNekoData(id);
+    static float Time() => Host.Get<float>(TimerCount.instance, "time");
+
+    // From the boot into GameMain with a leader, and a tap off the board to start.
+    static void Play(NekoData.NekoID leader = NekoData.NekoID.ID_NEKO1)
+    {
+        Boot.Start();
+        PlayerDataManager.instance.leader = leader;
+        GameManager.instance.LoadScene("GameMain", 0.3f);
+        Assert.True(Host.RunUntil(() => Host.ActiveScene == "GameMain" && !FadeManager.instance.isFading, 120));
+        Assert.Equal(PuzzleManager.STATE.READY, State);
+        Boot.Tap(0, 6);
+        Assert.Equal(PuzzleManager.STATE.PLAY, State);
+    }
+
+    // n slots from slot `from` on, row by row, turning at each end, so each is beside the one before.
+    static int[] Snake(int from, int n) => Enumerable.Range(from, n).Select(k => k / 7 * 7 + (k / 7 % 2 == 0 ? k % 7 : 6 - k % 7)).ToArray();
+
+    // The slots made one cat (as if it had dropped there).
+    static void Paint(int cat, params int[] slots)
+    {
+        foreach (int s in slots) At(s).SetUp(cat, Cat(cat));
+    }
+
+    static void Chain(int cat, params int[] slots)
+    {
+        Paint(cat, slots);
+        Drag(slots);
+    }
+
+    static void Drag(params int[] slots)
+    {
+        foreach (int s in slots) { Host.SetPointer(Pos(s), true); Host.Frame(); }
+        Host.SetPointer(Pos(slots[slots.Length - 1]), false);
+        Host.Frame();
+    }
+
+    static void Cleared() => Assert.True(Host.RunUntil(() => Board.removableBallList.Count == 0, 120));
+
+    static void FillGauge(int cat)
+    {
+        for (int row = 1; Board.skill < Board.leader.skill.GetEraseNum(); row++)
+        {
+            Chain(cat, Snake(row * 7, 6));
+            Cleared();
+        }
+    }
+
+    [Fact]
+    public void RoundFromBootToResult()
+    {
+        Play();
+        PuzzleManager pm = PuzzleManager.instance;
+
+        // Seven of one cat along the bottom row: scored, a combo, counted for the cat, six and more give fish,
+        // and the last slot becomes a bumb.
+        Chain(0, Snake(0, 7));
+        Assert.Single(Board.removableBallList);
+        Cleared();
+        Assert.Equal(7 * (Cat(0).GetPoint() + 100) * 11 / 10, ScoreManager.instance.score);
+        Assert.Equal(1, ComboManager.instance.GetComboCount());
+        Assert.Equal(7, Board.removableBallNum[Cat(0).id]);
+        Assert.Equal(7, Board.connectMax);
+        Assert.Equal(7, PuzzleDataManager.instance.GetConnectMax());
+        Assert.Equal(Ball.KIND.BUMB, At(6).ballKind);
+        Assert.True(Host.RunUntil(() => ScoreManager.instance.fish == 8, 120));
+
+        // A tap fires the bumb: itself and the balls beside it.
+        Host.Tap(Pos(6));
+        Assert.Equal(3, Board.removableBallList[0].removableList.Count);
+        Cleared();
+        Assert.Equal(1, PuzzleDataManager.instance.GetUseBumbNum()[Bumb.Kind.SPHERE]);
+
+        // The gauge fills, the leader's skill is used: its cut-in comes from the skill-effect bundle, and at its
+        // end the leader (cat 1, an erase skill) clears the board's centre.
+        FillGauge(1);
+        Assert.True(pm.leaderNekoButton.GetComponent<Button>().interactable);
+        Boot.Press(pm.leaderNekoButton.GetComponent<LeaderNekoButton>().PushLeaderNekoButton);
+        Assert.Equal(PuzzleManager.STATE.STOP, State);
+        Assert.Equal(0, Board.skill);
+        Host.Frame();
+        Boot.Find<LeaderSkillEnd>().EndSkill();
+        Assert.Equal(PuzzleManager.STATE.PLAY, State);
+        Assert.Equal(RemovableBall.KIND.SKILL, Board.removableBallList.Single().listKind);
+        Cleared();
+        Assert.Equal(1, PuzzleDataManager.instance.GetSkillCount());
+
+        // Paused, the timer stands; resumed, it runs.
+        Boot.Press(GameMainScene.Pause.PushPauseButton);
+        float paused = Time();
+        Host.Seconds(2);
+        Assert.Equal(paused, Time());
+        Boot.Press(GameMainScene.Pause.PushReStartButton);
+        Assert.Equal(PuzzleManager.STATE.PLAY, State);
+        Assert.True(Time() < paused);
+
+        // A full gauge at time-up: the finish animation, then the last skill, then the last bonus fires the bumbs
+        // left and ends 5 s after the last combo; the logo's end opens the result.
+        FillGauge(2);
+        Chain(3, Snake(35, 7));
+        Cleared();
+        Assert.True(Host.RunUntil(() => State == PuzzleManager.STATE.FINISH, 60 * 70));
+        GameObject finish = Host.Get<GameObject>(pm, "finishObj");
+        Assert.True(finish.activeSelf);
+        typeof(FinishAnim).GetMethod("OnAnimarionFinish", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(finish.GetComponent<FinishAnim>(), null);
+        Assert.True(Host.RunUntil(() => State == PuzzleManager.STATE.LASTSKILL, 10));
+        Assert.True(Host.RunUntil(() => State == PuzzleManager.STATE.SCENECHANGE, 60 * 30));
+        Assert.DoesNotContain(Board.ballManagerList, b => b.GetComponent<Ball>().ballKind == Ball.KIND.BUMB);
+        Boot.Find<LogoSwipEffect>().GameEnd();
+        Assert.True(Host.RunUntil(() => Host.ActiveScene == "Result", 60));
+        Assert.Empty(Host.Exceptions);
+    }
+
+    [Fact]
+    public void ChainsClearWhenLongEnoughOfOneCatAndJoinInReach()
+    {
+        Play();
+        // Two balls, or three of two cats, do not clear, and the balls light up again.
+        Chain(0, 0, 1);
+        Paint(0, 7, 8);
+        Paint(1, 9);
+        Drag(7, 8, 9);
+        Assert.Empty(Board.removableBallList);
+        Assert.Equal(1f, Board.ballManagerList[8].GetComponent<SpriteRenderer>().color.r);
+        Host.Seconds(1);
+        Assert.Equal(0, ScoreManager.instance.score);
+
+        // Two groups of one cat within reach clear as one chain of six; out of reach they clear apart.
+        Chain(0, 14, 15, 16);
+        Chain(0, 17, 18, 19);
+        Assert.Equal(2, Board.removableBallList.Count);
+        Cleared();
+        Assert.Equal(1, ComboManager.instance.GetComboCount());
+        Assert.Equal(6, Board.connectMax);
+        Chain(2, 28, 29, 30);
+        Chain(2, 32, 33, 34);
+        Cleared();
+        Assert.Equal(3, ComboManager.instance.GetComboCount());
+        Assert.Equal(6, Board.connectMax);
+    }
+
+    [Fact]
+    public void EachBumbKindReaches()
+    {
+        Play();
+        // Chains of 7, 9, 11, 13 and 15 leave a SPHERE, HORIZONTAL, VIRTICAL, TIME and RAINBOW bumb in their last slot.
+        int[][] reach = {
+            new[] { 5, 6, 13 },                         // SPHERE at 6: the balls beside it
+            Enumerable.Range(7, 7).ToArray(),           // HORIZONTAL at 12: its row
+            Enumerable.Range(0, 8).Select(r => r * 7 + 3).ToArray(),   // VIRTICAL at 10: its column
+            new[] { 1, 7, 8, 9, 15 },                   // TIME at 8: the balls beside it, and the timer stops
+            null,                                       // RAINBOW at 14: every ball of the chain's cat
+        };
+        for (int kind = 0; kind < 5; kind++)
+        {
+            int[] slots = Snake(0, 7 + 2 * kind);
+            Chain(5, slots);
+            Cleared();
+            int bumb = slots.Last();
+            Assert.Equal(kind, At(bumb).ballID);
+            int[] expected = reach[kind] ?? Enumerable.Range(0, 56).Where(s => s == bumb || At(s).name == Cat(5).id.ToString()).ToArray();
+            Host.Tap(Pos(bumb));
+            Assert.Equal(expected, Board.removableBallList.Single().removableList.OrderBy(s => s));
+            Cleared();
+            Assert.Equal(1, PuzzleDataManager.instance.GetUseBumbNum()[(Bumb.Kind)kind]);
+        }
+        Assert.True(Host.Get<bool>(TimerCount.instance, "stopFlag"));
+    }
+
+    [Fact]
+    public void FishUpMultipliesFishWhileItLasts()
+    {
+        Play(NekoData.NekoID.ID_NEKO5);
+        FillGauge(0);
+        Host.Seconds(2);
+        Boot.Press(PuzzleManager.instance.leaderNekoButton.GetComponent<LeaderNekoButton>().PushLeaderNekoButton);
+        Boot.Find<LeaderSkillEnd>().EndSkill();
+        Assert.Equal(BallManager.SkillState.SKILLFISHUP, Board.skillState);
+
+        // A chain of six gives 4 fish: 8 during the skill, 4 after it.
+        int fish = ScoreManager.instance.fish;
+        Chain(1, Snake(49, 6));
+        Assert.True(Host.RunUntil(() => ScoreManager.instance.fish == fish + 8, 120));
+        Assert.True(Host.RunUntil(() => Board.skillState == BallManager.SkillState.SKILLNONE, 60 * 10));
+        Chain(1, Snake(49, 6));
+        Assert.True(Host.RunUntil(() => ScoreManager.instance.fish == fish + 12, 120));
+    }
+
+    [Fact]
+    public void AddTimeItemAddsFiveSecondsToOneRound()
+    {
+        Boot.Start();
+        ItemDataManager.instance.use[ItemDataManager.KIND.ITEMADDTIME] = true;
+        SceneManager.LoadScene("GameMain");
+        Assert.Equal(65f, Time());
+        Assert.False(ItemDataManager.instance.use[ItemDataManager.KIND.ITEMADDTIME]);
+        SceneManager.LoadScene("GameMain");
+        Assert.Equal(60f, Time());
+    }
+}
