@@ -12,7 +12,7 @@ public class PuzzleTests
     static PuzzleManager.STATE State => PuzzleManager.instance.state;
     static Ball At(int slot) => Board.ballManagerList[slot].GetComponent<Ball>();
     static Vector3 Pos(int slot) => Board.ballManagerList[slot].transform.position;
-    static NekoData Cat(int id) => Boot.Find<DropBallManager>().GetDropNekoData(id);
+    internal static NekoData Cat(int id) => Boot.Find<DropBallManager>().GetDropNekoData(id);
     static float Time() => Host.Get<float>(TimerCount.instance, "time");
 
     // From the boot into GameMain with a leader, and a tap off the board to start.
@@ -51,7 +51,7 @@ public class PuzzleTests
 
     static void Cleared() => Assert.True(Host.RunUntil(() => Board.removableBallList.Count == 0, 120));
 
-    static void FillGauge(int cat)
+    internal static void FillGauge(int cat)
     {
         for (int row = 1; Board.skill < Board.leader.skill.GetEraseNum(); row++)
         {

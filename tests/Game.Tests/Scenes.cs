@@ -8,5 +8,6 @@ public static class Scenes
         Host.RegisterScene("Init", Boot.Scene);
         Host.RegisterScene("Main", MainScene.Build);
         Host.RegisterScene("GameMain", GameMainScene.Build);
+        Host.RegisterScene("Tutolial", TutorialScene.Build);
     }
 }

@@ -1,0 +1,40 @@
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+public class TutorialTests
+{
+    [Fact]
+    public void NewPlayerPlaysTheTutorialThenStartsInMain()
+    {
+        Boot.Start(tutorialDone: false);
+        Assert.Equal("Tutolial", Host.ActiveScene);
+        TutorialPuzzleManager tutorial = TutorialPuzzleManager.instance;
+        TutorialBallManager board = TutorialBallManager.instance;
+        Assert.Equal(PuzzleManager.STATE.PLAY, tutorial.state);
+        Assert.Equal(NekoData.NekoID.ID_NEKO1, board.leader.id);
+        Assert.Equal(NekoData.NekoID.ID_NEKO6, PuzzleTests.Cat(5).id);
+
+        // Chains fill the gauge; the leader's skill is used and its cut-in ends through the tutorial's branches.
+        PuzzleTests.FillGauge(0);
+        GameObject button = tutorial.leaderNekoButton;
+        Assert.True(button.GetComponent<Button>().interactable);
+        Boot.Press(button.GetComponent<LeaderNekoButton>().PushLeaderNekoButton);
+        Assert.Equal(PuzzleManager.STATE.STOP, tutorial.state);
+        Assert.Equal(0, board.skill);
+        Boot.Find<LeaderSkillEnd>().EndSkill();
+        Assert.False(Host.Get<GameObject>(tutorial, "leaderSkillCurtain").activeSelf);
+        Assert.Equal(RemovableBall.KIND.SKILL, board.removableBallList.Single().listKind);
+
+        // Once the skill's balls are gone the tutorial ends and Main opens; quitting stores the end, so the next
+        // start opens Main.
+        Assert.True(Host.RunUntil(() => Host.ActiveScene == "Main" && !FadeManager.instance.isFading, 120));
+        Assert.Equal(GameManager.TUTORIAL_STATE.TUTORIAL_END, GameManager.instance.tutorialState);
+        Assert.Equal(-1, PlayerPrefs.GetInt(GameManager.TUTORIAL_KEY, -1));
+        Boot.Restart();
+        Assert.Equal(1, PlayerPrefs.GetInt(GameManager.TUTORIAL_KEY));
+        Assert.Equal("Main", Host.ActiveScene);
+        Assert.Empty(Host.Exceptions);
+    }
+}
