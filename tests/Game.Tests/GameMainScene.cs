@@ -30,6 +30,7 @@ public static class GameMainScene
             .Set("leaderSkillCurtain", new GameObject("Curtain")).Set("skillLimit", skillLimit)
             .Set("assetBundleDownloaderSkillEffect", Loader()).Set("loading", loading).On();
         Pause = Make("Pause", typeof(PauseButton)).Set("stop", stopButton).g.GetComponent<PauseButton>();
+        Make("MissionNormaBoard", typeof(MissionNormaBoard)).Set("norma", new GameObject("Norma", typeof(Text)).GetComponent<Text>()).On();
         button.SetActive(true);
     }
 
