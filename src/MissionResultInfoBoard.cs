@@ -5,7 +5,10 @@ using UnityEngine;
 /// </summary>
 public class MissionResultInfoBoard : MonoBehaviour {
 
+	[SerializeField]
+	private GameObject next;    //タップで次へ
+
 	public void ResultEffectEnd() {
-		throw new System.NotImplementedException();
+		next.SetActive(true);
 	}
 }
