@@ -1,5 +1,6 @@
-// Stand-in for the SocialConnector social share plug-in (posts text, a URL and an image to an
-// SNS). It posts nothing; it only declares what the game's scripts call.
+// Stand-in for the SocialConnector social share plug-in (posts text, a URL and an image to an SNS). It posts
+// nothing; it records each post (service, text, URL and image path) so a test can see it.
+using System.Collections.Generic;
 
 /// <summary>
 /// Share API of the plug-in.
@@ -12,8 +13,17 @@ public static class SocialConnector
         Facebook,
     }
 
+    public class Post
+    {
+        public ServiceType type;
+        public string text, url, imagePath;
+    }
+
+    // Every post, in order; a host clears it when it starts over.
+    public static readonly List<Post> posts = new List<Post>();
+
     public static void PostMessage(ServiceType type, string text, string url, string imagePath)
     {
-        throw new System.NotImplementedException();
+        posts.Add(new Post { type = type, text = text, url = url, imagePath = imagePath });
     }
 }
