@@ -41,6 +41,7 @@ public class InitManager : MonoBehaviour
         PlayerDataManager.instance.Init();
         MissionDataManager.instance.SetUp();
         PlayerDataManager.instance.UpdateloginDate();
+        if (PlayerDataManager.instance.isTodayLoginFirst) PlayerDataManager.instance.ZeroCountSNS();   // 新しい日はシェアのボーナスが戻る
         Debug.Log("起動完了 今日の初ログイン:" + PlayerDataManager.instance.isTodayLoginFirst);
 
         if (GameManager.instance.tutorialState == GameManager.TUTORIAL_STATE.TUTORIAL_END)
