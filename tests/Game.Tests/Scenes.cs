@@ -9,5 +9,6 @@ public static class Scenes
         Host.RegisterScene("Main", MainScene.Build);
         Host.RegisterScene("GameMain", GameMainScene.Build);
         Host.RegisterScene("Tutolial", TutorialScene.Build);
+        Host.RegisterScene("Result", ResultScene.Build);
     }
 }

@@ -1,0 +1,235 @@
+using System;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+using ID = NekoData.NekoID;
+
+public class ResultTests
+{
+    static ResultManager R => Boot.Find<ResultManager>();
+    static string Mode => Host.Get<object>(R, "mode").ToString();
+    static T Get<T>(string field) => Host.Get<T>(R, field);
+    static string Text(string field) => Get<Text>(field).text;
+    static int Stamina => Host.Get<int>(StaminaManager.instance, "stamina");
+
+    // The number a row of digit images shows (ones first).
+    static int Shown(string field)
+    {
+        int n = 0;
+        GameObject[] digits = Get<GameObject[]>(field);
+        for (int i = digits.Length - 1; i >= 0; i--) n = n * 10 + int.Parse(digits[i].GetComponent<Image>().sprite.name);
+        return n;
+    }
+
+    // A played round from Main: a chain of n of the leader's cat (the board's cat 0) along the bottom row, then the
+    // time runs out, the finish and logo animations end and the result opens.
+    static void Round(int n)
+    {
+        GameManager.instance.LoadScene("GameMain", 0.3f);
+        Assert.True(Host.RunUntil(() => Host.ActiveScene == "GameMain" && !FadeManager.instance.isFading, 120));
+        Boot.Tap(0, 6);
+        BallManager board = BallManager.instance;
+        for (int s = 0; s < n; s++) board.ballManagerList[s].GetComponent<Ball>().SetUp(0, Boot.Find<DropBallManager>().GetDropNekoData(0));
+        for (int s = 0; s < n; s++) { Host.SetPointer(board.ballManagerList[s].transform.position, true); Host.Frame(); }
+        Host.SetPointer(board.ballManagerList[n - 1].transform.position, false);
+        Host.Set(TimerCount.instance, "time", 2f);
+        Assert.True(Host.RunUntil(() => PuzzleManager.instance.state == PuzzleManager.STATE.FINISH, 300));
+        typeof(FinishAnim).GetMethod("OnAnimarionFinish", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Boot.Find<FinishAnim>(), null);
+        Assert.True(Host.RunUntil(() => PuzzleManager.instance.state == PuzzleManager.STATE.SCENECHANGE, 60 * 30));
+        Boot.Find<LogoSwipEffect>().GameEnd();
+        Assert.True(Host.RunUntil(() => Host.ActiveScene == "Result", 60));
+    }
+
+    // Taps through the counts (and closes the high-score board) up to WAIT.
+    static void ToWait()
+    {
+        for (int i = 0; i < 300 && Mode != "WAIT"; i++)
+        {
+            if (Mode == "VESTSCORE") Boot.Press(R.OffHighScoreBoard); else Boot.Tap(0, 0);
+        }
+        Assert.Equal("WAIT", Mode);
+    }
+
+    // A score mission (one point) alone in its group and page, ordered from the mission menu.
+    static void OrderScoreMission()
+    {
+        GameObject page = new GameObject("Page"), groups = new GameObject("MissionGroup"), group = new GameObject("Group");
+        page.SetActive(false);
+        groups.transform.SetParent(page.transform, false);
+        group.transform.SetParent(groups.transform, false);
+        MissionData mission = new GameObject("Mission").AddComponent<MissionData>();
+        mission.transform.SetParent(group.transform, false);
+        mission.saveKey = "TestMission";
+        mission.kind = MissionData.MissionKind.SCORE;
+        mission.boundary = 1;
+        mission.missionText = new[] { "スコア1点" };
+        Host.Set(mission, "presentNum", 3);
+        group.AddComponent<MissionGroup>().saveKey = "TestGroup";
+        page.AddComponent<MissionPage>().saveKey = "TestPage";
+        page.SetActive(true);
+        MissionOrderManager.instance.Order(mission, page.GetComponent<MissionPage>());
+    }
+
+    [Fact]
+    public void TallyWithAndWithoutItemBonusesExpLevelUpAndHighScoreThenBackToMain()
+    {
+        Boot.Start();
+        NekoData leader = NekoDataManager.instance.GetNekoData(ID.ID_NEKO1);
+        leader.exp = 95;
+        int fishBefore = PlayerDataManager.instance.fishNum;
+
+        // Seven of the leader: its bumb fires in the last bonus. The score counts up a point a frame; a tap skips a count.
+        Round(7);
+        int score = ScoreManager.instance.score, fish = ScoreManager.instance.fish, clears = BallManager.instance.removableBallNum[ID.ID_NEKO1];
+        Assert.True(fish > 0 && clears >= 7);
+        Host.Frames(3);
+        Assert.InRange(Shown("resultScoreNumber"), 1, 3);
+        Boot.Tap(0, 0);
+        Assert.Equal(score, Shown("resultScoreNumber"));
+        Assert.True(Host.RunUntil(() => Mode == "NEKOWAIT", 600));
+        Assert.Equal("0", Text("item"));
+        Assert.Equal(ComboManager.instance.GetComboMax().ToString(), Text("comboMax"));
+        Assert.Equal(fish, Shown("fish"));
+        Assert.Equal(fishBefore + fish, PlayerDataManager.instance.fishNum);
+        Assert.Equal(95 + clears, leader.exp);
+        Assert.Equal(2, leader.lv);
+        Assert.Equal(2, SaveData.instance.LoadInt("Neko1Lv", 0));
+        Assert.Equal("Lv.2/20", Text("nekoLv"));
+        Assert.True(Get<GameObject>("levelUp").activeSelf);
+        Assert.Equal(1, Get<Transform>("nekoResultBoard").childCount);
+        Assert.Equal((95 + clears - 100) / 200f, Get<ExpGauge>("expGuage").GetComponent<Image>().fillAmount, 3);
+
+        // The first score is a new high score: saved, shown on its board, whose animation brings up the close button.
+        Assert.True(Host.RunUntil(() => Mode == "VESTSCORE", 200));
+        Assert.Equal(score, PlayerDataManager.instance.highScore);
+        Assert.Equal(score, SaveData.instance.LoadInt("HighScoreKey", 0));
+        Assert.Equal(score, Shown("highScoreNumber"));
+        GameObject close = Host.Get<GameObject>(Boot.Find<VestScoreBoard>(), "button");
+        Boot.Find<VestScoreAnim>().EndAnim();
+        Assert.True(close.activeSelf);
+        Boot.Press(R.OffHighScoreBoard);
+        Assert.Equal("WAIT", Mode);
+        Assert.True(Get<GameObject>("backButton").activeSelf);
+        Assert.All(Get<Button[]>("SNSButton"), b => Assert.True(b.interactable));
+        Host.Frame();
+        Assert.Contains("Inters", AdfurikunManager.instance.asked);
+        Boot.Press(R.NextStep);
+        Assert.Equal("Main", Host.ActiveScene);
+
+        // Six with both items and a mission ordered: +10 % score, fish × FishUpRandom; not a new high score.
+        ItemDataManager.instance.use[ItemDataManager.KIND.ITEMSCOREUP] = true;
+        ItemDataManager.instance.use[ItemDataManager.KIND.ITEMFISHUP] = true;
+        OrderScoreMission();
+        fishBefore = PlayerDataManager.instance.fishNum;
+        Round(6);
+        score = ScoreManager.instance.score;
+        fish = ScoreManager.instance.fish;
+        int bonus = (int)(score * 0.1f), got = PlayerDataManager.instance.fishNum - fishBefore;
+        Assert.False(ItemDataManager.instance.use[ItemDataManager.KIND.ITEMSCOREUP] || ItemDataManager.instance.use[ItemDataManager.KIND.ITEMFISHUP]);
+        Assert.Equal(score + bonus, R.GetScore());
+        Assert.InRange(got, (int)(fish * 1.5f), (int)(fish * 2f));
+        Assert.True(Host.RunUntil(() => Mode == "MISSION", 60 * 30));
+        Assert.Equal(bonus.ToString(), Text("item"));
+        Assert.Equal(got, Shown("fish"));
+        Assert.Equal(95 + clears + 6, leader.exp);
+        Assert.True(score + bonus < PlayerDataManager.instance.highScore);
+
+        // The mission board: the cleared mission with its stamp; a tap goes on only after the stamp's animation.
+        MissionResultBoard board = Get<MissionResultBoard>("missionResultBoard");
+        Assert.Equal("スコア1点", Host.Get<Text>(board, "missionText").text);
+        Assert.Equal(score + "/1", Host.Get<Text>(board, "result").text);
+        Assert.Equal("×3匹ゲット", Host.Get<Text>(board, "presentText").text);
+        Assert.Equal("FISH", Host.Get<Image>(board, "presentImage").sprite.name);
+        Assert.True(Host.Get<GameObject>(board, "stamp").activeSelf);
+        Boot.Tap(0, 0);
+        Assert.Equal("MISSION", Mode);
+        Boot.Find<MissionResultStamp>().End();
+        Boot.Tap(0, 0);
+        Assert.Equal("WAIT", Mode);
+        Assert.False(Get<GameObject>("highScoreBoard").activeSelf);
+        Boot.Press(R.NextStep);
+        Assert.Equal("Main", Host.ActiveScene);
+        Assert.False(MissionOrderManager.instance.order);
+        Assert.Empty(Host.Exceptions);
+    }
+
+    [Fact]
+    public void ShareWritesTheScreenshotPostsAndGivesStaminaOncePerLoginDay()
+    {
+        Boot.Start();
+        SocialConnector.posts.Clear();
+        Round(6);
+        ToWait();
+        SNS[] sns = Array.ConvertAll(Get<Button[]>("SNSButton"), b => b.GetComponent<SNS>());
+        GameObject bonus = Get<GameObject>("SNSBonusImage");
+        Assert.True(bonus.activeSelf);
+        Assert.True(AdfurikunManager.instance.IsBanner());
+
+        Boot.Press(sns[0].Share);
+        Assert.True(Host.RunUntil(() => SocialConnector.posts.Count == 1, 60));
+        SocialConnector.Post post = SocialConnector.posts[0];
+        Assert.Equal(SocialConnector.ServiceType.Twitter, post.type);
+        Assert.Contains("ねこ1", post.text);
+        Assert.Contains("スコア:" + R.GetScore(), post.text);
+        Assert.StartsWith(Application.persistentDataPath, post.imagePath);
+        Assert.True(File.Exists(post.imagePath));
+        Assert.False(AdfurikunManager.instance.IsBanner());
+        Assert.Equal(5, Stamina);
+        Assert.Equal(1, PlayerDataManager.instance.isTweet);
+        Host.Frame();
+        Assert.False(bonus.activeSelf);
+
+        // The second share of the day posts again and gives nothing.
+        Boot.Press(sns[1].Share);
+        Assert.True(Host.RunUntil(() => SocialConnector.posts.Count == 2, 60));
+        Assert.Equal(SocialConnector.ServiceType.Facebook, SocialConnector.posts[1].type);
+        Assert.Equal(5, Stamina);
+
+        // A new login day: stamina kept, the share gives it again.
+        PlayerPrefs.SetString("LOGINDAY", DateTime.Today.AddDays(-1).ToString());
+        Boot.Restart();
+        Assert.Equal(5, Stamina);
+        Assert.Equal(0, PlayerDataManager.instance.isTweet);
+        Round(6);
+        ToWait();
+        Boot.Press(Get<Button[]>("SNSButton")[0].GetComponent<SNS>().Share);
+        Assert.True(Host.RunUntil(() => SocialConnector.posts.Count == 3, 60));
+        Assert.Equal(10, Stamina);
+        Assert.Empty(Host.Exceptions);
+    }
+
+    [Fact]
+    public void RankingPostsAHigherScoreOnlyAndAStoppedServerBringsUpErrorCanvas()
+    {
+        var free = new TcpListener(IPAddress.Loopback, 0);
+        free.Start();
+        int port = ((IPEndPoint)free.LocalEndpoint).Port;
+        free.Stop();
+        ResultScene.Ranking = "http://127.0.0.1:" + port + "/";
+        Boot.Start();
+        Round(6);
+        int score = ScoreManager.instance.score;
+
+        using (var server = new RankingServer(port, score + 1))
+        {
+            SNSRankng.instance.CheckIsTopScore();
+            Assert.True(Host.RunUntil(() => SNSRankng.instance.RankingString == score + 1 + "\r\n", 30));
+            Host.Frames(5);
+            Assert.Empty(server.Posted);
+        }
+        using (var server = new RankingServer(port, score - 1))
+        {
+            SNSRankng.instance.CheckIsTopScore();
+            Assert.True(Host.RunUntil(() => server.Posted.Length == 1, 30));
+            Assert.Equal(new RankingServer.Entry(score, GameManager.instance.userID.ToString()), server.Posted[0]);
+        }
+        Assert.Null(Boot.Find<ErrorInfomation>());
+        SNSRankng.instance.CheckIsTopScore();
+        Assert.True(Host.RunUntil(() => Boot.Find<ErrorInfomation>() != null, 30));
+        Assert.Empty(Host.Exceptions);
+    }
+}
