@@ -7,7 +7,8 @@ public class ButtonMaker : MonoBehaviour {
   [SerializeField]
   protected float betweenX;
 
+  // テンプレートからボタンを一つ作る
   protected UnityEngine.Object ButtonMake(GameObject baseObj, Vector3 position) {
-    throw new System.NotImplementedException();
+    return Instantiate(baseObj, position, Quaternion.identity);
   }
 }
