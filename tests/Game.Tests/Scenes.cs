@@ -7,5 +7,6 @@ public static class Scenes
     {
         Host.RegisterScene("Init", Boot.Scene);
         Host.RegisterScene("Main", MainScene.Build);
+        Host.RegisterScene("Gatya", GatyaScene.Build);
     }
 }
