@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// A cat's leader skill: its level, its level cap, the gauge it needs and the effect itself.
+/// A cat's leader skill: its level, its level cap, the gauge it needs and the effect itself. Each
+/// kind of skill is a subclass on the cat's object, the one its skill category names.
 /// </summary>
 public class NekoSkill : MonoBehaviour
 {
@@ -11,18 +12,27 @@ public class NekoSkill : MonoBehaviour
     private int _limitLevel;
     public int limitLevel { get { return _limitLevel; } }
 
+    //ゲージが満タンになるまでに消す数
+    [SerializeField]
+    private int eraseNum = 30;
+
     public int GetEraseNum()
     {
-        throw new System.NotImplementedException();
+        return eraseNum;
     }
 
-    public void Use()
+    //スキルの効果 (種類ごとのサブクラスが書く)
+    public virtual void Use()
     {
-        throw new System.NotImplementedException();
     }
 
+    /// <summary>
+    /// Raises the level by num up to limitLevel; true when it changed.
+    /// </summary>
     public bool SkillLvUp(int num)
     {
-        throw new System.NotImplementedException();
+        int before = level;
+        level = Mathf.Min(level + num, _limitLevel);
+        return level != before;
     }
 }

@@ -7,6 +7,8 @@ public static class Scenes
     {
         Host.RegisterScene("Init", Boot.Scene);
         Host.RegisterScene("Main", MainScene.Build);
+        Host.RegisterScene("GameMain", GameMainScene.Build);
+        Host.RegisterScene("Tutolial", TutorialScene.Build);
         Host.RegisterScene("Gatya", GatyaScene.Build);
     }
 }
