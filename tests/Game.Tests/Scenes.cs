@@ -10,5 +10,6 @@ public static class Scenes
         Host.RegisterScene("GameMain", GameMainScene.Build);
         Host.RegisterScene("Tutolial", TutorialScene.Build);
         Host.RegisterScene("Result", ResultScene.Build);
+        Host.RegisterScene("Gatya", GatyaScene.Build);
     }
 }
