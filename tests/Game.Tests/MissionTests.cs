@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -39,17 +41,44 @@ public class MissionTests
         Assert.Equal(PuzzleManager.STATE.PLAY, PuzzleManager.instance.state);
     }
 
-    // A chain of one cat along board row `row` (slots row * 7 .. row * 7 + 6), cleared.
+    // A chain of six of one cat along board row `row` (slots row * 7 .. row * 7 + 5), cleared: no bumb is left.
     static void Chain(int row)
     {
         var board = BallManager.instance;
-        var slots = Enumerable.Range(row * 7, 7).Select(s => board.ballManagerList[s]).ToArray();
+        var slots = Enumerable.Range(row * 7, 6).Select(s => board.ballManagerList[s]).ToArray();
         foreach (var b in slots) b.GetComponent<Ball>().SetUp(0, PuzzleTests.Cat(0));
         foreach (var b in slots) { Host.SetPointer(b.transform.position, true); Host.Frame(); }
-        Host.SetPointer(slots[6].transform.position, false);
+        Host.SetPointer(slots[5].transform.position, false);
         Host.Frame();
         Assert.True(Host.RunUntil(() => board.removableBallList.Count == 0, 120));
     }
+
+    // Time runs out; the finish and logo animations end and the result opens, where the order is checked.
+    static void FinishRound()
+    {
+        Host.Set(TimerCount.instance, "time", 1f);
+        Assert.True(Host.RunUntil(() => PuzzleManager.instance.state == PuzzleManager.STATE.FINISH, 300));
+        typeof(FinishAnim).GetMethod("OnAnimarionFinish", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Boot.Find<FinishAnim>(), null);
+        Assert.True(Host.RunUntil(() => PuzzleManager.instance.state == PuzzleManager.STATE.SCENECHANGE, 60 * 30));
+        Boot.Find<LogoSwipEffect>().GameEnd();
+        Assert.True(Host.RunUntil(() => Host.ActiveScene == "Result", 60));
+    }
+
+    // Taps through the result (the clear stamp's animation ended where it shows) and back to Main.
+    static void ResultToMain()
+    {
+        ResultManager r = Boot.Find<ResultManager>();
+        for (int i = 0; i < 600 && Host.ActiveScene == "Result"; i++)
+        {
+            string mode = Host.Get<object>(r, "mode").ToString();
+            if (mode == "VESTSCORE") Boot.Press(r.OffHighScoreBoard);
+            else if (mode == "WAIT") Boot.Press(r.NextStep);
+            else { if (mode == "MISSION") Boot.Find<MissionResultStamp>()?.End(); Boot.Tap(0, 0); }
+        }
+        Assert.Equal("Main", Host.ActiveScene);
+    }
+
+    static string[] Stock() => Host.Get<List<PresentData>>(PresentStock.instance, "presents").Select(p => p.kind + " " + p.presentNum).ToArray();
 
     static string Norma => Host.Get<Text>(Boot.Find<MissionNormaBoard>(), "norma").text;
 
@@ -58,11 +87,12 @@ public class MissionTests
     {
         Boot.Start();
         OpenMenu();
-        Action<MissionPage.MODE, string, int> page = (mode, icon, first) =>
+        // Page `first / 6 + 1` of 2: its mode (image and background), icons (B for the black one), missions open.
+        Action<string, string, int> page = (mode, icon, first) =>
         {
-            Assert.Equal(mode, Shown.mode);
-            Assert.Equal("Mode" + mode.ToString()[0] + mode.ToString().Substring(1).ToLower(), Look("Mode"));
-            Assert.Equal("BGMission" + mode.ToString()[0] + mode.ToString().Substring(1).ToLower(), Host.Get<Image>(Menu, "bg").sprite.name);
+            Assert.Equal(mode.ToUpper(), Shown.mode.ToString());
+            Assert.Equal("Mode" + mode, Look("Mode"));
+            Assert.Equal("BGMission" + mode, Host.Get<Image>(Menu, "bg").sprite.name);
             Transform icons = Screen.transform.Find("PageIcon");
             Assert.Equal(icon, string.Concat(Enumerable.Range(0, 2).Select(i => icons.GetChild(i).GetComponent<Image>().sprite.name[8])));
             Assert.Equal(first / 6 + 1 + "/2", Text("PageNum"));
@@ -76,14 +106,14 @@ public class MissionTests
         };
         // Twelve missions, six a page: two page icons, the current one black.
         Host.Frame();
-        page(MissionPage.MODE.EASY, "BW", 1);
+        page("Easy", "BW", 1);
         Boot.Press(Menu.PushButton2);
-        page(MissionPage.MODE.NORMAL, "WB", 7);
+        page("Normal", "WB", 7);
         // The page is kept when the menu is left and opened again.
         OpenMenu();
-        page(MissionPage.MODE.NORMAL, "WB", 7);
+        page("Normal", "WB", 7);
         Boot.Press(Menu.PushButton1);
-        page(MissionPage.MODE.EASY, "BW", 1);
+        page("Easy", "BW", 1);
 
         // A mission's button shows its board: number, text, reward; a cumulative one its count so far.
         Boot.Press(Mission(1).GetComponent<MissionButton>().PushMissionButton);
@@ -109,7 +139,7 @@ public class MissionTests
         Assert.Equal("0/20匹", Norma);
         Chain(0);
         Host.Frame();
-        Assert.Equal("7/20匹", Norma);
+        Assert.Equal("6/20匹", Norma);
 
         // Retired, the order and the round's count are gone.
         Boot.Press(GameMainScene.Pause.PushRetire);
@@ -119,6 +149,65 @@ public class MissionTests
         OpenMenu();
         Boot.Press(Mission(2).GetComponent<MissionButton>().PushMissionButton);
         Assert.Equal("0/20", Text("SelectBoard/Result"));
+        Assert.Empty(Host.Exceptions);
+    }
+
+    [Fact]
+    public void ClearedAtTheResultRewardedOnceKeptAfterRestartAndCumulativeOverRounds()
+    {
+        Boot.Start();
+        MissionOrderManager order = MissionOrderManager.instance;
+        // Mission 1 (score 1000): two chains pass it; cleared at the result, its fish go to the stock, its group waits for mission 2.
+        OpenMenu();
+        Order(1);
+        StartRound();
+        Chain(0);
+        Chain(1);
+        Host.Frame();
+        int score = ScoreManager.instance.score;
+        Assert.True(score > 1000);
+        Assert.Equal(score + "/1000点", Norma);
+        FinishRound();
+        Assert.True(order.orderClearFlag);
+        Assert.False(order.orderGroupFlag);
+        Assert.Equal(new[] { "FISH 100" }, Stock());
+        ResultToMain();
+
+        // After a restart it shows cleared and cannot be picked again.
+        Boot.Restart();
+        order = MissionOrderManager.instance;
+        OpenMenu();
+        Assert.True(Mission(1).Find("clear").gameObject.activeSelf);
+        Assert.False(Mission(1).GetComponent<Button>().interactable);
+
+        // Mission 2 (20 cats in all): a round short of it leaves it open with its count kept.
+        Order(2);
+        StartRound();
+        Chain(0);
+        Chain(1);
+        FinishRound();
+        int first = order.orderMission.GetScore();
+        Assert.InRange(first, 12, 19);
+        Assert.False(order.orderClearFlag);
+        Assert.Equal(new[] { "FISH 100" }, Stock());
+        ResultToMain();
+        OpenMenu();
+        Assert.True(Mission(2).GetComponent<Button>().interactable);
+        Assert.False(Mission(2).Find("clear").gameObject.activeSelf);
+        Boot.Press(Mission(2).GetComponent<MissionButton>().PushMissionButton);
+        Assert.Equal(first + "/20", Text("SelectBoard/Result"));
+
+        // The next round adds up past 20: mission 2 clears, and with it its group, whose cans come once; the page waits.
+        Boot.Press(Boot.Find<MissionMenu>().PushOrderButton);
+        StartRound();
+        Chain(0);
+        Chain(1);
+        FinishRound();
+        Assert.True(order.orderMission.GetScore() >= first + 12);
+        Assert.True(order.orderClearFlag && order.orderGroupFlag && !order.orderPageFlag);
+        Assert.Equal(new[] { "FISH 100", "HEART 1", "NEKOCAN 3" }, Stock());
+        ResultToMain();
+        Assert.False(order.order);
         Assert.Empty(Host.Exceptions);
     }
 }
