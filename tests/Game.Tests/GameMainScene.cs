@@ -1,10 +1,14 @@
 using System;
+using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
+using Xunit;
 
 // The "GameMain" scene: the objects PuzzleManager and its parts look up or wire,
-// with their inspector settings.
+// with their inspector settings; then a round driven as the player does.
+// The board is 7 x 8 slots, slot = row * 7 + column, row 0 at the bottom, one unit apart around the origin.
 public static class GameMainScene
 {
     // The pause panel, hidden until the stop button opens it.
@@ -67,6 +71,83 @@ public static class GameMainScene
 
     internal static AssetBundleDownloaderSkillEffect Loader() =>
         new GameObject("Loader", typeof(AssetBundleDownloaderSkillEffect)).GetComponent<AssetBundleDownloaderSkillEffect>();
+
+    static PuzzleManager.STATE State => PuzzleManager.instance.state;
+    public static Ball At(int slot) => BallManager.instance.ballManagerList[slot].GetComponent<Ball>();
+    public static Vector3 Pos(int slot) => At(slot).transform.position;
+    public static NekoData Cat(int id) => Boot.Find<DropBallManager>().GetDropNekoData(id);
+
+    // From the main menu or the puzzle start screen: its start button opens GameMain, a tap off the board starts.
+    public static void Play()
+    {
+        if (MainScene.Current.name.StartsWith("MainMenu")) Boot.Press(MainScene.Menu.PushButton2);
+        Assert.StartsWith("PuzzleStartMenu", MainScene.Current.name);
+        Boot.Press(MainScene.Menu.PushButton2);
+        Assert.True(Host.RunUntil(() => Host.ActiveScene == "GameMain" && !FadeManager.instance.isFading, 120));
+        Assert.Equal(PuzzleManager.STATE.READY, State);
+        Boot.Tap(0, 6);
+        Assert.Equal(PuzzleManager.STATE.PLAY, State);
+    }
+
+    // n slots from slot `from` on, row by row, turning at each end, so each is beside the one before.
+    public static int[] Snake(int from, int n) => Enumerable.Range(from, n).Select(k => k / 7 * 7 + (k / 7 % 2 == 0 ? k % 7 : 6 - k % 7)).ToArray();
+
+    // The slots made one cat (as if it had dropped there).
+    public static void Paint(int cat, params int[] slots)
+    {
+        foreach (int s in slots) At(s).SetUp(cat, Cat(cat));
+    }
+
+    public static void Chain(int cat, params int[] slots)
+    {
+        Paint(cat, slots);
+        Drag(slots);
+    }
+
+    public static void Drag(params int[] slots)
+    {
+        foreach (int s in slots) { Host.SetPointer(Pos(s), true); Host.Frame(); }
+        Host.SetPointer(Pos(slots[slots.Length - 1]), false);
+        Host.Frame();
+    }
+
+    public static void Cleared() => Assert.True(Host.RunUntil(() => BallManager.instance.removableBallList.Count == 0, 120));
+
+    // Chains of six of one cat, row by row from row 1, until the leader's gauge is full.
+    public static void FillGauge(int cat)
+    {
+        for (int row = 1; BallManager.instance.skill < BallManager.instance.leader.skill.GetEraseNum(); row++)
+        {
+            Chain(cat, Snake(row * 7, 6));
+            Cleared();
+        }
+    }
+
+    // Time runs out: the finish animation shows and ends where its clip would.
+    public static void TimeUp()
+    {
+        Assert.True(Host.RunUntil(() => State == PuzzleManager.STATE.FINISH, 60 * 70));
+        GameObject finish = Host.Get<GameObject>(PuzzleManager.instance, "finishObj");
+        Assert.True(finish.activeSelf);
+        typeof(FinishAnim).GetMethod("OnAnimarionFinish", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(finish.GetComponent<FinishAnim>(), null);
+    }
+
+    // The last bonus fires the bumbs left and ends; the logo's end opens the result.
+    public static void ToResult()
+    {
+        Assert.True(Host.RunUntil(() => State == PuzzleManager.STATE.SCENECHANGE, 60 * 30));
+        Assert.DoesNotContain(BallManager.instance.ballManagerList, b => b.GetComponent<Ball>().ballKind == Ball.KIND.BUMB);
+        Boot.Find<LogoSwipEffect>().GameEnd();
+        Assert.True(Host.RunUntil(() => Host.ActiveScene == "Result", 60));
+    }
+
+    // The round ends a second on.
+    public static void Finish()
+    {
+        Host.Set(TimerCount.instance, "time", 1f);
+        TimeUp();
+        ToResult();
+    }
 
     // One-digit number images: a UI Image or a SpriteRenderer.
     static GameObject[] Digits(bool ui)

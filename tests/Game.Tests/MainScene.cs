@@ -12,6 +12,10 @@ public static class MainScene
     };
     static List<GameObject> made;
 
+    // The main screen's menu manager and the screen it shows.
+    public static MainButtonManager Menu => Boot.Find<MainButtonManager>();
+    public static GameObject Current => Host.Get<GameObject>(Menu, "selectMenu");
+
     public static void Build() => Build(2020);
 
     // eventYear: the year the event background is in season; the default background comes after it.

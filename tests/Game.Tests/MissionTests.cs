@@ -46,7 +46,7 @@ public class MissionTests
     {
         var board = BallManager.instance;
         var slots = Enumerable.Range(row * 7, 6).Select(s => board.ballManagerList[s]).ToArray();
-        foreach (var b in slots) b.GetComponent<Ball>().SetUp(0, PuzzleTests.Cat(0));
+        foreach (var b in slots) b.GetComponent<Ball>().SetUp(0, GameMainScene.Cat(0));
         foreach (var b in slots) { Host.SetPointer(b.transform.position, true); Host.Frame(); }
         Host.SetPointer(slots[5].transform.position, false);
         Host.Frame();

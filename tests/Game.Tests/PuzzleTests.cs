@@ -1,69 +1,29 @@
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-// The board is 7 x 8 slots, slot = row * 7 + column, row 0 at the bottom, one unit apart around the origin.
+using static GameMainScene;
+
 public class PuzzleTests
 {
     static BallManager Board => BallManager.instance;
     static PuzzleManager.STATE State => PuzzleManager.instance.state;
-    static Ball At(int slot) => Board.ballManagerList[slot].GetComponent<Ball>();
-    static Vector3 Pos(int slot) => Board.ballManagerList[slot].transform.position;
-    internal static NekoData Cat(int id) => Boot.Find<DropBallManager>().GetDropNekoData(id);
     static float Time() => Host.Get<float>(TimerCount.instance, "time");
 
-    // From the boot into GameMain with a leader, and a tap off the board to start.
-    static void Play(NekoData.NekoID leader = NekoData.NekoID.ID_NEKO1)
+    // From the boot into a round with a leader.
+    static void Start(NekoData.NekoID leader = NekoData.NekoID.ID_NEKO1)
     {
         Boot.Start();
         PlayerDataManager.instance.leader = leader;
-        GameManager.instance.LoadScene("GameMain", 0.3f);
-        Assert.True(Host.RunUntil(() => Host.ActiveScene == "GameMain" && !FadeManager.instance.isFading, 120));
-        Assert.Equal(PuzzleManager.STATE.READY, State);
-        Boot.Tap(0, 6);
-        Assert.Equal(PuzzleManager.STATE.PLAY, State);
-    }
-
-    // n slots from slot `from` on, row by row, turning at each end, so each is beside the one before.
-    static int[] Snake(int from, int n) => Enumerable.Range(from, n).Select(k => k / 7 * 7 + (k / 7 % 2 == 0 ? k % 7 : 6 - k % 7)).ToArray();
-
-    // The slots made one cat (as if it had dropped there).
-    static void Paint(int cat, params int[] slots)
-    {
-        foreach (int s in slots) At(s).SetUp(cat, Cat(cat));
-    }
-
-    static void Chain(int cat, params int[] slots)
-    {
-        Paint(cat, slots);
-        Drag(slots);
-    }
-
-    static void Drag(params int[] slots)
-    {
-        foreach (int s in slots) { Host.SetPointer(Pos(s), true); Host.Frame(); }
-        Host.SetPointer(Pos(slots[slots.Length - 1]), false);
-        Host.Frame();
-    }
-
-    static void Cleared() => Assert.True(Host.RunUntil(() => Board.removableBallList.Count == 0, 120));
-
-    internal static void FillGauge(int cat)
-    {
-        for (int row = 1; Board.skill < Board.leader.skill.GetEraseNum(); row++)
-        {
-            Chain(cat, Snake(row * 7, 6));
-            Cleared();
-        }
+        Play();
     }
 
     [Fact]
     public void RoundFromBootToResult()
     {
-        Play();
+        Start();
         PuzzleManager pm = PuzzleManager.instance;
 
         // Seven of one cat along the bottom row: scored, a combo, counted for the cat, six and more give fish,
@@ -113,22 +73,16 @@ public class PuzzleTests
         FillGauge(2);
         Chain(3, Snake(35, 7));
         Cleared();
-        Assert.True(Host.RunUntil(() => State == PuzzleManager.STATE.FINISH, 60 * 70));
-        GameObject finish = Host.Get<GameObject>(pm, "finishObj");
-        Assert.True(finish.activeSelf);
-        typeof(FinishAnim).GetMethod("OnAnimarionFinish", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(finish.GetComponent<FinishAnim>(), null);
+        TimeUp();
         Assert.True(Host.RunUntil(() => State == PuzzleManager.STATE.LASTSKILL, 10));
-        Assert.True(Host.RunUntil(() => State == PuzzleManager.STATE.SCENECHANGE, 60 * 30));
-        Assert.DoesNotContain(Board.ballManagerList, b => b.GetComponent<Ball>().ballKind == Ball.KIND.BUMB);
-        Boot.Find<LogoSwipEffect>().GameEnd();
-        Assert.True(Host.RunUntil(() => Host.ActiveScene == "Result", 60));
+        ToResult();
         Assert.Empty(Host.Exceptions);
     }
 
     [Fact]
     public void ChainsClearWhenLongEnoughOfOneCatAndJoinInReach()
     {
-        Play();
+        Start();
         // Two balls, or three of two cats, do not clear, and the balls light up again.
         Chain(0, 0, 1);
         Paint(0, 7, 8);
@@ -156,7 +110,7 @@ public class PuzzleTests
     [Fact]
     public void EachBumbKindReaches()
     {
-        Play();
+        Start();
         // Chains of 7, 9, 11, 13 and 15 leave a SPHERE, HORIZONTAL, VIRTICAL, TIME and RAINBOW bumb in their last slot.
         int[][] reach = {
             new[] { 5, 6, 13 },                         // SPHERE at 6: the balls beside it
@@ -184,7 +138,7 @@ public class PuzzleTests
     [Fact]
     public void FishUpMultipliesFishWhileItLasts()
     {
-        Play(NekoData.NekoID.ID_NEKO5);
+        Start(NekoData.NekoID.ID_NEKO5);
         FillGauge(0);
         Host.Seconds(2);
         Boot.Press(PuzzleManager.instance.leaderNekoButton.GetComponent<LeaderNekoButton>().PushLeaderNekoButton);

@@ -14,10 +14,10 @@ public class TutorialTests
         TutorialBallManager board = TutorialBallManager.instance;
         Assert.Equal(PuzzleManager.STATE.PLAY, tutorial.state);
         Assert.Equal(NekoData.NekoID.ID_NEKO1, board.leader.id);
-        Assert.Equal(NekoData.NekoID.ID_NEKO6, PuzzleTests.Cat(5).id);
+        Assert.Equal(NekoData.NekoID.ID_NEKO6, GameMainScene.Cat(5).id);
 
         // Chains fill the gauge; the leader's skill is used and its cut-in ends through the tutorial's branches.
-        PuzzleTests.FillGauge(0);
+        GameMainScene.FillGauge(0);
         GameObject button = tutorial.leaderNekoButton;
         Assert.True(button.GetComponent<Button>().interactable);
         Boot.Press(button.GetComponent<LeaderNekoButton>().PushLeaderNekoButton);
