@@ -77,10 +77,11 @@ public static class GameMainScene
     public static Vector3 Pos(int slot) => At(slot).transform.position;
     public static NekoData Cat(int id) => Boot.Find<DropBallManager>().GetDropNekoData(id);
 
-    // From the main menu or the puzzle start screen: its start button opens GameMain, a tap off the board starts.
-    public static void Play()
+    // From the main menu (or, fromMenu false, the puzzle start screen already open): the start screen's button opens
+    // GameMain, a tap off the board starts the round.
+    public static void Play(bool fromMenu = true)
     {
-        if (MainScene.Current.name.StartsWith("MainMenu")) Boot.Press(MainScene.Menu.PushButton2);
+        if (fromMenu) Boot.Press(MainScene.Menu.PushButton2);
         Assert.StartsWith("PuzzleStartMenu", MainScene.Current.name);
         Boot.Press(MainScene.Menu.PushButton2);
         Assert.True(Host.RunUntil(() => Host.ActiveScene == "GameMain" && !FadeManager.instance.isFading, 120));

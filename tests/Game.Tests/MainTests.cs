@@ -4,11 +4,11 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
+using static MainScene;
 using ID = NekoData.NekoID;
 
 public class MainTests
 {
-    static GameObject Screen(MainButtonManager m) => Host.Get<GameObject>(m, "selectMenu");
     static Sprite Look(GameObject g) => g.GetComponent<Image>().sprite;
 
     static void ShowsLeader(ID id)
@@ -54,11 +54,11 @@ public class MainTests
         var m = Boot.Find<MainButtonManager>();
         GameObject[] bar = Host.Get<GameObject[]>(m, "menuButton");
         Func<bool> mainOnly = () => bar[3].activeSelf && bar[4].activeSelf && bar[5].activeSelf;
-        Assert.StartsWith("MainMenu", Screen(m).name);
+        Assert.StartsWith("MainMenu", Current.name);
         Assert.True(mainOnly());
 
         Boot.Press(m.PushButton1);
-        Assert.StartsWith("NekoSelectMenu", Screen(m).name);
+        Assert.StartsWith("NekoSelectMenu", Current.name);
         Assert.False(bar[3].activeSelf || bar[4].activeSelf || bar[5].activeSelf);
         Assert.False(m.CheckPresentNekoFlag());
         // Each screen sets the shared buttons' looks.
@@ -66,19 +66,19 @@ public class MainTests
         Assert.True(bar[6].activeSelf);
 
         Boot.Press(m.PushButton7);
-        Assert.StartsWith("MainMenu", Screen(m).name);
+        Assert.StartsWith("MainMenu", Current.name);
         Assert.True(mainOnly());
         Assert.True(m.CheckPresentNekoFlag());
         Assert.False(bar[6].GetComponent<Button>().interactable);
 
         Boot.Press(m.MainMenuPushSystemButton);
-        Assert.StartsWith("SystemMenu", Screen(m).name);
+        Assert.StartsWith("SystemMenu", Current.name);
         Assert.True(AdfurikunManager.instance.IsBanner());
         Boot.Press(m.PushButton1);
-        Assert.StartsWith("HowToPlayMenu", Screen(m).name);
+        Assert.StartsWith("HowToPlayMenu", Current.name);
         Assert.False(AdfurikunManager.instance.IsBanner());
         // The how-to-play list: 18 rows in groups of 6 give three pages; the current page's icon is black.
-        Transform list = Screen(m).transform.Find("PageIcon"), arrow = Screen(m).transform.Find("Arrow");
+        Transform list = Current.transform.Find("PageIcon"), arrow = Current.transform.Find("Arrow");
         Action<string, bool, bool> page = (icons, back, next) =>
         {
             Assert.Equal(3, list.childCount);
@@ -102,10 +102,7 @@ public class MainTests
         Assert.False(AdfurikunManager.instance.IsBanner());
         Assert.True(mainOnly());
 
-        Boot.Press(m.PushButton2);
-        Assert.StartsWith("PuzzleStartMenu", Screen(m).name);
-        Boot.Press(m.PushButton2);
-        Assert.True(Host.RunUntil(() => Host.ActiveScene == "GameMain", 120));
+        GameMainScene.Play();
         Assert.Empty(Host.Exceptions);
     }
 
@@ -125,7 +122,7 @@ public class MainTests
         Boot.Press(m.PushButton7);
         Assert.True(mark.activeSelf);
         Boot.Press(m.PushButton5);
-        Assert.StartsWith("InfoMenu", Screen(m).name);
+        Assert.StartsWith("InfoMenu", Current.name);
         Host.Frame();
         Assert.False(mark.activeSelf);
 

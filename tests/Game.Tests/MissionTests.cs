@@ -1,28 +1,26 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static MainScene;
 
 // The "mission" bundle: page 1 (EASY) holds missions 1 to 6, page 2 (NORMAL) 7 to 12, two to a group.
 // Mission 1: score 1000 in a round (100 fish); mission 2: 20 cats in all, cumulative (a heart); their group: 3 cans.
 public class MissionTests
 {
-    static MainButtonManager Menu => Boot.Find<MainButtonManager>();
-    static GameObject Screen => Host.Get<GameObject>(Menu, "selectMenu");
-    static Transform Maker => Screen.transform.Find("PageMaker");
+    static Transform Maker => Current.transform.Find("PageMaker");
     static MissionPage Shown => Maker.GetChild(Maker.childCount - 1).GetComponent<MissionPage>();
     static Transform Mission(int n) => Shown.transform.Find("MissionGroup/Group" + (n + 1) / 2 + "/Mission" + n);
-    static string Text(string path) => Screen.transform.Find(path).GetComponent<Text>().text;
-    static string Look(string path) => Screen.transform.Find(path).GetComponent<Image>().sprite.name;
+    static string Text(string path) => Current.transform.Find(path).GetComponent<Text>().text;
+    static string Look(string path) => Current.transform.Find(path).GetComponent<Image>().sprite.name;
 
     static void OpenMenu()
     {
         Boot.Press(Menu.PushButton7);
         Boot.Press(Menu.PushButton6);
-        Assert.StartsWith("MissionMenu", Screen.name);
+        Assert.StartsWith("MissionMenu", Current.name);
     }
 
     // The mission's button pressed, then the select board's order button: the puzzle start screen follows.
@@ -32,36 +30,11 @@ public class MissionTests
         Boot.Press(Boot.Find<MissionMenu>().PushOrderButton);
     }
 
-    static void StartRound()
+    // Six of one cat along board row `row`, cleared: no bumb is left.
+    static void Six(int row)
     {
-        Assert.StartsWith("PuzzleStartMenu", Screen.name);
-        Boot.Press(Menu.PushButton2);
-        Assert.True(Host.RunUntil(() => Host.ActiveScene == "GameMain" && !FadeManager.instance.isFading, 120));
-        Boot.Tap(0, 6);
-        Assert.Equal(PuzzleManager.STATE.PLAY, PuzzleManager.instance.state);
-    }
-
-    // A chain of six of one cat along board row `row` (slots row * 7 .. row * 7 + 5), cleared: no bumb is left.
-    static void Chain(int row)
-    {
-        var board = BallManager.instance;
-        var slots = Enumerable.Range(row * 7, 6).Select(s => board.ballManagerList[s]).ToArray();
-        foreach (var b in slots) b.GetComponent<Ball>().SetUp(0, GameMainScene.Cat(0));
-        foreach (var b in slots) { Host.SetPointer(b.transform.position, true); Host.Frame(); }
-        Host.SetPointer(slots[5].transform.position, false);
-        Host.Frame();
-        Assert.True(Host.RunUntil(() => board.removableBallList.Count == 0, 120));
-    }
-
-    // Time runs out; the finish and logo animations end and the result opens, where the order is checked.
-    static void FinishRound()
-    {
-        Host.Set(TimerCount.instance, "time", 1f);
-        Assert.True(Host.RunUntil(() => PuzzleManager.instance.state == PuzzleManager.STATE.FINISH, 300));
-        typeof(FinishAnim).GetMethod("OnAnimarionFinish", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Boot.Find<FinishAnim>(), null);
-        Assert.True(Host.RunUntil(() => PuzzleManager.instance.state == PuzzleManager.STATE.SCENECHANGE, 60 * 30));
-        Boot.Find<LogoSwipEffect>().GameEnd();
-        Assert.True(Host.RunUntil(() => Host.ActiveScene == "Result", 60));
+        GameMainScene.Chain(0, GameMainScene.Snake(row * 7, 6));
+        GameMainScene.Cleared();
     }
 
     // Taps through the result (the clear stamp's animation ended where it shows) and back to Main.
@@ -93,7 +66,7 @@ public class MissionTests
             Assert.Equal(mode.ToUpper(), Shown.mode.ToString());
             Assert.Equal("Mode" + mode, Look("Mode"));
             Assert.Equal("BGMission" + mode, Host.Get<Image>(Menu, "bg").sprite.name);
-            Transform icons = Screen.transform.Find("PageIcon");
+            Transform icons = Current.transform.Find("PageIcon");
             Assert.Equal(icon, string.Concat(Enumerable.Range(0, 2).Select(i => icons.GetChild(i).GetComponent<Image>().sprite.name[8])));
             Assert.Equal(first / 6 + 1 + "/2", Text("PageNum"));
             for (int n = first; n < first + 6; n++)
@@ -117,10 +90,10 @@ public class MissionTests
 
         // A mission's button shows its board: number, text, reward; a cumulative one its count so far.
         Boot.Press(Mission(1).GetComponent<MissionButton>().PushMissionButton);
-        Assert.True(Screen.transform.Find("SelectBoard").gameObject.activeSelf);
+        Assert.True(Current.transform.Find("SelectBoard").gameObject.activeSelf);
         Assert.Equal("ミッション 1", Text("SelectBoard/Num"));
         Assert.Equal("1回のプレイで1000点とる", Text("SelectBoard/Text"));
-        Assert.False(Screen.transform.Find("SelectBoard/Result").gameObject.activeSelf);
+        Assert.False(Current.transform.Find("SelectBoard/Result").gameObject.activeSelf);
         Assert.Equal("PresentFish", Look("SelectBoard/Present"));
         Assert.Equal("×100匹ゲット", Text("SelectBoard/PresentText"));
         Boot.Press(Mission(2).GetComponent<MissionButton>().PushMissionButton);
@@ -135,9 +108,9 @@ public class MissionTests
         Assert.Equal("Mission2", order.orderMission.saveKey);
         Assert.Same(ordered, order.orderMissionPage);
         Assert.Same(MissionDataManager.instance.transform, ordered.transform.parent);
-        StartRound();
+        GameMainScene.Play(false);
         Assert.Equal("0/20匹", Norma);
-        Chain(0);
+        Six(0);
         Host.Frame();
         Assert.Equal("6/20匹", Norma);
 
@@ -160,14 +133,14 @@ public class MissionTests
         // Mission 1 (score 1000): two chains pass it; cleared at the result, its fish go to the stock, its group waits for mission 2.
         OpenMenu();
         Order(1);
-        StartRound();
-        Chain(0);
-        Chain(1);
+        GameMainScene.Play(false);
+        Six(0);
+        Six(1);
         Host.Frame();
         int score = ScoreManager.instance.score;
         Assert.True(score > 1000);
         Assert.Equal(score + "/1000点", Norma);
-        FinishRound();
+        GameMainScene.Finish();
         Assert.True(order.orderClearFlag);
         Assert.False(order.orderGroupFlag);
         Assert.Equal(new[] { "FISH 100" }, Stock());
@@ -182,10 +155,10 @@ public class MissionTests
 
         // Mission 2 (20 cats in all): a round short of it leaves it open with its count kept.
         Order(2);
-        StartRound();
-        Chain(0);
-        Chain(1);
-        FinishRound();
+        GameMainScene.Play(false);
+        Six(0);
+        Six(1);
+        GameMainScene.Finish();
         int first = order.orderMission.GetScore();
         Assert.InRange(first, 12, 19);
         Assert.False(order.orderClearFlag);
@@ -199,10 +172,10 @@ public class MissionTests
 
         // The next round adds up past 20: mission 2 clears, and with it its group, whose cans come once; the page waits.
         Boot.Press(Boot.Find<MissionMenu>().PushOrderButton);
-        StartRound();
-        Chain(0);
-        Chain(1);
-        FinishRound();
+        GameMainScene.Play(false);
+        Six(0);
+        Six(1);
+        GameMainScene.Finish();
         Assert.True(order.orderMission.GetScore() >= first + 12);
         Assert.True(order.orderClearFlag && order.orderGroupFlag && !order.orderPageFlag);
         Assert.Equal(new[] { "FISH 100", "HEART 1", "NEKOCAN 3" }, Stock());

@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -26,22 +25,13 @@ public class ResultTests
     }
 
     // A played round from Main: a chain of n of the leader's cat (the board's cat 0) along the bottom row, then the
-    // time runs out, the finish and logo animations end and the result opens.
+    // time runs out and the result opens.
     static void Round(int n)
     {
-        GameManager.instance.LoadScene("GameMain", 0.3f);
-        Assert.True(Host.RunUntil(() => Host.ActiveScene == "GameMain" && !FadeManager.instance.isFading, 120));
-        Boot.Tap(0, 6);
-        BallManager board = BallManager.instance;
-        for (int s = 0; s < n; s++) board.ballManagerList[s].GetComponent<Ball>().SetUp(0, Boot.Find<DropBallManager>().GetDropNekoData(0));
-        for (int s = 0; s < n; s++) { Host.SetPointer(board.ballManagerList[s].transform.position, true); Host.Frame(); }
-        Host.SetPointer(board.ballManagerList[n - 1].transform.position, false);
-        Host.Set(TimerCount.instance, "time", 2f);
-        Assert.True(Host.RunUntil(() => PuzzleManager.instance.state == PuzzleManager.STATE.FINISH, 300));
-        typeof(FinishAnim).GetMethod("OnAnimarionFinish", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Boot.Find<FinishAnim>(), null);
-        Assert.True(Host.RunUntil(() => PuzzleManager.instance.state == PuzzleManager.STATE.SCENECHANGE, 60 * 30));
-        Boot.Find<LogoSwipEffect>().GameEnd();
-        Assert.True(Host.RunUntil(() => Host.ActiveScene == "Result", 60));
+        GameMainScene.Play();
+        GameMainScene.Chain(0, GameMainScene.Snake(0, n));
+        GameMainScene.Cleared();
+        GameMainScene.Finish();
     }
 
     // Taps through the counts (and closes the high-score board) up to WAIT.
