@@ -37,20 +37,6 @@ public class MissionTests
         GameMainScene.Cleared();
     }
 
-    // Taps through the result (the clear stamp's animation ended where it shows) and back to Main.
-    static void ResultToMain()
-    {
-        ResultManager r = Boot.Find<ResultManager>();
-        for (int i = 0; i < 600 && Host.ActiveScene == "Result"; i++)
-        {
-            string mode = Host.Get<object>(r, "mode").ToString();
-            if (mode == "VESTSCORE") Boot.Press(r.OffHighScoreBoard);
-            else if (mode == "WAIT") Boot.Press(r.NextStep);
-            else { if (mode == "MISSION") Boot.Find<MissionResultStamp>()?.End(); Boot.Tap(0, 0); }
-        }
-        Assert.Equal("Main", Host.ActiveScene);
-    }
-
     static string[] Stock() => Host.Get<List<PresentData>>(PresentStock.instance, "presents").Select(p => p.kind + " " + p.presentNum).ToArray();
 
     static string Norma => Host.Get<Text>(Boot.Find<MissionNormaBoard>(), "norma").text;
@@ -144,7 +130,7 @@ public class MissionTests
         Assert.True(order.orderClearFlag);
         Assert.False(order.orderGroupFlag);
         Assert.Equal(new[] { "FISH 100" }, Stock());
-        ResultToMain();
+        ResultScene.ToMain();
 
         // After a restart it shows cleared and cannot be picked again.
         Boot.Restart();
@@ -163,7 +149,7 @@ public class MissionTests
         Assert.InRange(first, 12, 19);
         Assert.False(order.orderClearFlag);
         Assert.Equal(new[] { "FISH 100" }, Stock());
-        ResultToMain();
+        ResultScene.ToMain();
         OpenMenu();
         Assert.True(Mission(2).GetComponent<Button>().interactable);
         Assert.False(Mission(2).Find("clear").gameObject.activeSelf);
@@ -179,7 +165,7 @@ public class MissionTests
         Assert.True(order.orderMission.GetScore() >= first + 12);
         Assert.True(order.orderClearFlag && order.orderGroupFlag && !order.orderPageFlag);
         Assert.Equal(new[] { "FISH 100", "HEART 1", "NEKOCAN 3" }, Stock());
-        ResultToMain();
+        ResultScene.ToMain();
         Assert.False(order.order);
         Assert.Empty(Host.Exceptions);
     }

@@ -3,9 +3,11 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
+using Xunit;
 
 // The "Result" scene: the objects ResultManager, SNS, SNSRankng and the high-score and mission boards look up or wire,
 // with their inspector settings; no layout or art. Digits are images whose sprites are named "0" to "9".
+// Then the result tapped through as the player does.
 public static class ResultScene
 {
     // The ranking server SNSRankng's URLs point at (tests: the stand-in on 127.0.0.1), ending in "/".
@@ -84,6 +86,29 @@ public static class ResultScene
         {
             g.SetActive(true);
         }
+    }
+
+    static ResultManager R => Boot.Find<ResultManager>();
+    public static string Mode => Host.Get<object>(R, "mode").ToString();
+
+    // Taps through the counts up to WAIT, closing the high-score board and ending the clear stamp's animation
+    // where they show.
+    public static void ToWait()
+    {
+        for (int i = 0; i < 600 && Mode != "WAIT"; i++)
+        {
+            if (Mode == "VESTSCORE") Boot.Press(R.OffHighScoreBoard);
+            else { if (Mode == "MISSION") Boot.Find<MissionResultStamp>()?.End(); Boot.Tap(0, 0); }
+        }
+        Assert.Equal("WAIT", Mode);
+    }
+
+    // Then the back button opens Main.
+    public static void ToMain()
+    {
+        ToWait();
+        Boot.Press(R.NextStep);
+        Assert.Equal("Main", Host.ActiveScene);
     }
 
     // n one-digit images, ones first.

@@ -5,12 +5,12 @@ using System.Net.Sockets;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static ResultScene;
 using ID = NekoData.NekoID;
 
 public class ResultTests
 {
     static ResultManager R => Boot.Find<ResultManager>();
-    static string Mode => Host.Get<object>(R, "mode").ToString();
     static T Get<T>(string field) => Host.Get<T>(R, field);
     static string Text(string field) => Get<Text>(field).text;
     static int Stamina => Host.Get<int>(StaminaManager.instance, "stamina");
@@ -32,16 +32,6 @@ public class ResultTests
         GameMainScene.Chain(0, GameMainScene.Snake(0, n));
         GameMainScene.Cleared();
         GameMainScene.Finish();
-    }
-
-    // Taps through the counts (and closes the high-score board) up to WAIT.
-    static void ToWait()
-    {
-        for (int i = 0; i < 300 && Mode != "WAIT"; i++)
-        {
-            if (Mode == "VESTSCORE") Boot.Press(R.OffHighScoreBoard); else Boot.Tap(0, 0);
-        }
-        Assert.Equal("WAIT", Mode);
     }
 
     // A score mission (one point) alone in its group and page, ordered from the mission menu.
@@ -107,8 +97,7 @@ public class ResultTests
         Assert.All(Get<Button[]>("SNSButton"), b => Assert.True(b.interactable));
         Host.Frame();
         Assert.Contains("Inters", AdfurikunManager.instance.asked);
-        Boot.Press(R.NextStep);
-        Assert.Equal("Main", Host.ActiveScene);
+        ToMain();
 
         // Six with both items and a mission ordered: +10 % score, fish × FishUpRandom; not a new high score.
         ItemDataManager.instance.use[ItemDataManager.KIND.ITEMSCOREUP] = true;
@@ -141,8 +130,7 @@ public class ResultTests
         Boot.Tap(0, 0);
         Assert.Equal("WAIT", Mode);
         Assert.False(Get<GameObject>("highScoreBoard").activeSelf);
-        Boot.Press(R.NextStep);
-        Assert.Equal("Main", Host.ActiveScene);
+        ToMain();
         Assert.False(MissionOrderManager.instance.order);
         Assert.Empty(Host.Exceptions);
     }
@@ -199,7 +187,7 @@ public class ResultTests
         free.Start();
         int port = ((IPEndPoint)free.LocalEndpoint).Port;
         free.Stop();
-        ResultScene.Ranking = "http://127.0.0.1:" + port + "/";
+        Ranking = "http://127.0.0.1:" + port + "/";
         Boot.Start();
         Round(6);
         int score = ScoreManager.instance.score;
