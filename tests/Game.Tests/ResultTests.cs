@@ -24,34 +24,17 @@ public class ResultTests
         return n;
     }
 
-    // A played round from Main: a chain of n of the leader's cat (the board's cat 0) along the bottom row, then the
-    // time runs out and the result opens.
-    static void Round(int n)
+    // A played round from Main: a chain of each length n of the leader's cat (the board's cat 0), along board rows 0, 1, ...
+    // in turn, then the time runs out and the result opens.
+    static void Round(params int[] chains)
     {
         GameMainScene.Play();
-        GameMainScene.Chain(0, GameMainScene.Snake(0, n));
-        GameMainScene.Cleared();
+        for (int row = 0; row < chains.Length; row++)
+        {
+            GameMainScene.Chain(0, GameMainScene.Snake(row * 7, chains[row]));
+            GameMainScene.Cleared();
+        }
         GameMainScene.Finish();
-    }
-
-    // A score mission (one point) alone in its group and page, ordered from the mission menu.
-    static void OrderScoreMission()
-    {
-        GameObject page = new GameObject("Page"), groups = new GameObject("MissionGroup"), group = new GameObject("Group");
-        page.SetActive(false);
-        groups.transform.SetParent(page.transform, false);
-        group.transform.SetParent(groups.transform, false);
-        MissionData mission = new GameObject("Mission").AddComponent<MissionData>();
-        mission.transform.SetParent(group.transform, false);
-        mission.saveKey = "TestMission";
-        mission.kind = MissionData.MissionKind.SCORE;
-        mission.boundary = 1;
-        mission.missionText = new[] { "スコア1点" };
-        Host.Set(mission, "presentNum", 3);
-        group.AddComponent<MissionGroup>().saveKey = "TestGroup";
-        page.AddComponent<MissionPage>().saveKey = "TestPage";
-        page.SetActive(true);
-        MissionOrderManager.instance.Order(mission, page.GetComponent<MissionPage>());
     }
 
     [Fact]
@@ -62,10 +45,10 @@ public class ResultTests
         leader.exp = 95;
         int fishBefore = PlayerDataManager.instance.fishNum;
 
-        // Seven of the leader: its bumb fires in the last bonus. The score counts up a point a frame; a tap skips a count.
-        Round(7);
+        // Three sevens of the leader: their bumbs fire in the last bonus. The score counts up a point a frame; a tap skips a count.
+        Round(7, 7, 7);
         int score = ScoreManager.instance.score, fish = ScoreManager.instance.fish, clears = BallManager.instance.removableBallNum[ID.ID_NEKO1];
-        Assert.True(fish > 0 && clears >= 7);
+        Assert.True(fish > 0 && clears >= 21);
         Host.Frames(3);
         Assert.InRange(Shown("resultScoreNumber"), 1, 3);
         Boot.Tap(0, 0);
@@ -99,29 +82,31 @@ public class ResultTests
         Assert.Contains("Inters", AdfurikunManager.instance.asked);
         ToMain();
 
-        // Six with both items and a mission ordered: +10 % score, fish × FishUpRandom; not a new high score.
+        // Two sixes with both items and the bundle's mission 1 (1000 points in a round, 100 fish) ordered by the call the
+        // mission menu makes: +10 % score, fish × FishUpRandom; not a new high score.
         ItemDataManager.instance.use[ItemDataManager.KIND.ITEMSCOREUP] = true;
         ItemDataManager.instance.use[ItemDataManager.KIND.ITEMFISHUP] = true;
-        OrderScoreMission();
+        Transform page = MissionDataManager.instance.transform.GetChild(0);
+        MissionOrderManager.instance.Order(page.Find("MissionGroup/Group1/Mission1").GetComponent<MissionData>(), page.GetComponent<MissionPage>());
         fishBefore = PlayerDataManager.instance.fishNum;
-        Round(6);
+        Round(6, 6);
         score = ScoreManager.instance.score;
         fish = ScoreManager.instance.fish;
         int bonus = (int)(score * 0.1f), got = PlayerDataManager.instance.fishNum - fishBefore;
         Assert.False(ItemDataManager.instance.use[ItemDataManager.KIND.ITEMSCOREUP] || ItemDataManager.instance.use[ItemDataManager.KIND.ITEMFISHUP]);
         Assert.Equal(score + bonus, R.GetScore());
         Assert.InRange(got, (int)(fish * 1.5f), (int)(fish * 2f));
-        Assert.True(Host.RunUntil(() => Mode == "MISSION", 60 * 30));
+        Assert.True(Host.RunUntil(() => Mode == "MISSION", 60 * 60));
         Assert.Equal(bonus.ToString(), Text("item"));
         Assert.Equal(got, Shown("fish"));
-        Assert.Equal(95 + clears + 6, leader.exp);
+        Assert.Equal(95 + clears + 12, leader.exp);
         Assert.True(score + bonus < PlayerDataManager.instance.highScore);
 
         // The mission board: the cleared mission with its stamp; a tap goes on only after the stamp's animation.
         MissionResultBoard board = Get<MissionResultBoard>("missionResultBoard");
-        Assert.Equal("スコア1点", Host.Get<Text>(board, "missionText").text);
-        Assert.Equal(score + "/1", Host.Get<Text>(board, "result").text);
-        Assert.Equal("×3匹ゲット", Host.Get<Text>(board, "presentText").text);
+        Assert.Equal("1回のプレイで1000点とる", Host.Get<Text>(board, "missionText").text);
+        Assert.Equal(score + "/1000", Host.Get<Text>(board, "result").text);
+        Assert.Equal("×100匹ゲット", Host.Get<Text>(board, "presentText").text);
         Assert.Equal("FISH", Host.Get<Image>(board, "presentImage").sprite.name);
         Assert.True(Host.Get<GameObject>(board, "stamp").activeSelf);
         Boot.Tap(0, 0);
