@@ -4,12 +4,8 @@ using Xunit;
 
 public class SaveTests
 {
-    static MissionData Mission()
-    {
-        MissionData mission = new GameObject("Mission").AddComponent<MissionData>();
-        mission.saveKey = "Mission1";
-        return mission;
-    }
+    // Mission 1 of the "mission" bundle, as the boot loaded it.
+    static MissionData Mission() => MissionDataManager.instance.transform.GetChild(0).Find("MissionGroup/Group1/Mission1").GetComponent<MissionData>();
 
     // The PlayerPrefs file keeps the value under key as text that is not the number itself.
     static void Enciphered(string key)
@@ -37,9 +33,7 @@ public class SaveTests
         NekoData neko = NekoDataManager.instance.GetNekoData(NekoData.NekoID.ID_NEKO1);
         Assert.Equal(250, neko.exp);
         Assert.Equal(2, neko.lv);
-        mission = Mission();
-        mission.LoadMissionDataForSave();
-        Assert.True(mission.clearFlag);
+        Assert.True(Mission().clearFlag);
         Enciphered("HighScoreKey");
         Enciphered(neko.saveKey + "Exp");
         Enciphered("Mission1");
