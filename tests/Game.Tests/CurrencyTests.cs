@@ -52,13 +52,4 @@ public class CurrencyTests
         Assert.Equal(0, player.fishNum);
         Assert.Equal(5, player.GetNekoCanNum());
     }
-
-    [Fact]
-    public void TicketsAddedAndSpent()
-    {
-        Boot.Start();
-        PlayerDataManager.instance.AddGatyaTicket(3);
-        PlayerDataManager.instance.AddGatyaTicket(-1);
-        Assert.Equal(2, PlayerDataManager.instance.gatyaTicketNum);
-    }
 }

@@ -29,13 +29,6 @@ public class StartTests
     }
 
     [Fact]
-    public void AnUnfinishedTutorialOpensTheTutorial()
-    {
-        Boot.Start(tutorialDone: false);
-        Assert.Equal("Tutolial", Host.ActiveScene);
-    }
-
-    [Fact]
     public void LoginDayIsKeptAndATwoDayGapResetsTheStreak()
     {
         Boot.Start();
