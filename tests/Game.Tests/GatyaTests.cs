@@ -12,7 +12,7 @@ public class GatyaTests
         Boot.Start();
         PurchasableCurrencyManager.instance.AddCurrency(cans);
         PlayerDataManager.instance.AddGatyaTicket(tickets);
-        MainManager.instance.PushuGatyaButton();
+        Boot.Press(MainScene.Menu.PushButton3);
         Assert.True(Host.RunUntil(() => Host.ActiveScene == "Gatya" && !FadeManager.instance.isFading, 120));
     }
 

@@ -25,7 +25,7 @@ public class MainTests
     }
 
     [Fact]
-    public void LeaderIsShownChangedOnItsScreenKeptAfterRestartAndTheDrawOpensGatya()
+    public void LeaderIsShownChangedOnItsScreenAndKeptAfterRestart()
     {
         Boot.Start();
         Assert.Equal("Main", Host.ActiveScene);
@@ -41,9 +41,6 @@ public class MainTests
         Boot.Restart();
         Assert.Equal("Main", Host.ActiveScene);
         ShowsLeader(ID.ID_NEKO3);
-
-        Boot.Press(Boot.Find<MainButtonManager>().PushButton3);
-        Assert.True(Host.RunUntil(() => Host.ActiveScene == "Gatya", 120));
         Assert.Empty(Host.Exceptions);
     }
 
