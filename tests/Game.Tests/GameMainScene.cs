@@ -114,14 +114,17 @@ public static class GameMainScene
 
     public static void Cleared() => Assert.True(Host.RunUntil(() => BallManager.instance.removableBallList.Count == 0, 120));
 
-    // Chains of six of one cat, row by row from row 1, until the leader's gauge is full.
+    // n of one cat from the start of board row `row` (turning at its end), chained and cleared.
+    public static void Row(int cat, int row, int n = 6)
+    {
+        Chain(cat, Snake(row * 7, n));
+        Cleared();
+    }
+
+    // Sixes of one cat, row by row from row 1, until the leader's gauge is full.
     public static void FillGauge(int cat)
     {
-        for (int row = 1; BallManager.instance.skill < BallManager.instance.leader.skill.GetEraseNum(); row++)
-        {
-            Chain(cat, Snake(row * 7, 6));
-            Cleared();
-        }
+        for (int row = 1; BallManager.instance.skill < BallManager.instance.leader.skill.GetEraseNum(); row++) Row(cat, row);
     }
 
     // Time runs out: the finish animation shows and ends where its clip would.

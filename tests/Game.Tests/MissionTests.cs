@@ -4,6 +4,7 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static GameMainScene;
 using static MainScene;
 
 // The "mission" bundle: page 1 (EASY) holds missions 1 to 6, page 2 (NORMAL) 7 to 12, two to a group.
@@ -28,13 +29,6 @@ public class MissionTests
     {
         Boot.Press(Mission(n).GetComponent<MissionButton>().PushMissionButton);
         Boot.Press(Boot.Find<MissionMenu>().PushOrderButton);
-    }
-
-    // Six of one cat along board row `row`, cleared: no bumb is left.
-    static void Six(int row)
-    {
-        GameMainScene.Chain(0, GameMainScene.Snake(row * 7, 6));
-        GameMainScene.Cleared();
     }
 
     static string[] Stock() => Host.Get<List<PresentData>>(PresentStock.instance, "presents").Select(p => p.kind + " " + p.presentNum).ToArray();
@@ -94,14 +88,14 @@ public class MissionTests
         Assert.Equal("Mission2", order.orderMission.saveKey);
         Assert.Same(ordered, order.orderMissionPage);
         Assert.Same(MissionDataManager.instance.transform, ordered.transform.parent);
-        GameMainScene.Play(false);
+        Play(false);
         Assert.Equal("0/20匹", Norma);
-        Six(0);
+        Row(0, 0);
         Host.Frame();
         Assert.Equal("6/20匹", Norma);
 
         // Retired, the order and the round's count are gone.
-        Boot.Press(GameMainScene.Pause.PushRetire);
+        Boot.Press(Pause.PushRetire);
         Assert.True(Host.RunUntil(() => Host.ActiveScene == "Main" && !FadeManager.instance.isFading, 120));
         Assert.False(order.order);
         Assert.Null(order.orderMission);
@@ -119,14 +113,14 @@ public class MissionTests
         // Mission 1 (score 1000): two chains pass it; cleared at the result, its fish go to the stock, its group waits for mission 2.
         OpenMenu();
         Order(1);
-        GameMainScene.Play(false);
-        Six(0);
-        Six(1);
+        Play(false);
+        Row(0, 0);
+        Row(0, 1);
         Host.Frame();
         int score = ScoreManager.instance.score;
         Assert.True(score > 1000);
         Assert.Equal(score + "/1000点", Norma);
-        GameMainScene.Finish();
+        Finish();
         Assert.True(order.orderClearFlag);
         Assert.False(order.orderGroupFlag);
         Assert.Equal(new[] { "FISH 100" }, Stock());
@@ -141,10 +135,10 @@ public class MissionTests
 
         // Mission 2 (20 cats in all): a round short of it leaves it open with its count kept.
         Order(2);
-        GameMainScene.Play(false);
-        Six(0);
-        Six(1);
-        GameMainScene.Finish();
+        Play(false);
+        Row(0, 0);
+        Row(0, 1);
+        Finish();
         int first = order.orderMission.GetScore();
         Assert.InRange(first, 12, 19);
         Assert.False(order.orderClearFlag);
@@ -158,10 +152,10 @@ public class MissionTests
 
         // The next round adds up past 20: mission 2 clears, and with it its group, whose cans come once; the page waits.
         Boot.Press(Boot.Find<MissionMenu>().PushOrderButton);
-        GameMainScene.Play(false);
-        Six(0);
-        Six(1);
-        GameMainScene.Finish();
+        Play(false);
+        Row(0, 0);
+        Row(0, 1);
+        Finish();
         Assert.True(order.orderMission.GetScore() >= first + 12);
         Assert.True(order.orderClearFlag && order.orderGroupFlag && !order.orderPageFlag);
         Assert.Equal(new[] { "FISH 100", "HEART 1", "NEKOCAN 3" }, Stock());

@@ -3,7 +3,6 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
-
 using static GameMainScene;
 
 public class PuzzleTests
@@ -60,19 +59,18 @@ public class PuzzleTests
         Assert.Equal(1, PuzzleDataManager.instance.GetSkillCount());
 
         // Paused, the timer stands; resumed, it runs.
-        Boot.Press(GameMainScene.Pause.PushPauseButton);
+        Boot.Press(Pause.PushPauseButton);
         float paused = Time();
         Host.Seconds(2);
         Assert.Equal(paused, Time());
-        Boot.Press(GameMainScene.Pause.PushReStartButton);
+        Boot.Press(Pause.PushReStartButton);
         Assert.Equal(PuzzleManager.STATE.PLAY, State);
         Assert.True(Time() < paused);
 
         // A full gauge at time-up: the finish animation, then the last skill, then the last bonus fires the bumbs
         // left and ends 5 s after the last combo; the logo's end opens the result.
         FillGauge(2);
-        Chain(3, Snake(35, 7));
-        Cleared();
+        Row(3, 5, 7);
         TimeUp();
         Assert.True(Host.RunUntil(() => State == PuzzleManager.STATE.LASTSKILL, 10));
         ToResult();

@@ -29,11 +29,7 @@ public class ResultTests
     static void Round(params int[] chains)
     {
         GameMainScene.Play();
-        for (int row = 0; row < chains.Length; row++)
-        {
-            GameMainScene.Chain(0, GameMainScene.Snake(row * 7, chains[row]));
-            GameMainScene.Cleared();
-        }
+        for (int row = 0; row < chains.Length; row++) GameMainScene.Row(0, row, chains[row]);
         GameMainScene.Finish();
     }
 
