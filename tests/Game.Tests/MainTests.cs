@@ -227,20 +227,21 @@ public class MainTests
     public void DailyMissionCountsTheRoundWithItemBonusesClearsOnMainAndRenewsNextDay()
     {
         Boot.Start();
-        DailyMissionManager daily = DailyMissionManager.instance;
         Func<bool> clear = () => Host.Get<bool>(DailyMissionManager.instance, "clear");
-        Host.Spawn("PuzzleDataManager");
-        PuzzleDataManager.instance.SetScore(9500);
-        PuzzleDataManager.instance.SetFishNum(25);
-        // As the round's end and the result call them.
-        daily.SetDailyMissionScore();
-        SceneManager.LoadScene("Main");
+        ItemDataManager.instance.use[ItemDataManager.KIND.ITEMSCOREUP] = true;
+        GameMainScene.Play();
+        GameMainScene.Row(0, 0);
+        GameMainScene.Finish();
+        // The result's 10 % bonus replaces the round's score in the day's count.
+        int score = Host.Get<int>(Boot.Find<ResultManager>(), "resultScore");
+        Assert.True(score > PuzzleDataManager.instance.GetScore());
+        Assert.Equal(score, Host.Get<int>(DailyMissionManager.instance, "score"));
+        // The day's goal: just this round's score with its bonus, and its fish.
+        Host.Set(DailyMissionManager.instance, "normaScore", score);
+        Host.Set(DailyMissionManager.instance, "normaFish", PuzzleDataManager.instance.GetFishNum());
         Assert.False(clear());
-        daily.SetDailyMissionScoreItemBonus(10450);
-        daily.SetDailyMissionFishItemBonus(37);
-        SceneManager.LoadScene("Main");
+        ResultScene.ToMain();
         Assert.True(clear());
-        Assert.Equal(10450, Host.Get<int>(daily, "score"));
 
         Boot.Restart();
         Assert.True(clear());
