@@ -35,11 +35,9 @@ public class UserIDManager {
         Save();
     }
 
-    // IDが無ければ作る
+    // IDが無ければ作る（CreateIDがIDのあるときは何もしない）
     public void CheckUserID() {
-        if (_userID == 0) {
-            CreateID(IDNumber.FIRST);
-        }
+        CreateID(IDNumber.FIRST);
     }
 
     public void Save() {
