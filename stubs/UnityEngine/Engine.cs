@@ -10,18 +10,15 @@ internal static class Engine {
     internal static readonly List<GameObject> objects = new();   // scene objects, creation order
     internal static readonly List<Component> components = new();  // their components, creation order
     internal static readonly List<Coroutine> coroutines = new();
-    internal static readonly List<Invocation> invokes = new();
-    static readonly List<KeyValuePair<Object, double>> destroyQueue = new();
+    static readonly List<Object> destroyQueue = new();
     internal static readonly Dictionary<string, Action> scenes = new();
     internal static readonly List<string> log = new(), errors = new(), sounds = new(), looping = new();
     internal static readonly List<Exception> exceptions = new();
     internal static string activeScene = "", pendingScene, persistentDataPath;
     internal static bool inFrame, inEndOfFrame, quitRequested;
-    internal static float delta = 1f / 60f, timeScale = 1f;
-    internal static double time, unscaledTime;
+    internal static float delta = 1f / 60f;
+    internal static double time;
     internal static int frameCount, screenWidth = 1080, screenHeight = 1920;
-
-    internal sealed class Invocation { public MonoBehaviour owner; public string name; public double at; }
 
     // ---- messages: the most-derived declaration wins (private too), so a derived class's method hides its base's ----
     static readonly Dictionary<(Type, string, int), MethodInfo> methods = new();
@@ -69,7 +66,7 @@ internal static class Engine {
     static void Deactivate(GameObject g) {
         foreach (var c in g.components.ToArray()) {
             if (c is Behaviour b && b.enabledNotified) { b.enabledNotified = false; Send(b, "OnDisable"); }
-            if (c is MonoBehaviour mb) StopCoroutines(mb, co => true);
+            if (c is MonoBehaviour mb) StopCoroutines(mb);
         }
         foreach (var ch in g.m_Transform.children.ToArray()) Deactivate(ch.m_GameObject);
     }
@@ -79,23 +76,20 @@ internal static class Engine {
         Send(b, b.m_Enabled ? "OnEnable" : "OnDisable");
     }
 
-    // FindObjectOfType(s): enabled ones on active objects of the scene (kept ones included), never prefab assets.
-    internal static Object Find(Type type, List<Object> all) {
-        foreach (var o in components) {
-            if (o.destroyed || !type.IsInstanceOfType(o) || !o.m_GameObject.activeInHierarchy || o is Behaviour b && !b.m_Enabled) continue;
-            if (all == null) return o;
-            all.Add(o);
-        }
+    // FindObjectOfType: the first enabled one on an active object of the scene (kept ones included), never a prefab asset.
+    internal static Object Find(Type type) {
+        foreach (var o in components)
+            if (!o.destroyed && type.IsInstanceOfType(o) && o.m_GameObject.activeInHierarchy && !(o is Behaviour b && !b.m_Enabled)) return o;
         return null;
     }
 
     // ---- destroy ----
-    internal static void Destroy(Object obj, float t) {
+    internal static void Destroy(Object obj) {
         if ((object)obj == null || obj.destroyed) return;
         var g = obj as GameObject ?? (obj as Component)?.m_GameObject;
         if ((object)g != null && g.isAsset) Debug.LogError("Destroying assets is not permitted to avoid data loss.");
         else if (obj is Transform) Debug.LogError("Can't destroy Transform component of '" + obj.name + "'.");
-        else destroyQueue.Add(new KeyValuePair<Object, double>(obj, t > 0 ? time + t : -1));
+        else destroyQueue.Add(obj);
     }
     internal static void DestroyNow(Object obj, bool messages) {
         if ((object)obj == null || obj.destroyed) return;
@@ -122,7 +116,7 @@ internal static class Engine {
         g.destroyed = true;
     }
     static void Kill(Component c) {
-        if (c is MonoBehaviour mb) StopCoroutines(mb, co => true);
+        if (c is MonoBehaviour mb) StopCoroutines(mb);
         c.destroyed = true;
     }
 
@@ -145,10 +139,10 @@ internal static class Engine {
     internal static void Clear() {
         foreach (var g in objects) g.destroyed = true;
         foreach (var c in components) c.destroyed = true;
-        objects.Clear(); components.Clear(); coroutines.Clear(); invokes.Clear(); destroyQueue.Clear(); looping.Clear();
+        objects.Clear(); components.Clear(); coroutines.Clear(); destroyQueue.Clear(); looping.Clear();
         pendingScene = null; activeScene = "";
         inFrame = inEndOfFrame = quitRequested = false;
-        time = unscaledTime = 0; frameCount = 0; timeScale = 1f;
+        time = 0; frameCount = 0;
         Input.Clear();
         Debug.unityLogger.logEnabled = true;
         GUI.color = Color.white;
@@ -166,14 +160,12 @@ internal static class Engine {
                 if (c is Behaviour b && Runnable(b) && !b.started) { b.started = true; Send(b, "Start"); }
             foreach (var c in snapshot) if (c is Behaviour b && b.started && Runnable(b)) Send(b, "Update");
             RunCoroutines(false);
-            foreach (var inv in invokes.ToArray())
-                if (invokes.Contains(inv) && (!inv.owner.Alive || time + 1e-6 >= inv.at)) { invokes.Remove(inv); if (inv.owner.Alive) Send(inv.owner, inv.name); }
             foreach (var c in snapshot) if (c is Behaviour b && b.started && Runnable(b)) Send(b, "OnGUI");
             inEndOfFrame = true;
             RunCoroutines(true);
-            var due = destroyQueue.FindAll(e => e.Value <= time + 1e-6);
-            destroyQueue.RemoveAll(e => e.Value <= time + 1e-6);
-            foreach (var e in due) DestroyNow(e.Key, true);
+            var due = destroyQueue.ToArray();
+            destroyQueue.Clear();
+            foreach (var o in due) DestroyNow(o, true);
             if (pendingScene != null) { var s = pendingScene; pendingScene = null; LoadSceneNow(s); }
             Compact();
         }
@@ -181,27 +173,26 @@ internal static class Engine {
             inFrame = inEndOfFrame = false;
             Input.EndFrame();
             frameCount++;
-            time += delta * timeScale;
-            unscaledTime += delta;
+            time += delta;
         }
     }
     static bool Runnable(Behaviour b) => !b.destroyed && b.m_Enabled && b.awoken && b.m_GameObject.activeInHierarchy;
 
     // ---- coroutines: the first step runs inside StartCoroutine ----
-    internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string methodName) {
+    internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine) {
         if (routine == null || !owner.Alive || owner.m_GameObject.isAsset || !owner.m_GameObject.activeInHierarchy) {
             Debug.LogError("Coroutine couldn't be started because the game object '" + owner.name + "' is inactive!");
             return null;
         }
-        var co = new Coroutine { owner = owner, root = routine, methodName = methodName };
+        var co = new Coroutine { owner = owner };
         co.stack.Push(routine);
         coroutines.Add(co);
         Advance(co);
         return co;
     }
-    internal static void StopCoroutines(MonoBehaviour owner, Predicate<Coroutine> match) {
+    internal static void StopCoroutines(MonoBehaviour owner) {
         foreach (var co in coroutines)
-            if (!co.done && ReferenceEquals(co.owner, owner) && match(co)) { co.done = true; co.stack.Clear(); }
+            if (!co.done && ReferenceEquals(co.owner, owner)) { co.done = true; co.stack.Clear(); }
     }
 
     // Runs to the next yield. A yielded IEnumerator (such as a custom step object) runs nested: one MoveNext a frame until it ends.
@@ -238,8 +229,6 @@ public class YieldInstruction { }
 
 public sealed class Coroutine : YieldInstruction {
     internal MonoBehaviour owner;
-    internal IEnumerator root;
-    internal string methodName;
     internal readonly Stack<IEnumerator> stack = new();
     internal bool done;
     internal object wait;
@@ -264,9 +253,7 @@ public abstract class CustomYieldInstruction : IEnumerator {
 
 // Game time: advanced only by the host's frames, by a fixed step.
 public static class Time {
-    public static float deltaTime => Engine.delta * Engine.timeScale;
+    public static float deltaTime => Engine.delta;
     public static float time => (float)Engine.time;
-    public static float realtimeSinceStartup => (float)Engine.unscaledTime;
-    public static float timeScale { get => Engine.timeScale; set => Engine.timeScale = value; }
-    public static int frameCount => Engine.frameCount;
+    public static float realtimeSinceStartup => (float)Engine.time;
 }

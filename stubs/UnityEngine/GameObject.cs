@@ -55,7 +55,6 @@ public sealed class GameObject : Object {
     public Component GetComponent(Type type) => components.Find(type.IsInstanceOfType);
     public T[] GetComponents<T>() => Collect<T>(false, false, false);
     public T GetComponentInChildren<T>(bool includeInactive = false) { var a = Collect<T>(true, includeInactive, true); return a.Length > 0 ? a[0] : default(T); }
-    public T[] GetComponentsInChildren<T>(bool includeInactive = false) => Collect<T>(true, includeInactive, false);
     T[] Collect<T>(bool children, bool includeInactive, bool first) {
         var list = new List<T>();
         var todo = new List<GameObject> { this };
@@ -66,19 +65,6 @@ public sealed class GameObject : Object {
             if (children) todo.InsertRange(i + 1, g.m_Transform.children.ConvertAll(ch => ch.m_GameObject)); // depth first
         }
         return list.ToArray();
-    }
-
-    // An active object by name, or by an "a/b" path.
-    public static GameObject Find(string name) {
-        var path = name.TrimStart('/');
-        int slash = path.IndexOf('/');
-        string first = slash < 0 ? path : path.Substring(0, slash);
-        foreach (var g in Engine.objects) {
-            if (g.destroyed || g.m_Name != first || !g.activeInHierarchy || name.StartsWith("/") && g.m_Transform.m_Parent != null) continue;
-            var t = slash < 0 ? g.m_Transform : g.m_Transform.Find(path.Substring(slash + 1));
-            if (t != null && t.m_GameObject.activeInHierarchy) return t.m_GameObject;
-        }
-        return null;
     }
 }
 
@@ -105,7 +91,6 @@ public class Component : Object {
     public Component GetComponent(Type type) => m_GameObject.GetComponent(type);
     public T[] GetComponents<T>() => m_GameObject.GetComponents<T>();
     public T GetComponentInChildren<T>(bool includeInactive = false) => m_GameObject.GetComponentInChildren<T>(includeInactive);
-    public T[] GetComponentsInChildren<T>(bool includeInactive = false) => m_GameObject.GetComponentsInChildren<T>(includeInactive);
 }
 
 public class Behaviour : Component {
@@ -117,19 +102,13 @@ public class Behaviour : Component {
 public class MonoBehaviour : Behaviour {
     public MonoBehaviour() { }
 
-    public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine, null);
+    public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine);
     // Finds the IEnumerator method by name, private ones too.
     public Coroutine StartCoroutine(string methodName, object value = null) {
         var args = value == null ? new object[0] : new[] { value };
         var m = Engine.FindMethod(GetType(), methodName, args.Length);
-        if (m != null && typeof(IEnumerator).IsAssignableFrom(m.ReturnType)) return Engine.StartCoroutine(this, (IEnumerator)m.Invoke(this, args), methodName);
+        if (m != null && typeof(IEnumerator).IsAssignableFrom(m.ReturnType)) return Engine.StartCoroutine(this, (IEnumerator)m.Invoke(this, args));
         Debug.LogError("Coroutine '" + methodName + "' couldn't be started!");
         return null;
     }
-    public void StopCoroutine(IEnumerator routine) => Engine.StopCoroutines(this, co => co.root == routine);
-    public void StopCoroutine(Coroutine routine) => Engine.StopCoroutines(this, co => co == routine);
-    public void StopCoroutine(string methodName) => Engine.StopCoroutines(this, co => co.methodName == methodName);
-    public void StopAllCoroutines() => Engine.StopCoroutines(this, co => true);
-
-    public void Invoke(string methodName, float time) => Engine.invokes.Add(new Engine.Invocation { owner = this, name = methodName, at = Engine.time + time });
 }

@@ -53,7 +53,7 @@ public static class Host {
         return g;
     }
 
-    // ---- frames: input edges, Start, Update, coroutines, Invoke, OnGUI, end of frame (WaitForEndOfFrame, destroys,
+    // ---- frames: input edges, Start, Update, coroutines, OnGUI, end of frame (WaitForEndOfFrame, destroys,
     // scene load); then time advances by DeltaTime ----
     public static void Frame() => Engine.Frame();
     public static void Frames(int n) { for (int i = 0; i < n; i++) Engine.Frame(); }
@@ -61,7 +61,7 @@ public static class Host {
         for (int i = 0; i < maxFrames && !done(); i++) Engine.Frame();
         return done();
     }
-    public static void Seconds(float s) => Frames((int)Math.Ceiling(s / (Engine.delta * (Engine.timeScale > 0 ? Engine.timeScale : 1f)) - 1e-4));
+    public static void Seconds(float s) => Frames((int)Math.Ceiling(s / Engine.delta - 1e-4));
     public static float DeltaTime { get => Engine.delta; set => Engine.delta = value; }
     public static int ScreenWidth { get => Engine.screenWidth; set => Engine.screenWidth = value; }
     public static int ScreenHeight { get => Engine.screenHeight; set => Engine.screenHeight = value; }

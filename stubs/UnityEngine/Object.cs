@@ -1,6 +1,5 @@
 // Stand-in for the Unity engine: UnityEngine.Object (destroyed objects compare equal to null, Destroy, Instantiate, Find).
 using System;
-using System.Collections.Generic;
 
 namespace UnityEngine;
 
@@ -16,7 +15,6 @@ public class Object {
     internal virtual bool Alive => !destroyed;
     internal Object CloneRaw() { var o = (Object)MemberwiseClone(); o.id = ++nextId; return o; }
 
-    public int GetInstanceID() => id;
     public override int GetHashCode() => id;
     public override bool Equals(object other) => other is Object o ? this == o : other == null && !Alive;
     public override string ToString() => (name ?? "null") + " (" + GetType().FullName + ")";
@@ -26,10 +24,8 @@ public class Object {
     public static bool operator !=(Object a, Object b) => !(a == b);
     public static implicit operator bool(Object o) => !IsNull(o);
 
-    // Takes effect at the end of the frame (or t seconds later).
-    public static void Destroy(Object obj) => Engine.Destroy(obj, 0f);
-    public static void Destroy(Object obj, float t) => Engine.Destroy(obj, t);
-    public static void DestroyImmediate(Object obj) => Engine.DestroyNow(obj, true);
+    // Takes effect at the end of the frame.
+    public static void Destroy(Object obj) => Engine.Destroy(obj);
     // Marks the object; an object is kept across scene loads when its root is marked.
     public static void DontDestroyOnLoad(Object target) {
         var g = target as GameObject ?? (target as Component)?.m_GameObject;
@@ -40,18 +36,6 @@ public class Object {
     public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object => (T)Prefab.Instantiate(original, null, true, position, rotation);
     public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object => (T)Prefab.Instantiate(original, parent, true, position, rotation);
     public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)Prefab.Instantiate(original, parent, false, null, null);
-    public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object => (T)Prefab.Instantiate(original, parent, worldPositionStays, null, null);
-    public static Object Instantiate(Object original) => Prefab.Instantiate(original, null, true, null, null);
-    public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => Prefab.Instantiate(original, null, true, position, rotation);
-    public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent) => Prefab.Instantiate(original, parent, true, position, rotation);
-    public static Object Instantiate(Object original, Transform parent) => Prefab.Instantiate(original, parent, false, null, null);
-    public static Object Instantiate(Object original, Transform parent, bool worldPositionStays) => Prefab.Instantiate(original, parent, worldPositionStays, null, null);
 
-    public static T FindObjectOfType<T>() where T : Object => (T)Engine.Find(typeof(T), null);
-    public static Object FindObjectOfType(Type type) => Engine.Find(type, null);
-    public static T[] FindObjectsOfType<T>() where T : Object {
-        var all = new List<Object>();
-        Engine.Find(typeof(T), all);
-        return all.ConvertAll(o => (T)o).ToArray();
-    }
+    public static T FindObjectOfType<T>() where T : Object => (T)Engine.Find(typeof(T));
 }

@@ -19,12 +19,10 @@ public class Transform : Component, IEnumerable {
     }
     public Vector3 localPosition { get => m_LocalPosition; set => m_LocalPosition = value; }
     public Vector3 localScale { get => m_LocalScale; set => m_LocalScale = value; }
-    public Quaternion localRotation { get => m_LocalRotation; set => m_LocalRotation = value; }
     public Quaternion rotation {
         get => m_Parent == null ? m_LocalRotation : m_Parent.rotation * m_LocalRotation;
         set => m_LocalRotation = m_Parent == null ? value : Quaternion.Inverse(m_Parent.rotation) * value;
     }
-    public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
     public void Rotate(Vector3 eulers) => m_LocalRotation = m_LocalRotation * Quaternion.Euler(eulers);
 
     public Transform parent { get => m_Parent; set => SetParent(value, true); }
@@ -60,19 +58,11 @@ public class Transform : Component, IEnumerable {
         p?.children.Add(this);
     }
 
-    public void SetSiblingIndex(int index) {
-        if (m_Parent == null) return;
-        m_Parent.children.Remove(this);
-        m_Parent.children.Insert(Mathf.Clamp(index, 0, m_Parent.children.Count), this);
-    }
-    public void SetAsLastSibling() => SetSiblingIndex(int.MaxValue);
-
     internal virtual void CopyFrom(Transform t) { m_LocalPosition = t.m_LocalPosition; m_LocalRotation = t.m_LocalRotation; m_LocalScale = t.m_LocalScale; }
 }
 
 public class RectTransform : Transform {
     internal RectTransform() { }
-    public Vector2 anchoredPosition { get => m_LocalPosition; set => m_LocalPosition = new Vector3(value.x, value.y, m_LocalPosition.z); }
     public Vector2 sizeDelta { get; set; } = new Vector2(100, 100);
     internal override void CopyFrom(Transform t) { base.CopyFrom(t); sizeDelta = ((RectTransform)t).sizeDelta; }
 }

@@ -85,16 +85,6 @@ public struct Quaternion {
     public static Quaternion Euler(float x, float y, float z) => Axis(y, 1) * Axis(x, 0) * Axis(z, 2);
     public static Quaternion Euler(Vector3 e) => Euler(e.x, e.y, e.z);
     public static Quaternion Inverse(Quaternion q) => new Quaternion(-q.x, -q.y, -q.z, q.w);
-    public Vector3 eulerAngles {
-        get {
-            double m12 = 2 * (y * z - w * x), m02 = 2 * (x * z + w * y), m22 = 1 - 2 * (x * x + y * y);
-            double m10 = 2 * (x * y + w * z), m11 = 1 - 2 * (x * x + z * z), m20 = 2 * (x * z - w * y), m00 = 1 - 2 * (y * y + z * z);
-            return Math.Abs(m12) < 0.99999
-                ? new Vector3(Deg(Math.Asin(-m12)), Deg(Math.Atan2(m02, m22)), Deg(Math.Atan2(m10, m11)))
-                : new Vector3(Deg(m12 < 0 ? Math.PI / 2 : -Math.PI / 2), Deg(Math.Atan2(-m20, m00)), 0);
-        }
-    }
-    static float Deg(double r) { double d = r * 180 / Math.PI % 360; if (d < 0) d += 360; return d >= 359.99995 || d == 0 ? 0f : (float)d; }
 
     public static Quaternion operator *(Quaternion a, Quaternion b) => new Quaternion(
         a.w * b.x + a.x * b.w + a.y * b.z - a.z * b.y, a.w * b.y + a.y * b.w + a.z * b.x - a.x * b.z,

@@ -15,9 +15,7 @@ namespace UnityEngine.Events {
 
 namespace UnityEngine.EventSystems {
     public abstract class UIBehaviour : MonoBehaviour { }
-    public class EventSystem : UIBehaviour {
-        public static EventSystem current => (EventSystem)Engine.Find(typeof(EventSystem), null);
-    }
+    public class EventSystem : UIBehaviour { }
 }
 
 namespace UnityEngine.UI {
