@@ -29,13 +29,11 @@ public class Camera : Behaviour {
     // The first enabled camera on an active object tagged "MainCamera".
     public static Camera main => (Camera)Engine.components.Find(c => c is Camera cam && !cam.destroyed && cam.m_Enabled && cam.m_GameObject.activeInHierarchy && cam.m_GameObject.tag == "MainCamera");
     public Vector3 ScreenToWorldPoint(Vector3 position) => position;
-    public Vector3 WorldToScreenPoint(Vector3 position) => position;
 }
 
 public class SpriteRenderer : Component {
     public Sprite sprite;
     public Color color = Color.white;
-    public int sortingOrder;
     public bool enabled = true;
 }
 
@@ -44,26 +42,20 @@ public class CircleCollider2D : Collider2D { public float radius = 0.5f; }
 
 // Records what the code asks for: the triggers set, in order, and the state last played.
 public class Animator : Behaviour {
-    public float speed = 1f;
     public List<string> triggers { get; } = new List<string>();
     public string currentState { get; private set; }
     public void SetTrigger(string name) => triggers.Add(name);
     public void Play(string stateName, int layer = -1, float normalizedTime = float.NegativeInfinity) => currentState = stateName;
 }
-public struct AnimatorClipInfo { public float weight { get; set; } }
+public struct AnimatorClipInfo { }
 
 // Every Play/PlayOneShot appends the clip name to Host.Sounds; a looping Play stays in Host.Looping until stopped,
 // disabled or destroyed.
 public class AudioSource : Behaviour {
     public AudioClip clip;
     public bool loop, playOnAwake = true;
-    public float volume = 1f;
-    bool playing;
-    int startedFrame;
     string looping;
 
-    // A looping clip plays until stopped; a one-shot Play counts as playing during its frame only.
-    public bool isPlaying => playing && (looping != null || Engine.frameCount == startedFrame);
     bool CanPlay() {
         if (!isActiveAndEnabled) Debug.LogWarning("Can not play a disabled audio source");
         return isActiveAndEnabled;
@@ -71,14 +63,11 @@ public class AudioSource : Behaviour {
     public void Play() {
         if ((object)clip == null || !CanPlay()) return;
         Stop();
-        playing = true;
-        startedFrame = Engine.frameCount;
         Engine.sounds.Add(clip.name);
         if (loop) Engine.looping.Add(looping = clip.name);
     }
     public void PlayOneShot(AudioClip shot, float volumeScale = 1f) { if ((object)shot != null && CanPlay()) Engine.sounds.Add(shot.name); }
     public void Stop() {
-        playing = false;
         if (looping != null) Engine.looping.Remove(looping);
         looping = null;
     }

@@ -13,10 +13,7 @@ public static class Input {
     public static bool GetMouseButton(int button) { return held.Contains(Mouse + button); }
     public static bool GetMouseButtonDown(int button) { return down.Contains(Mouse + button); }
     public static bool GetMouseButtonUp(int button) { return up.Contains(Mouse + button); }
-    public static bool GetKey(KeyCode key) { return held.Contains((int)key); }
     public static bool GetKeyDown(KeyCode key) { return down.Contains((int)key); }
-    public static bool GetKeyUp(KeyCode key) { return up.Contains((int)key); }
-    public static int touchCount { get { return 0; } }
 
     // A change made by the host takes effect at the start of the next frame; its edge lasts that frame only.
     internal static void Set(int code, bool isDown) {

@@ -3,32 +3,27 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Text.Json;
-using System.Text.Json.Serialization;
 
 namespace UnityEngine;
 
 public static class PlayerPrefs {
     sealed class Data {
         public Dictionary<string, int> ints { get; set; } = new Dictionary<string, int>();
-        public Dictionary<string, float> floats { get; set; } = new Dictionary<string, float>();
         public Dictionary<string, string> strings { get; set; } = new Dictionary<string, string>();
     }
     static Data data;
-    static readonly JsonSerializerOptions options = new JsonSerializerOptions { WriteIndented = true, NumberHandling = JsonNumberHandling.AllowNamedFloatingPointLiterals };
+    static readonly JsonSerializerOptions options = new JsonSerializerOptions { WriteIndented = true };
     static string FilePath => Path.Combine(Application.persistentDataPath, "PlayerPrefs.json");
     // In memory; read back from the file at the first use after a (re)start.
     static Data D => data ?? (data = File.Exists(FilePath) ? JsonSerializer.Deserialize<Data>(File.ReadAllText(FilePath), options) : new Data());
     internal static void Drop() => data = null;
 
     public static void SetInt(string key, int value) { DeleteKey(key); D.ints[key] = value; }
-    public static void SetFloat(string key, float value) { DeleteKey(key); D.floats[key] = value; }
     public static void SetString(string key, string value) { DeleteKey(key); D.strings[key] = value ?? ""; }
     public static int GetInt(string key, int defaultValue = 0) => D.ints.TryGetValue(key, out var v) ? v : defaultValue;
-    public static float GetFloat(string key, float defaultValue = 0f) => D.floats.TryGetValue(key, out var v) ? v : defaultValue;
     public static string GetString(string key, string defaultValue = "") => D.strings.TryGetValue(key, out var v) ? v : defaultValue;
-    public static bool HasKey(string key) => D.ints.ContainsKey(key) || D.floats.ContainsKey(key) || D.strings.ContainsKey(key);
-    public static void DeleteKey(string key) { D.ints.Remove(key); D.floats.Remove(key); D.strings.Remove(key); }
-    public static void DeleteAll() => data = new Data();
+    public static bool HasKey(string key) => D.ints.ContainsKey(key) || D.strings.ContainsKey(key);
+    public static void DeleteKey(string key) { D.ints.Remove(key); D.strings.Remove(key); }
     public static void Save() {
         Directory.CreateDirectory(Application.persistentDataPath);
         File.WriteAllText(FilePath, JsonSerializer.Serialize(D, options));
@@ -71,7 +66,6 @@ public static class Debug {
     public static ILogger unityLogger { get; } = new Logger();
     public static ILogger logger => unityLogger;
     public static void Log(object message) => unityLogger.Log(LogType.Log, message);
-    public static void LogFormat(string format, params object[] args) => Log(string.Format(format, args));
     public static void LogWarning(object message) => unityLogger.Log(LogType.Warning, message);
     public static void LogError(object message) => unityLogger.Log(LogType.Error, message);
     public static void LogException(Exception exception) => unityLogger.Log(LogType.Exception, exception.GetType().Name + ": " + exception.Message);
