@@ -12,15 +12,8 @@ namespace UnityEngine;
 public static class Resources {
     internal static readonly Dictionary<string, GameObject> prefabs = new();
 
-    public static Object Load(string path) => Load(path, typeof(Object));
-    public static T Load<T>(string path) where T : Object => (T)Load(path, typeof(T));
-    // A prefab (or its component of that type); for a Sprite/AudioClip/Texture a placeholder when Resources/<path>.* exists.
-    public static Object Load(string path, Type type) {
-        if (type == typeof(Object) || type == typeof(GameObject)) return LoadPrefab(path);
-        if (typeof(Component).IsAssignableFrom(type)) return LoadPrefab(path)?.GetComponent(type);
-        var dir = Host.AssetsRoot == null ? null : Path.GetDirectoryName(Path.Combine(Host.AssetsRoot, "Resources", path));
-        return dir != null && Directory.Exists(dir) && Directory.GetFiles(dir, Path.GetFileName(path) + ".*").Length > 0 ? Prefab.Placeholder(type, Path.GetFileName(path)) : null;
-    }
+    // The prefab Resources/<path>.json (the game loads prefabs only).
+    public static T Load<T>(string path) where T : Object => (T)(Object)LoadPrefab(path);
 
     // The prefab asset itself (cached per path, never in the scene), or null when Resources/<path>.json is missing.
     internal static GameObject LoadPrefab(string path) {
@@ -35,7 +28,6 @@ public static class Resources {
 public sealed class AssetBundle : Object {
     JsonElement assets;
     readonly Dictionary<string, GameObject> built = new();
-    bool unloaded;
 
     AssetBundle() { }
     internal static AssetBundle FromBytes(byte[] bytes, string name) {
@@ -47,16 +39,13 @@ public sealed class AssetBundle : Object {
         Debug.LogError("The AssetBundle '" + name + "' can't be loaded: not a bundle");
         return null;
     }
-    public static AssetBundle LoadFromFile(string path) => File.Exists(path) ? FromBytes(File.ReadAllBytes(path), Path.GetFileNameWithoutExtension(path)) : null;
 
     public string[] GetAllAssetNames() {
         var names = new List<string>();
         foreach (var p in assets.EnumerateObject()) names.Add(p.Name);
         return names.ToArray();
     }
-    public bool Contains(string name) => Key(name) != null;
     string Key(string name) {
-        if (unloaded) return null;
         var all = GetAllAssetNames();
         return Array.Find(all, n => n == name) ?? Array.Find(all, n => string.Equals(n, name, StringComparison.OrdinalIgnoreCase));
     }
@@ -70,11 +59,6 @@ public sealed class AssetBundle : Object {
         if (v.ValueKind == JsonValueKind.String) return Prefab.Placeholder(type, v.GetString());
         if (!built.TryGetValue(key, out var g)) g = Prefab.Build(v, key, "bundle " + this.name + ": " + key, root => built[key] = root);
         return type.IsAssignableFrom(typeof(GameObject)) ? g : typeof(Component).IsAssignableFrom(type) ? g.GetComponent(type) : null;
-    }
-    public void Unload(bool unloadAllLoadedObjects) {
-        unloaded = true;
-        if (unloadAllLoadedObjects) foreach (var g in built.Values) g.destroyed = true;
-        built.Clear();
     }
 }
 
@@ -138,7 +122,6 @@ public class WWW : CustomYieldInstruction, IDisposable {
 public class WWWForm {
     readonly List<string> fields = new();
     public void AddField(string fieldName, string value) => fields.Add(Uri.EscapeDataString(fieldName) + "=" + Uri.EscapeDataString(value ?? ""));
-    public void AddField(string fieldName, int i) => AddField(fieldName, i.ToString());
     public byte[] data => Encoding.UTF8.GetBytes(string.Join("&", fields));
     public Dictionary<string, string> headers => new Dictionary<string, string> { { "Content-Type", "application/x-www-form-urlencoded" } };
 }
