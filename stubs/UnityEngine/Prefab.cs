@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Reflection;
-using System.Runtime.CompilerServices;
 using System.Text.Json;
 
 namespace UnityEngine;
@@ -22,7 +21,7 @@ internal static class Prefab {
         var pairs = new List<KeyValuePair<Component, Component>>();
         var root = CloneTree(src, map, pairs);
         root.m_Name = src.m_Name + "(Clone)";
-        foreach (var p in pairs) CopyFields(p.Key, p.Value, map, 0);
+        foreach (var p in pairs) CopyFields(p.Key, p.Value, map);
         var t = root.m_Transform;
         if ((object)parent != null) t.SetParentCore(parent);
         if (pos.HasValue) { t.position = pos.Value; t.rotation = rot.Value; }
@@ -48,42 +47,34 @@ internal static class Prefab {
         return g;
     }
 
-    // What Unity serializes: public or [SerializeField] fields (base classes too), of types it can serialize.
-    // Other fields (Dictionary, delegates, plain non-[Serializable] classes) keep the copy's own initial value.
-    static void CopyFields(object src, object dst, Dictionary<Object, Object> map, int depth) {
+    // What Unity serializes: public or [SerializeField] fields (base classes too), of types it can serialize (the game's
+    // are values, strings, engine objects, and one-dimensional arrays and Lists of these). Other fields (Dictionary,
+    // delegates, plain classes) keep the copy's own initial value.
+    static void CopyFields(Component src, Component dst, Dictionary<Object, Object> map) {
         for (var t = src.GetType(); t != null && t != typeof(object); t = t.BaseType)
             foreach (var f in t.GetFields(Fields))
                 if (!f.IsInitOnly && !f.IsDefined(typeof(NonSerializedAttribute), false) && (f.IsPublic || f.IsDefined(typeof(SerializeField), false)) && Serializable(f.FieldType))
-                    f.SetValue(dst, CopyValue(f.GetValue(src), map, depth));
+                    f.SetValue(dst, CopyValue(f.GetValue(src), map));
     }
     static bool Serializable(Type t) {
         if (t.IsPrimitive || t.IsEnum || t.IsValueType || t == typeof(string) || typeof(Object).IsAssignableFrom(t)) return true;
         if (t.IsArray) return t.GetArrayRank() == 1 && !t.GetElementType().IsArray && Serializable(t.GetElementType());
-        if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) return Serializable(t.GetGenericArguments()[0]);
-        return !t.IsInterface && !t.IsAbstract && !(t.Namespace ?? "").StartsWith("System") && t.IsDefined(typeof(SerializableAttribute), false);
+        return t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>) && Serializable(t.GetGenericArguments()[0]);
     }
-    static object CopyValue(object v, Dictionary<Object, Object> map, int depth) {
+    static object CopyValue(object v, Dictionary<Object, Object> map) {
         switch (v) {
-            case null: return null;
             case Object o: return map.TryGetValue(o, out var m) ? m : o;
-            case string _: return v;
             case Array a:
                 var arr = Array.CreateInstance(a.GetType().GetElementType(), a.Length);
-                for (int i = 0; i < a.Length; i++) arr.SetValue(CopyValue(a.GetValue(i), map, depth), i);
+                for (int i = 0; i < a.Length; i++) arr.SetValue(CopyValue(a.GetValue(i), map), i);
                 return arr;
             case IList l when v.GetType().IsGenericType:
                 var list = (IList)Activator.CreateInstance(v.GetType());
-                foreach (var e in l) list.Add(CopyValue(e, map, depth));
+                foreach (var e in l) list.Add(CopyValue(e, map));
                 return list;
         }
-        if (v.GetType().IsValueType) return v;
-        if (depth > 7) return null;
-        var copy = New(v.GetType());
-        CopyFields(v, copy, map, depth + 1);
-        return copy;
+        return v; // null, a string or a value
     }
-    static object New(Type t) => t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null
-        ? Activator.CreateInstance(t, true) : RuntimeHelpers.GetUninitializedObject(t);
 
     // ---- prefab trees from JSON ----
     internal static JsonElement Parse(byte[] bytes) {
@@ -103,8 +94,6 @@ internal static class Prefab {
     static GameObject BuildNode(JsonElement node, string name, GameObject parent, List<KeyValuePair<Component, JsonElement>> fixups, string source) {
         var g = new GameObject(node.TryGetProperty("name", out var n) ? n.GetString() : name, true);
         if (node.TryGetProperty("active", out var a)) g.m_Active = a.GetBoolean();
-        if (node.TryGetProperty("tag", out var tag)) g.tag = tag.GetString();
-        if (node.TryGetProperty("position", out var p)) g.m_Transform.m_LocalPosition = (Vector3)FromJson(p, typeof(Vector3), g, source);
         if ((object)parent != null) g.m_Transform.SetParentCore(parent.m_Transform);
         if (node.TryGetProperty("components", out var comps))
             foreach (var c in comps.EnumerateObject()) {
@@ -138,26 +127,15 @@ internal static class Prefab {
         if (t == typeof(bool)) return kind == JsonValueKind.String ? bool.Parse(v.GetString()) : v.GetBoolean();
         if (t.IsPrimitive)
             return Convert.ChangeType(kind == JsonValueKind.String ? v.GetString() : v.TryGetInt64(out var l) ? l : (object)v.GetDouble(), t, CultureInfo.InvariantCulture);
-        if (kind == JsonValueKind.Array && (t == typeof(Vector2) || t == typeof(Vector3) || t == typeof(Color))) {
-            var f = new List<float>();
-            foreach (var e in v.EnumerateArray()) f.Add(e.GetSingle());
-            while (f.Count < 4) f.Add(f.Count == 3 ? 1f : 0f);
-            return t == typeof(Vector2) ? new Vector2(f[0], f[1]) : t == typeof(Vector3) ? (object)new Vector3(f[0], f[1], f[2]) : new Color(f[0], f[1], f[2], f[3]);
-        }
         if (typeof(Object).IsAssignableFrom(t)) return Resolve(v.GetString(), t, root, source);
         var et = t.IsArray ? t.GetElementType() : t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>) ? t.GetGenericArguments()[0] : null;
-        if (et != null) {
-            var list = (IList)Activator.CreateInstance(typeof(List<>).MakeGenericType(et));
-            foreach (var e in v.EnumerateArray()) list.Add(FromJson(e, et, root, source));
-            if (!t.IsArray) return list;
-            var arr = Array.CreateInstance(et, list.Count);
-            list.CopyTo(arr, 0);
-            return arr;
-        }
-        if (kind != JsonValueKind.Object) throw new InvalidDataException(source + ": can't read " + v.GetRawText() + " as " + t.Name);
-        var o = New(t);
-        foreach (var p in v.EnumerateObject()) SetMember(o, p.Name, p.Value, root, source);
-        return o;
+        if (et == null || kind != JsonValueKind.Array) throw new InvalidDataException(source + ": can't read " + v.GetRawText() + " as " + t.Name);
+        var list = (IList)Activator.CreateInstance(typeof(List<>).MakeGenericType(et));
+        foreach (var e in v.EnumerateArray()) list.Add(FromJson(e, et, root, source));
+        if (!t.IsArray) return list;
+        var arr = Array.CreateInstance(et, list.Count);
+        list.CopyTo(arr, 0);
+        return arr;
     }
 
     // "#a/b": an object of this tree ("#" the root); "@Name": the prefab Resources/Name; any other string names a placeholder asset.
