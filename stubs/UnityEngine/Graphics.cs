@@ -16,7 +16,6 @@ public class AudioClip : Object {
 public class Texture : Object { }
 public enum TextureFormat { RGB24 = 3, RGBA32 = 4, ARGB32 = 5 }
 public class Texture2D : Texture {
-    public Texture2D(int width, int height) { }
     public Texture2D(int width, int height, TextureFormat format, bool mipChain) { }
 }
 

@@ -149,13 +149,13 @@ internal static class Prefab {
         return t.IsAssignableFrom(typeof(GameObject)) ? g : g.GetComponent(t) ?? throw new InvalidDataException(source + ": '" + s + "' has no " + t.Name);
     }
 
-    // A blank named Sprite, AudioClip or Texture2D: one object per type and name.
+    // A blank named Sprite or AudioClip: one object per type and name.
     static readonly Dictionary<(Type, string), Object> placeholders = new();
     internal static void ClearCaches() => placeholders.Clear();
     internal static Object Placeholder(Type t, string name) {
-        t = t == typeof(Object) ? typeof(Sprite) : t == typeof(Texture) ? typeof(Texture2D) : t;
+        t = t == typeof(Object) ? typeof(Sprite) : t;
         if (placeholders.TryGetValue((t, name), out var o)) return o;
-        o = t == typeof(Sprite) ? Sprite.Create(name) : t == typeof(AudioClip) ? AudioClip.Create(name) : t == typeof(Texture2D) ? new Texture2D(1, 1) { name = name } : null;
+        o = t == typeof(Sprite) ? Sprite.Create(name) : t == typeof(AudioClip) ? AudioClip.Create(name) : null;
         return (object)o == null ? null : placeholders[(t, name)] = o;
     }
 
