@@ -105,12 +105,10 @@ internal static class Prefab {
         return g;
     }
 
-    // A field by its C# name (private and base-class ones too), else a public settable property.
+    // A field by its C# name (private and base-class ones too); prefab data names fields only.
     static void SetMember(object target, string name, JsonElement v, GameObject root, string source) {
         var f = FindField(target.GetType(), name);
-        var p = f == null ? target.GetType().GetProperty(name) : null;
         if (f != null) f.SetValue(target, FromJson(v, f.FieldType, root, source));
-        else if (p != null && p.CanWrite) p.SetValue(target, FromJson(v, p.PropertyType, root, source));
         else throw new InvalidDataException(source + ": " + target.GetType().Name + " has no field '" + name + "'");
     }
     internal static FieldInfo FindField(Type type, string name) {
