@@ -15,7 +15,7 @@ public class DailyMissionManager : MonoBehaviour
     [SerializeField]
     private int normaFish;
 
-    private string day;
+    private int day;
     private int score;
     private int fish;
     // The last round's share, replaced by its item bonus at the result.
@@ -26,10 +26,10 @@ public class DailyMissionManager : MonoBehaviour
     private void Awake()
     {
         _instance = this;
-        day = PlayerPrefs.GetString("DailyMissionDay", string.Empty);
-        score = PlayerPrefs.GetInt("DailyMissionScore", 0);
-        fish = PlayerPrefs.GetInt("DailyMissionFish", 0);
-        clear = PlayerPrefs.GetInt("DailyMissionClear", 0) == 1;
+        day = SaveData.instance.LoadInt("DailyMissionDay", 0);
+        score = SaveData.instance.LoadInt("DailyMissionScore", 0);
+        fish = SaveData.instance.LoadInt("DailyMissionFish", 0);
+        clear = SaveData.instance.LoadInt("DailyMissionClear", 0) == 1;
         CheckDay();
     }
 
@@ -38,7 +38,7 @@ public class DailyMissionManager : MonoBehaviour
     /// </summary>
     private void CheckDay()
     {
-        string today = System.DateTime.Today.ToString("yyyyMMdd");
+        int today = int.Parse(System.DateTime.Today.ToString("yyyyMMdd"));
         if (day != today)
         {
             day = today;
@@ -51,10 +51,10 @@ public class DailyMissionManager : MonoBehaviour
 
     public void SaveMission()
     {
-        PlayerPrefs.SetString("DailyMissionDay", day);
-        PlayerPrefs.SetInt("DailyMissionScore", score);
-        PlayerPrefs.SetInt("DailyMissionFish", fish);
-        PlayerPrefs.SetInt("DailyMissionClear", clear ? 1 : 0);
+        SaveData.instance.Set("DailyMissionDay", day);
+        SaveData.instance.Set("DailyMissionScore", score);
+        SaveData.instance.Set("DailyMissionFish", fish);
+        SaveData.instance.Set("DailyMissionClear", clear ? 1 : 0);
     }
 
     public void CheckClear()

@@ -245,7 +245,7 @@ public class MainTests
 
         Boot.Restart();
         Assert.True(clear());
-        PlayerPrefs.SetString("DailyMissionDay", DateTime.Today.AddDays(-1).ToString("yyyyMMdd"));
+        SaveData.instance.Set("DailyMissionDay", int.Parse(DateTime.Today.AddDays(-1).ToString("yyyyMMdd")));
         Boot.Restart();
         Assert.False(clear());
         Assert.Equal(0, Host.Get<int>(DailyMissionManager.instance, "score"));
