@@ -53,10 +53,11 @@ public class TutorialBallManager : BallManager
         skillUsed = true;
     }
 
-    //チュートリアル終了 (保存はGameManagerがする)
+    //チュートリアル終了 (保存はGameManagerがする)、リーダーのねこを解放
     public override void Finish()
     {
         base.Finish();
+        NekoDataManager.instance.UnLockNeko(leader.id);
         GameManager.instance.SetTutorialState(GameManager.TUTORIAL_STATE.TUTORIAL_END);
         GameManager.instance.LoadScene("Main", 0.3f);
     }

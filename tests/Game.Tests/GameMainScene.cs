@@ -25,8 +25,7 @@ public static class GameMainScene
             .Set("fishNumber", Digits(true)).Set("intervalTime", 1.0f).On();
         Make("ComboManager", typeof(ComboManager), typeof(ImageManager)).Set("comboNumber", Digits(false))
             .Set("comboImage", new GameObject("Combo", typeof(SpriteRenderer))).Set("intervalTime", 3.0f).On();
-        Make("TimerCount", typeof(TimerCount)).Set("time", 60.0f).Set("timeCounter", Digits(true)).Set("digitNum", new[] { 1 })
-            .Set("digitKind", new[] { NumberImage.KIND.SECOND }).Set("countDown", Digits(false)[0]).On();
+        Timer();
         Make("FishManager", typeof(FishManager)).Set("fishObj", Resources.Load<GameObject>("Puzzle/Fish")).On();
 
         Make("PuzzleManager", typeof(PuzzleManager)).Set("leaderNekoButton", button).Set("tapStart", new GameObject("TapStart"))
@@ -56,6 +55,11 @@ public static class GameMainScene
         skillLimit = new GameObject("SkillLimit");
         loading = new GameObject("Loading");
     }
+
+    // The timer display, 60 seconds.
+    internal static void Timer() =>
+        Make("TimerCount", typeof(TimerCount)).Set("time", 60.0f).Set("timeCounter", Digits(true)).Set("digitNum", new[] { 1 })
+            .Set("digitKind", new[] { NumberImage.KIND.SECOND }).Set("countDown", Digits(false)[0]).On();
 
     internal static void Board<T>(Transform fishMakerParent, GameObject logo) where T : BallManager
     {

@@ -6,7 +6,7 @@ using Xunit;
 public class TutorialTests
 {
     [Fact]
-    public void NewPlayerPlaysTheTutorialThenStartsInMain()
+    public void NewPlayerPlaysTheTutorialThenStartsInMainOwningItsLeader()
     {
         Boot.Start(tutorialDone: false);
         Assert.Equal("Tutolial", Host.ActiveScene);
@@ -15,6 +15,15 @@ public class TutorialTests
         Assert.Equal(PuzzleManager.STATE.PLAY, tutorial.state);
         Assert.Equal(NekoData.NekoID.ID_NEKO1, board.leader.id);
         Assert.Equal(NekoData.NekoID.ID_NEKO6, GameMainScene.Cat(5).id);
+
+        // A chain of 13 leaves a TIME bumb; fired, it stops the timer and clears only itself.
+        int bumb = GameMainScene.Snake(0, 13).Last();
+        GameMainScene.Row(0, 0, 13);
+        Assert.Equal((int)Bumb.Kind.TIME, GameMainScene.At(bumb).ballID);
+        Host.Tap(GameMainScene.Pos(bumb));
+        Assert.Equal(new[] { bumb }, board.removableBallList.Single().removableList);
+        GameMainScene.Cleared();
+        Assert.True(Host.Get<bool>(TimerCount.instance, "stopFlag"));
 
         // Chains fill the gauge; the leader's skill is used and its cut-in ends through the tutorial's branches.
         GameMainScene.FillGauge(0);
@@ -35,6 +44,12 @@ public class TutorialTests
         Boot.Restart();
         Assert.Equal(1, PlayerPrefs.GetInt(GameManager.TUTORIAL_KEY));
         Assert.Equal("Main", Host.ActiveScene);
+
+        // The tutorial's leader is now the player's: the cat screen's leader button keeps it leader.
+        Assert.True(NekoDataManager.instance.GetNekoData(NekoData.NekoID.ID_NEKO1).canUse);
+        Boot.Press(MainScene.Menu.PushButton1);
+        Boot.Press(MainScene.Menu.PushButton1);
+        Assert.Equal(NekoData.NekoID.ID_NEKO1, PlayerDataManager.instance.leader);
         Assert.Empty(Host.Exceptions);
     }
 }
