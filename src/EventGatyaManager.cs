@@ -74,7 +74,7 @@ public class EventGatyaManager : MonoBehaviour {
     // The button maker reads the list, so the list has to be complete before this call.
     gatyaButtonMaker.SetUp();
 
-    FindObjectOfType<GatyaListIconMaker>().SetUp();
+    FindObjectOfType<GatyaListIconMaker>().Initialize();
   }
 
   /// <summary>

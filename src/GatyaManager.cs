@@ -21,6 +21,11 @@ public class GatyaManager : MonoBehaviour {
     _instance = this;
   }
 
+  // メイン画面へ戻る
+  public void PushBackButton() {
+    GameManager.instance.LoadScene("Main", 0.3f);
+  }
+
   public void Save() {
     EventGatyaManager e = FindObjectOfType<EventGatyaManager>();
     if (e != null) {

@@ -45,6 +45,8 @@ public static class GatyaScene
         Host.Set(icons, "backButton", Make<Transform>("Back", arrows).gameObject);
         Host.Set(icons, "nextButton", Make<Transform>("Next", arrows).gameObject);
         Host.Set(icons, "_drawNumGroup", 1);
+        Host.Set(icons, "iconSpriteWhite", Sprite.Create("PageIconWhite"));
+        Host.Set(icons, "iconSpriteBlack", Sprite.Create("PageIconBlack"));
 
         EventGatyaManager events = Make<EventGatyaManager>("EventGatyaManager", scene);
         Host.Set(events, "gatyaButtonMaker", buttons);

@@ -40,6 +40,15 @@ public class GatyaTests
         return names;
     }
 
+    // The page icons: B for the black (current) one, W for a white one.
+    static string Page(Transform icons)
+    {
+        string page = "";
+        foreach (Transform t in icons)
+            if (t.name.StartsWith("ListIcon")) page += t.GetComponent<Image>().sprite.name == "PageIconBlack" ? "B" : "W";
+        return page;
+    }
+
     [Fact]
     public void BannersAndPagesForTheDrawsOnOfferOpenTheirNameListAndDetailBoard()
     {
@@ -56,7 +65,9 @@ public class GatyaTests
             Assert.Equal("30", Banner(i).transform.Find("Nekocan").GetComponent<Text>().text);
         }
 
+        // One page icon a page, the current one black.
         var icons = Boot.Find<GatyaListIconMaker>();
+        Assert.Equal("BW", Page(icons.transform));
         GameObject detail = Host.Get<GameObject>(icons, "datailButton");
         Assert.True(detail.activeSelf);
         Assert.True(icons.nextButton.activeSelf);
@@ -71,6 +82,7 @@ public class GatyaTests
         // The regular draw's page: no detail board, its own names.
         Assert.True(icons.CheckCanScrollNext());
         Host.Frame();
+        Assert.Equal("WB", Page(icons.transform));
         Assert.False(detail.activeSelf);
         Assert.False(icons.nextButton.activeSelf);
         Assert.True(icons.backButton.activeSelf);
@@ -125,7 +137,7 @@ public class GatyaTests
     }
 
     [Fact]
-    public void ATicketPaysInsteadOfCansAndTooFewCansWithNoTicketDrawNothing()
+    public void ATicketPaysInsteadOfCansTooFewCansWithNoTicketDrawNothingAndBackOpensMain()
     {
         Open(29, 1);
         Assert.True(Shown(Banner(0).gameObject, "Ticket"));
@@ -146,6 +158,14 @@ public class GatyaTests
         Assert.Equal(0, Left("Regular", GatyaScene.RegularCat));
         Assert.Null(Anim());
         Assert.False(GatyaManager.instance.prevention);
+
+        // The back button opens Main, with what the draws left.
+        Boot.Press(GatyaManager.instance.PushBackButton);
+        Assert.True(Host.RunUntil(() => Host.ActiveScene == "Main" && !FadeManager.instance.isFading, 120));
+        Assert.StartsWith("MainMenu", MainScene.Current.name);
+        Assert.Equal(29, Cans);
+        Assert.Equal(0, PlayerDataManager.instance.gatyaTicketNum);
+        Assert.True(Neko(GatyaScene.EventCat).canUse);
         Assert.Empty(Host.Exceptions);
     }
 }
