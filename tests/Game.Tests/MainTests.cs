@@ -19,6 +19,17 @@ public class MainTests
         Assert.Equal(neko.nekoName, Host.Get<Text>(MainManager.instance, "nekoName").text);
     }
 
+    // The shown screen's page icons (B: black, the current page; W: white) and whether its back and next arrows show.
+    static void Page(string icons, bool back, bool next)
+    {
+        Transform list = Current.transform.Find("PageIcon"), arrow = Current.transform.Find("Arrow");
+        Assert.Equal(icons.Length, list.childCount);
+        for (int i = 0; i < icons.Length; i++)
+            Assert.Equal(icons[i] == 'B' ? "PageIconBlack" : "PageIconWhite", Look(list.GetChild(i).gameObject).name);
+        Assert.Equal(back, arrow.Find("Back").gameObject.activeSelf);
+        Assert.Equal(next, arrow.Find("Next").gameObject.activeSelf);
+    }
+
     static void Usable(params ID[] ids)
     {
         foreach (ID id in ids) NekoDataManager.instance.GetNekoData(id).canUse = true;
@@ -45,7 +56,7 @@ public class MainTests
     }
 
     [Fact]
-    public void SharedButtonsSwitchScreensPageTheHowToPlayListAndShowTheBannerOnTheSystemMenuOnly()
+    public void SharedButtonsSwitchScreensPageTheirListsAndShowTheBannerOnTheSystemMenuOnly()
     {
         Boot.Start();
         var m = Boot.Find<MainButtonManager>();
@@ -61,6 +72,17 @@ public class MainTests
         // Each screen sets the shared buttons' looks.
         Assert.Equal("ButtonLeader", Look(bar[0].transform.Find("Image").gameObject).name);
         Assert.True(bar[6].activeSelf);
+        // The cat list: 23 cats, 6 to a page, give four pages; its arrows page through it.
+        Page("BWWW", false, true);
+        ListIconMaker cats = Current.transform.Find("PageIcon").GetComponent<ListIconMaker>();
+        Boot.Press(() => cats.CheckCanScrollNext());
+        Page("WBWW", true, true);
+        Boot.Press(() => cats.CheckCanScrollBack());
+        Page("BWWW", false, true);
+        // The puzzle start screen's item list: 4 items, one page, no arrows.
+        Boot.Press(m.PushButton2);
+        Assert.StartsWith("PuzzleStartMenu", Current.name);
+        Page("B", false, false);
 
         Boot.Press(m.PushButton7);
         Assert.StartsWith("MainMenu", Current.name);
@@ -74,25 +96,16 @@ public class MainTests
         Boot.Press(m.PushButton1);
         Assert.StartsWith("HowToPlayMenu", Current.name);
         Assert.False(AdfurikunManager.instance.IsBanner());
-        // The how-to-play list: 18 rows in groups of 6 give three pages; the current page's icon is black.
-        Transform list = Current.transform.Find("PageIcon"), arrow = Current.transform.Find("Arrow");
-        Action<string, bool, bool> page = (icons, back, next) =>
-        {
-            Assert.Equal(3, list.childCount);
-            for (int i = 0; i < 3; i++)
-                Assert.Equal(icons[i] == 'B' ? "PageIconBlack" : "PageIconWhite", Look(list.GetChild(i).gameObject).name);
-            Assert.Equal(back, arrow.Find("Back").gameObject.activeSelf);
-            Assert.Equal(next, arrow.Find("Next").gameObject.activeSelf);
-        };
-        page("BWW", false, true);
+        // The how-to-play list: 18 rows in groups of 6 give three pages.
+        Page("BWW", false, true);
         Boot.Press(m.PushButton2);
-        page("WBW", true, true);
+        Page("WBW", true, true);
         Boot.Press(m.PushButton2);
-        page("WWB", true, false);
+        Page("WWB", true, false);
         Boot.Press(m.PushButton2);
-        page("WWB", true, false);
+        Page("WWB", true, false);
         Boot.Press(m.PushButton1);
-        page("WBW", true, true);
+        Page("WBW", true, true);
         Boot.Press(m.PushButton7);
         Assert.True(AdfurikunManager.instance.IsBanner());
         Boot.Press(m.SystemMenuPushBackButton);
