@@ -40,15 +40,6 @@ public class GatyaTests
         return names;
     }
 
-    // The page icons: B for the black (current) one, W for a white one.
-    static string Page(Transform icons)
-    {
-        string page = "";
-        foreach (Transform t in icons)
-            if (t.name.StartsWith("ListIcon")) page += t.GetComponent<Image>().sprite.name == "PageIconBlack" ? "B" : "W";
-        return page;
-    }
-
     [Fact]
     public void BannersAndPagesForTheDrawsOnOfferOpenTheirNameListAndDetailBoard()
     {
@@ -67,7 +58,7 @@ public class GatyaTests
 
         // One page icon a page, the current one black.
         var icons = Boot.Find<GatyaListIconMaker>();
-        Assert.Equal("BW", Page(icons.transform));
+        Assert.Equal("BW", MainScene.Icons(icons.transform));
         GameObject detail = Host.Get<GameObject>(icons, "datailButton");
         Assert.True(detail.activeSelf);
         Assert.True(icons.nextButton.activeSelf);
@@ -82,7 +73,7 @@ public class GatyaTests
         // The regular draw's page: no detail board, its own names.
         Assert.True(icons.CheckCanScrollNext());
         Host.Frame();
-        Assert.Equal("WB", Page(icons.transform));
+        Assert.Equal("WB", MainScene.Icons(icons.transform));
         Assert.False(detail.activeSelf);
         Assert.False(icons.nextButton.activeSelf);
         Assert.True(icons.backButton.activeSelf);

@@ -16,6 +16,15 @@ public static class MainScene
     public static MainButtonManager Menu => Boot.Find<MainButtonManager>();
     public static GameObject Current => Host.Get<GameObject>(Menu, "selectMenu");
 
+    // A list's page icons: B for the black one (the current page), W for a white one.
+    public static string Icons(Transform list)
+    {
+        string page = "";
+        foreach (Transform t in list)
+            if (t.name.StartsWith("ListIcon")) page += t.GetComponent<Image>().sprite.name == "PageIconBlack" ? "B" : "W";
+        return page;
+    }
+
     public static void Build() => Build(2020);
 
     // eventYear: the year the event background is in season; the default background comes after it.

@@ -19,13 +19,12 @@ public class MainTests
         Assert.Equal(neko.nekoName, Host.Get<Text>(MainManager.instance, "nekoName").text);
     }
 
-    // The shown screen's page icons (B: black, the current page; W: white) and whether its back and next arrows show.
+    // The shown screen's page icons (as Icons gives them) and whether its back and next arrows show.
     static void Page(string icons, bool back, bool next)
     {
         Transform list = Current.transform.Find("PageIcon"), arrow = Current.transform.Find("Arrow");
         Assert.Equal(icons.Length, list.childCount);
-        for (int i = 0; i < icons.Length; i++)
-            Assert.Equal(icons[i] == 'B' ? "PageIconBlack" : "PageIconWhite", Look(list.GetChild(i).gameObject).name);
+        Assert.Equal(icons, Icons(list));
         Assert.Equal(back, arrow.Find("Back").gameObject.activeSelf);
         Assert.Equal(next, arrow.Find("Next").gameObject.activeSelf);
     }
