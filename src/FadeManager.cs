@@ -66,7 +66,10 @@ public class FadeManager : MonoBehaviour {
         fade.type = Fade.FadeType.FadeIn;
         yield return fade;
 
-        ev.enabled = true;
+        // A scene loaded by the callback has destroyed ev; its own EventSystem is already on.
+        if (ev != null) {
+            ev.enabled = true;
+        }
         // Clearing fade ends isFading and stops OnGUI drawing the overlay.
         fade = null;
     }

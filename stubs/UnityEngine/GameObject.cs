@@ -95,7 +95,10 @@ public class Component : Object {
 
 public class Behaviour : Component {
     internal bool m_Enabled = true, enabledNotified, started;
-    public bool enabled { get => m_Enabled; set { if (m_Enabled != value) { m_Enabled = value; Engine.EnabledChanged(this); } } }
+    // As in Unity, switching a destroyed one throws.
+    public bool enabled { get => m_Enabled; set {
+        if (destroyed) throw new NullReferenceException("The object of type " + GetType().Name + " has been destroyed but you are still trying to access it.");
+        if (m_Enabled != value) { m_Enabled = value; Engine.EnabledChanged(this); } } }
     public bool isActiveAndEnabled => m_Enabled && Alive && !m_GameObject.isAsset && m_GameObject.activeInHierarchy;
 }
 
