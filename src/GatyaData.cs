@@ -211,6 +211,8 @@ public class GatyaData : MonoBehaviour
       gatyaUpNekoDic.Add(nekoObject.GetComponent<GatyaNekoData>().nekoID, boxNum);
       SaveData.instance.Set(_saveKey + "upneko" + nekoObject.GetComponent<GatyaNekoData>().nekoID, boxNum);
     }
+    _normalFull = gatyaNekoList.Count <= 0;
+    _upFull = gatyaUpNekoList.Count <= 0;
     SaveData.instance.Save();
   }
 
@@ -276,6 +278,11 @@ public class GatyaData : MonoBehaviour
       InitializePersonalGatyaTable();
     }
 
+    // 全員上限で空になったらUPから
+    if (normalFull && !upFull) {
+      return GatyaUpNekoSelect();
+    }
+
     maxNum = 0;
 
     for (int i = 0; i < gatyaNekoList.Count; i++) {
@@ -335,6 +342,11 @@ public class GatyaData : MonoBehaviour
     // The reset check here reads the normal pool, not the up pool.
     if (maxNum <= 0 || IsResetTable()) {
       InitializePersonalGatyaTable();
+    }
+
+    // 全員上限で空になったら通常から
+    if (upFull && !normalFull) {
+      return GatyaNekoSelect();
     }
 
     maxNum = 0;

@@ -4,10 +4,12 @@ using UnityEngine.UI;
 
 // The Gatya scene: the objects its scripts look up or are wired to, with their inspector settings; no layout or art.
 // Draws: an event draw out of season (not listed), an in-season one under "GatyaList" with a detail board, and the
-// regular draw; each holds one cat, so a draw's cat is known.
+// regular draw; each holds one cat, so a draw's cat is known. The regular draw also holds an up cat, drawn only once
+// its own cat is out (its up chance is 0).
 public static class GatyaScene
 {
-    public const NekoData.NekoID EventCat = NekoData.NekoID.ID_NEKO11, RegularCat = NekoData.NekoID.ID_NEKO12;
+    public const NekoData.NekoID EventCat = NekoData.NekoID.ID_NEKO11, RegularCat = NekoData.NekoID.ID_NEKO12,
+        UpCat = NekoData.NekoID.ID_NEKO13;
 
     public static void Build()
     {
@@ -56,12 +58,14 @@ public static class GatyaScene
         Host.Set(events, "_eventGatya", old.gameObject);
         GatyaData now = Draw("Event", Make<Transform>("GatyaList", events.transform), EventCat, Prefab("GatyaDetailBoard"), "a", "b");
         Host.Set(now, "isEvent", true);
-        Host.Set(events, "_normalGatya", Draw("Regular", events.transform, RegularCat, null, "c", "d", "e", "f").gameObject);
+        GatyaData regular = Draw("Regular", events.transform, RegularCat, null, "c", "d", "e", "f");
+        Host.Set(Make<GatyaNekoData>("Neko", regular.transform.Find("up")), "_nekoID", UpCat);
+        Host.Set(events, "_normalGatya", regular.gameObject);
 
         scene.gameObject.SetActive(true);
     }
 
-    // A draw's table: one cat under "normal", none under "up".
+    // A draw's table: one cat under "normal", an empty "up".
     static GatyaData Draw(string saveKey, Transform parent, NekoData.NekoID cat, GameObject detail, params string[] names)
     {
         GatyaData data = Make<GatyaData>(saveKey, parent);

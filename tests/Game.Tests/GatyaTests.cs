@@ -128,6 +128,21 @@ public class GatyaTests
     }
 
     [Fact]
+    public void ACatAtItsSkillLimitLeavesItsTableAndTheDrawTakesTheUpCat()
+    {
+        Open(30);
+        // After the scene opened, the regular cat comes as ten draws would bring it: unlocked, then its skill to the limit.
+        NekoDataManager.instance.GetNeko(GatyaScene.RegularCat, 10);
+        Assert.Equal(Neko(GatyaScene.RegularCat).skill.limitLevel, Neko(GatyaScene.RegularCat).skill.level);
+        Boot.Press(Confirm(1).PushYes);
+        Assert.Equal(0, Cans);
+        Assert.True(Neko(GatyaScene.UpCat).canUse);
+        Assert.Equal(2, Left("Regularup", GatyaScene.UpCat));
+        Assert.True(Boot.Find<EventGatyaManager>().GetGatya(1).GetComponent<GatyaData>().normalFull);
+        Assert.Empty(Host.Exceptions);
+    }
+
+    [Fact]
     public void ATicketPaysInsteadOfCansTooFewCansWithNoTicketDrawNothingAndBackOpensMain()
     {
         Open(29, 1);
