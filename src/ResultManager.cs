@@ -276,6 +276,7 @@ public class ResultManager : MonoBehaviour
 		if(neko.lv == neko.maxLv)
 		{
 			NextStep();
+			return;
 		}
 
 		if(Input.GetMouseButtonDown(0))
@@ -283,7 +284,7 @@ public class ResultManager : MonoBehaviour
 			neko.exp = nekoExpNum;
 		}
 
-		if(neko.exp >= neko.GetNekoNextExpMax())
+		while(neko.exp >= neko.GetNekoNextExpMax())
 		{
 			neko.lv += 1;
 			nekoLv.text = "Lv." + neko.lv + "/" + neko.maxLv;

@@ -107,7 +107,7 @@ public class SNS : MonoBehaviour
         string url = string.Empty;
 
         #if UNITY_IPHONE
-        url = urlForAndroid;
+        url = urlForiOS;
         #endif
 
         #if UNITY_ANDROID
@@ -122,6 +122,7 @@ public class SNS : MonoBehaviour
         int score = FindObjectOfType<ResultManager>().GetScore();
 
         //結果の文を作る
+        string intro = text;
         text = text + "結果!\r\n";
         text = text + "使用にゃんこ:" + NekoDat.nekoName + "\r\n" + "スキル:" + NekoDat.skillMemo + "\r\n" + "スキルレベル" + NekoDat.skill.level + "。\r\n" + "\r\n" + "スコア:" + score + "\r\n" + "\r\n" + "#にゃんこねランキング" + "\r\n" + "#" + NekoDat.nekoName;
 
@@ -137,7 +138,7 @@ public class SNS : MonoBehaviour
         isSharing = false;
 
         //初期化
-        text = string.Empty;
+        text = intro;
 
         //ツイート済のフラグがない時しか力の数増やしてくんないよ
         if(PlayerDataManager.instance.isTweet == 0)

@@ -10,6 +10,8 @@ using Xunit;
 // Then the result tapped through as the player does.
 public static class ResultScene
 {
+    // The text each share post starts with.
+    public const string Intro = "にゃんこね\r\n";
     // The ranking server SNSRankng's URLs point at (tests: the stand-in on 127.0.0.1), ending in "/".
     public static string Ranking;
     static List<GameObject> made;
@@ -35,6 +37,7 @@ public static class ResultScene
             SNS sns = Make<SNS>(type.ToString(), typeof(Button));
             sns.transform.SetParent(buttons, false);
             Host.Set(sns, "type", type);
+            Host.Set(sns, "text", Intro);
             share[(int)type] = sns.GetComponent<Button>();
             share[(int)type].interactable = false;
         }

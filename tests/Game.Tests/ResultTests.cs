@@ -116,6 +116,39 @@ public class ResultTests
         Assert.Empty(Host.Exceptions);
     }
 
+    // Taps through the counts until the given step.
+    static void TapUntil(string mode)
+    {
+        for (int i = 0; i < 20 && Mode != mode; i++) Boot.Tap(0, 0);
+        Assert.Equal(mode, Mode);
+    }
+
+    [Fact]
+    public void ATapInTheExpCountShowsEveryLevelGainedAndAMaxLevelLeaderStillWaits()
+    {
+        Boot.Start();
+        NekoData leader = NekoDataManager.instance.GetNekoData(ID.ID_NEKO1);
+        leader.exp = 95;
+        // Four chains of the leader over the board, each short of the slot where the one before left its bumb:
+        // over 205 exp, level 1 to 3.
+        GameMainScene.Play();
+        for (int n = 56; n > 52; n--) GameMainScene.Row(0, 0, n);
+        GameMainScene.Finish();
+        Assert.Equal(3, leader.lv);
+        TapUntil("NEKO");
+        Boot.Tap(0, 0);
+        Assert.Equal("Lv.3/20", Text("nekoLv"));
+        Assert.Equal(leader.exp, Host.Get<NekoData>(R, "neko").exp);
+        ToMain();
+
+        // A leader at its max level gains nothing, and the step still waits with the cat shown.
+        leader.lv = leader.maxLv;
+        Round(6);
+        TapUntil("NEKOWAIT");
+        Assert.Equal("Lv.20/20", Text("nekoLv"));
+        Assert.Empty(Host.Exceptions);
+    }
+
     [Fact]
     public void ShareWritesTheScreenshotPostsAndGivesStaminaOncePerLoginDay()
     {
@@ -132,6 +165,7 @@ public class ResultTests
         Assert.True(Host.RunUntil(() => SocialConnector.posts.Count == 1, 60));
         SocialConnector.Post post = SocialConnector.posts[0];
         Assert.Equal(SocialConnector.ServiceType.Twitter, post.type);
+        Assert.StartsWith(Intro + "結果!", post.text);
         Assert.Contains("ねこ1", post.text);
         Assert.Contains("スコア:" + R.GetScore(), post.text);
         Assert.StartsWith(Application.persistentDataPath, post.imagePath);
@@ -147,6 +181,10 @@ public class ResultTests
         Assert.True(Host.RunUntil(() => SocialConnector.posts.Count == 2, 60));
         Assert.Equal(SocialConnector.ServiceType.Facebook, SocialConnector.posts[1].type);
         Assert.Equal(5, Stamina);
+        // A button shared from again posts its text again.
+        Boot.Press(sns[0].Share);
+        Assert.True(Host.RunUntil(() => SocialConnector.posts.Count == 3, 60));
+        Assert.Equal(post.text, SocialConnector.posts[2].text);
 
         // A new login day: stamina kept, the share gives it again.
         PlayerPrefs.SetString("LOGINDAY", DateTime.Today.AddDays(-1).ToString());
@@ -156,7 +194,7 @@ public class ResultTests
         Round(6);
         ToWait();
         Boot.Press(Get<Button[]>("SNSButton")[0].GetComponent<SNS>().Share);
-        Assert.True(Host.RunUntil(() => SocialConnector.posts.Count == 3, 60));
+        Assert.True(Host.RunUntil(() => SocialConnector.posts.Count == 4, 60));
         Assert.Equal(10, Stamina);
         Assert.Empty(Host.Exceptions);
     }
