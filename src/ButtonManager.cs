@@ -11,7 +11,7 @@ public class ButtonManager : MonoBehaviour {
 
     public GameObject basePrefab;
 
-    void awake()
+    void Awake()
     {
         if (_instance == null)
         {

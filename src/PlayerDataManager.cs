@@ -31,7 +31,7 @@ public class PlayerDataManager : MonoBehaviour
     int _countContinueLogin;             // 連続ログイン日数
     int _isTweet;                 // 本日ツイートしたか
 
-    bool[] useOn;
+    bool[] useOn = new bool[(int)NekoData.NekoID.ID_ALL];
     float appDeltaTime;
 
     public bool isTodayLoginFirst
@@ -111,9 +111,8 @@ public class PlayerDataManager : MonoBehaviour
         //最新の猫を取得
         NekoData.NekoID[] nekotable = NekoDataManager.instance.GetReleaseNeko();
 
-        // The stored value is used as an index into the release table and must be less than its
-        // length.
-        _leader = nekotable[SaveData.instance.LoadInt("SelectLeaderNeko", 0)];
+        // The leader is stored as its NekoID; with none stored it is the first released cat.
+        _leader = (NekoData.NekoID)SaveData.instance.LoadInt("SelectLeaderNeko", (int)nekotable[0]);
         _highScore = SaveData.instance.LoadInt("HighScoreKey", 0);
         _highScoreNeko = (NekoData.NekoID)SaveData.instance.LoadInt("HighScoreNekoKey", 0);
         _vestConnect = SaveData.instance.LoadInt("VestConnectKey", 0);
