@@ -56,5 +56,6 @@ public class GatyaButtonMaker : ButtonMaker {
       // GatyaListIconMaker uses num as the banner count.
       num = yokoNum;
     }
+    isSetUp = true;
   }
 }

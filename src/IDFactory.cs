@@ -6,9 +6,10 @@ public class IDFactory : MonoBehaviour {
 
     public uint CreateID() {
         byte[] randomBytes = new Byte[4];
-        RNGCryptoServiceProvider random = new RNGCryptoServiceProvider();
-        // Every byte is non-zero, so the ID is never 0. Each byte ranges 1..255.
-        random.GetNonZeroBytes(randomBytes);
+        using (RNGCryptoServiceProvider random = new RNGCryptoServiceProvider()) {
+            // Every byte is non-zero, so the ID is never 0. Each byte ranges 1..255.
+            random.GetNonZeroBytes(randomBytes);
+        }
         // Byte order follows the platform's endianness.
         uint randomNumber = BitConverter.ToUInt32(randomBytes, 0);
 

@@ -86,14 +86,15 @@ public class LeaderSkillManager : MonoBehaviour {
     }
 
     /// <summary>
-    /// Must run before the effect or OnEffectFinish, since both read leader. effectFrame is left as
-    /// it is here.
+    /// Must run before the effect or OnEffectFinish, since both read leader. SetEffect sets the
+    /// effect's delay here.
     /// </summary>
     public void SetUp(NekoData neko)
     {
         flag = true;
         effectFlag = true;
         leader = neko;
+        SetEffect();
     }
 
     /// <summary>

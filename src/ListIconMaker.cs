@@ -211,9 +211,8 @@ public class ItemListIconMaker : ListIconMaker
     {
         createdGameObject.Clear();
 
-        // The +1 gives one page even for zero items, but an exact multiple also gets an extra
-        // page, e.g. 12 items with groups of 6 give 3 pages.
-        imageNum = ItemDataManager.instance.use.Count / _drawNumGroup + 1;
+        // Rounds up, and zero items still give one page: 12 items with groups of 6 give 2 pages.
+        imageNum = (ItemDataManager.instance.use.Count - 1) / _drawNumGroup + 1;
         offsetX = (imageNum - 1) / 2f;
         SetUpArrowButton();
     }

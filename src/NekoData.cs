@@ -402,8 +402,7 @@ public class NekoData : MonoBehaviour
     // 猫の画像を取得
     public Sprite GetNekoNoneImage()
     {
-        // The check uses _image even though _imageNone is the asset loaded.
-        if (assetBundleName != string.Empty && _image != string.Empty)
+        if (assetBundleName != string.Empty && _imageNone != string.Empty)
         {
             return (Sprite)AssetBundleManager.instance.LoadAsset(assetBundleName, _imageNone);
         }
@@ -415,7 +414,7 @@ public class NekoData : MonoBehaviour
     {
 
         // アセットバンドルがあれば
-        if (assetBundleName != string.Empty && _image != string.Empty)
+        if (assetBundleName != string.Empty && _imageEXP != string.Empty)
         {
             Sprite sprite = (Sprite)AssetBundleManager.instance.LoadAsset(assetBundleName, _imageEXP);
             return sprite;

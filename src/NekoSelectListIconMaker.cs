@@ -8,8 +8,8 @@ public class NekoSelectListIconMaker : ListIconMaker
         createdGameObject.Clear();
 
         NekoData.NekoID[] nekos = NekoDataManager.instance.GetReleaseNeko();
-        // One page is always added, so 0 released cats still give 1 page and 6 give 2.
-        imageNum = nekos.Length / _drawNumGroup + 1;
+        // Rounds up, and 0 released cats still give 1 page: 6 give 1, 7 give 2.
+        imageNum = (nekos.Length - 1) / _drawNumGroup + 1;
 
         offsetX = (imageNum - 1) / 2f;
         SetUpArrowButton();

@@ -79,7 +79,7 @@ public class SNSRankng : MonoBehaviour
                     yield break;
                 }
                 Debug.Log(Mathf.CeilToInt(www.progress * 100));
-                yield return www;
+                yield return null;
             }
 
             if (!string.IsNullOrEmpty(www.error))
@@ -180,7 +180,7 @@ public class SNSRankng : MonoBehaviour
                     yield break;
                 }
                 Debug.Log(Mathf.CeilToInt(www.progress * 100));
-                yield return www;
+                yield return null;
             }
 
             if (!string.IsNullOrEmpty(www.error))

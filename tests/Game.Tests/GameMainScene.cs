@@ -131,6 +131,13 @@ public static class GameMainScene
         for (int row = 1; BallManager.instance.skill < BallManager.instance.leader.skill.GetEraseNum(); row++) Row(cat, row);
     }
 
+    // The leader's cut-in shows after its wait and ends where its clip would.
+    public static void EndCutIn()
+    {
+        Assert.True(Host.RunUntil(() => Boot.Find<LeaderSkillEnd>() != null, 60));
+        Boot.Find<LeaderSkillEnd>().EndSkill();
+    }
+
     // Time runs out: the finish animation shows and ends where its clip would.
     public static void TimeUp()
     {

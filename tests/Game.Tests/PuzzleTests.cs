@@ -52,7 +52,7 @@ public class PuzzleTests
         Assert.Equal(PuzzleManager.STATE.STOP, State);
         Assert.Equal(0, Board.skill);
         Host.Frame();
-        Boot.Find<LeaderSkillEnd>().EndSkill();
+        EndCutIn();
         Assert.Equal(PuzzleManager.STATE.PLAY, State);
         Assert.Equal(RemovableBall.KIND.SKILL, Board.removableBallList.Single().listKind);
         Cleared();
@@ -72,7 +72,7 @@ public class PuzzleTests
         FillGauge(2);
         Row(3, 5, 7);
         TimeUp();
-        Assert.True(Host.RunUntil(() => State == PuzzleManager.STATE.LASTSKILL, 10));
+        Assert.True(Host.RunUntil(() => State == PuzzleManager.STATE.LASTSKILL, 60));
         ToResult();
         Assert.Empty(Host.Exceptions);
     }
@@ -140,7 +140,7 @@ public class PuzzleTests
         FillGauge(0);
         Host.Seconds(2);
         Boot.Press(PuzzleManager.instance.leaderNekoButton.GetComponent<LeaderNekoButton>().PushLeaderNekoButton);
-        Boot.Find<LeaderSkillEnd>().EndSkill();
+        EndCutIn();
         Assert.Equal(BallManager.SkillState.SKILLFISHUP, Board.skillState);
 
         // A chain of six gives 4 fish: 8 during the skill, 4 after it.

@@ -32,7 +32,7 @@ public class TutorialTests
         Boot.Press(button.GetComponent<LeaderNekoButton>().PushLeaderNekoButton);
         Assert.Equal(PuzzleManager.STATE.STOP, tutorial.state);
         Assert.Equal(0, board.skill);
-        Boot.Find<LeaderSkillEnd>().EndSkill();
+        GameMainScene.EndCutIn();
         Assert.False(Host.Get<GameObject>(tutorial, "leaderSkillCurtain").activeSelf);
         Assert.Equal(RemovableBall.KIND.SKILL, board.removableBallList.Single().listKind);
 
