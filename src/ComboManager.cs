@@ -93,7 +93,7 @@ public class ComboManager : MonoBehaviour {
 
         for (int i = 0; i < comboNumber.Length; i++)
         {
-            comboNumber[i].GetComponent<NumberImage>().NumberImageUpdate((long)comboCount, num, comboNumber[i], false);
+            comboNumber[i].GetComponent<NumberImage>().NumberImageUpdate(comboCount, num, comboNumber[i], false);
 
             // Each image shows one digit: 1s, 10s, 100s and so on, in array order.
             num *= 10;

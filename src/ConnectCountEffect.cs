@@ -17,7 +17,7 @@ public class ConnectCountEffect : MonoBehaviour {
         int demominator = 1;
         for( int i = 0; i < connectNumber.Length; i++ )
         {
-            connectNumber[i].GetComponent<NumberImage>().NumberImageUpdate((long)num, demominator, connectNumber[i], false);
+            connectNumber[i].GetComponent<NumberImage>().NumberImageUpdate(num, demominator, connectNumber[i], false);
 
             demominator *= 10;
         }
