@@ -57,8 +57,7 @@ public class DropBallManager : MonoBehaviour {
             startNeko.Add(releaseNeko[i]);
         }
 
-        List<NekoData.NekoID> temp = new List<NekoData.NekoID>();
-        temp = NekoDataManager.instance.GetCanUseNekoData();
+        List<NekoData.NekoID> temp = NekoDataManager.instance.GetCanUseNekoData();
 
         for (int i = 0; i < temp.Count; i++)
         {
@@ -142,8 +141,7 @@ public class DropBallManager : MonoBehaviour {
             startNeko.Add(releaseNeko[i]);
         }
 
-        List<NekoData.NekoID> temp = new List<NekoData.NekoID>();
-        temp = NekoDataManager.instance.GetCanUseNekoData();
+        List<NekoData.NekoID> temp = NekoDataManager.instance.GetCanUseNekoData();
 
         for (int i = 0; i < temp.Count; i++)
         {
