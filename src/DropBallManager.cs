@@ -46,7 +46,7 @@ public class DropBallManager : MonoBehaviour {
 
         // Assumes NekoColor values 0 to 8; any colour outside that range throws a
         // KeyNotFoundException.
-        for (int i = 0; i < 9; i++)
+        for (int i = 0; i < (int)NekoCategory.NekoColor.COLORMAX; i++)
         {
             colorFlag.Add((NekoCategory.NekoColor)i, false);
         }
@@ -131,7 +131,7 @@ public class DropBallManager : MonoBehaviour {
         List<NekoData.NekoID> startNeko = new List<NekoData.NekoID>();
         Dictionary<NekoCategory.NekoColor, bool> colorFlag = new Dictionary<NekoCategory.NekoColor, bool>();
 
-        for (int i = 0; i < 9; i++)
+        for (int i = 0; i < (int)NekoCategory.NekoColor.COLORMAX; i++)
         {
             colorFlag.Add((NekoCategory.NekoColor)i, false);
         }
