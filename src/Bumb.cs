@@ -176,11 +176,11 @@ public class Bumb : MonoBehaviour {
             {
                 continue;
             }
-            float hegihtDis = gameObject.transform.position.y - ballManager.ballManagerList[i].gameObject.transform.position.y;
+            float heightDis = gameObject.transform.position.y - ballManager.ballManagerList[i].gameObject.transform.position.y;
             // Uses this bumb's own radius; with radius 0.5 the band is y ± 1.0.
             float diameter = gameObject.GetComponent<CircleCollider2D>().radius * 2;
             // Comparing squares avoids a square root; the test is |dy| < diameter.
-            if (hegihtDis * hegihtDis < diameter * diameter)
+            if (heightDis * heightDis < diameter * diameter)
             {
                 ballManager.ballManagerList[i].GetComponent<Ball>().removableFlag = true;
                 ballManager.ChangeColor(ballManager.ballManagerList[i], 0.5f);
@@ -384,9 +384,9 @@ public class Bumb : MonoBehaviour {
             {
                 continue;
             }
-            float hegihtDis = gameObject.transform.position.y - tutorialBallManager.ballManagerList[i].gameObject.transform.position.y;
+            float heightDis = gameObject.transform.position.y - tutorialBallManager.ballManagerList[i].gameObject.transform.position.y;
             float diameter = gameObject.GetComponent<CircleCollider2D>().radius * 2;
-            if (hegihtDis * hegihtDis < diameter * diameter)
+            if (heightDis * heightDis < diameter * diameter)
             {
                 tutorialBallManager.ballManagerList[i].GetComponent<Ball>().removableFlag = true;
                 tutorialBallManager.ChangeColorAlpha(tutorialBallManager.ballManagerList[i], 0.5f);

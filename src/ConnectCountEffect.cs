@@ -14,12 +14,12 @@ public class ConnectCountEffect : MonoBehaviour {
         // One image per decimal digit, starting with the units; larger values lose their high
         // digits.
         this.num = connect;
-        int demominator = 1;
+        int denominator = 1;
         for( int i = 0; i < connectNumber.Length; i++ )
         {
-            connectNumber[i].GetComponent<NumberImage>().NumberImageUpdate(num, demominator, connectNumber[i], false);
+            connectNumber[i].GetComponent<NumberImage>().NumberImageUpdate(num, denominator, connectNumber[i], false);
 
-            demominator *= 10;
+            denominator *= 10;
         }
     }
 

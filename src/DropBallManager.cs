@@ -80,8 +80,8 @@ public class DropBallManager : MonoBehaviour {
         {
             int index = Random.Range(0, canUseNeko.Count);
 
-            NekoData checkDatam = nekoDataManager.GetNekoData(canUseNeko[index]);
-            if (colorFlag[checkDatam.color])
+            NekoData checkData = nekoDataManager.GetNekoData(canUseNeko[index]);
+            if (colorFlag[checkData.color])
             {
                 // A clashing colour is removed and never retried; every pass of the loop removes
                 // one entry, so the loop ends.
@@ -89,7 +89,7 @@ public class DropBallManager : MonoBehaviour {
                 continue;
             }
 
-            colorFlag[checkDatam.color] = true;
+            colorFlag[checkData.color] = true;
             neko.Add(nekoDataManager.GetNekoData(canUseNeko[index]));
             ballManager.removableBallNum.Add(canUseNeko[index], 0);
             canUseNeko.RemoveAt(index);
@@ -102,14 +102,14 @@ public class DropBallManager : MonoBehaviour {
         {
             int index = Random.Range(0, startNeko.Count);
 
-            NekoData checkDatam = nekoDataManager.GetNekoData(startNeko[index]);
-            if (colorFlag[checkDatam.color])
+            NekoData checkData = nekoDataManager.GetNekoData(startNeko[index]);
+            if (colorFlag[checkData.color])
             {
                 startNeko.RemoveAt(index);
                 continue;
             }
 
-            colorFlag[checkDatam.color] = true;
+            colorFlag[checkData.color] = true;
             neko.Add(nekoDataManager.GetNekoData(startNeko[index]));
             ballManager.removableBallNum.Add(startNeko[index], 0);
             startNeko.RemoveAt(index);
