@@ -35,7 +35,7 @@ public class FishManager : MonoBehaviour {
         fishList = new List<GameObject>();
         for(int i = 0; i < fishNum; i++)
         {
-            GameObject obj = (GameObject)Instantiate(fishObj, Vector2.zero, Quaternion.identity);
+            GameObject obj = Instantiate(fishObj, Vector2.zero, Quaternion.identity);
             //親オブジェクトを設定
             obj.transform.SetParent(this.gameObject.transform, false);
             RectTransform rect = obj.GetComponent<RectTransform>();
