@@ -5,7 +5,6 @@ public class GatyaBoardMaker : MonoBehaviour {
   /// Creates the board under this object's transform.
   /// </summary>
   public GameObject CreateBoard(GameObject obj) {
-    GameObject g = CreateObject.CreateGameObject(obj, transform);
-    return g;
+    return CreateObject.CreateGameObject(obj, transform);
   }
 }

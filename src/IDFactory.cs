@@ -11,8 +11,6 @@ public class IDFactory : MonoBehaviour {
             random.GetNonZeroBytes(randomBytes);
         }
         // Byte order follows the platform's endianness.
-        uint randomNumber = BitConverter.ToUInt32(randomBytes, 0);
-
-        return randomNumber;
+        return BitConverter.ToUInt32(randomBytes, 0);
     }
 }
