@@ -91,7 +91,7 @@ public class MainButtonManager : MonoBehaviour {
 
 		// Buttons 3 to 5 exist only on the main menu, and presentNeko is true only there, which
 		// gates present collection.
-		if ((int)nextMenu == (int)MODE.MAINMENU) {
+		if (nextMenu == MODE.MAINMENU) {
 			menuButton[3].SetActive(true);
 			menuButton[4].SetActive(true);
 			menuButton[5].SetActive(true);
