@@ -89,8 +89,7 @@ public class MainNekoBall : MonoBehaviour
                 // The drawn cat is removed from the shared list so two balls never show the same
                 // cat; the list must have a cat for each ball.
                 int randomIndex = UnityEngine.Random.Range(0, useNeko.Count);
-                NekoData.NekoID id = useNeko[randomIndex];
-                neko = NekoDataManager.instance.GetNekoData(id);
+                neko = NekoDataManager.instance.GetNekoData(useNeko[randomIndex]);
                 useNeko.RemoveAt(randomIndex);
             }
 

@@ -114,7 +114,6 @@ public class MissionData : MonoBehaviour {
     /// ロードしたミッションデータをセットする
     /// </summary>
     public void LoadMissionDataForSave() {
-        int value = 0;
         // Only cumulative missions carry their total across sessions; others start from zero on
         // every load.
         if (cumulative)
@@ -128,7 +127,7 @@ public class MissionData : MonoBehaviour {
 
         // The bare saveKey holds the clear flag as 1 or 0, while the "Score" and "TotalScore"
         // suffixes hold the counts.
-        value = SaveData.instance.LoadInt(saveKey, 0, false);
+        int value = SaveData.instance.LoadInt(saveKey, 0, false);
         if (value == 1) {
             clearFlag = true;
         } else {

@@ -137,14 +137,12 @@ public class MissionDataManager : MonoBehaviour
 
     public GameObject LoadAssetBundleMissionPage(int id)
     {
-        GameObject data = (GameObject) AssetBundleManager.instance.LoadAsset("mission", _missionPageName[id]);
-        return data;
+        return (GameObject) AssetBundleManager.instance.LoadAsset("mission", _missionPageName[id]);
     }
 
     public GameObject LoadAssetBundleMissionPage(string key)
     {
-        GameObject data = (GameObject)AssetBundleManager.instance.LoadAsset("mission", key);
-        return data;
+        return (GameObject)AssetBundleManager.instance.LoadAsset("mission", key);
     }
 
 
