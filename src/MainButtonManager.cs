@@ -44,7 +44,7 @@ public class MainButtonManager : MonoBehaviour {
     // Use this for initialization
     void Awake () {
 		// メニュー生成
-		selectMenu = Instantiate (menuTable[0]);
+		selectMenu = Instantiate (menuTable[(int)MODE.MAINMENU]);
         presentNeko = true;
 		selectMenu.transform.SetParent (gameObject.transform,false);
 		selectMenu.GetComponent<MainButton>().mainManager = mainManager;
