@@ -218,7 +218,7 @@ public class MainNekoBall : MonoBehaviour
                 gameObject.GetComponent<Animator>().SetTrigger("TapBall");
                 gameObject.GetComponent<Animator>().Play("MainNekoBallTap", 0, 0.0f);
                 if (id == 4) {
-                    AddPlesent();
+                    AddPresent();
                 }
             }
         }
@@ -408,7 +408,7 @@ public class MainNekoBall : MonoBehaviour
         }
     }
 
-    private void AddPlesent()
+    private void AddPresent()
     {
         // Presents are given only while the main menu is shown.
         if (!mainNekoBallManager.CheckPresentNekoFlag())
