@@ -40,7 +40,7 @@ public class NumberImage : MonoBehaviour {
     {
         long num = allNum;
         //符号あり変数
-        num /= (long)digitNum;
+        num /= digitNum;
         //分解
         num %= 10;
         NumberImage sp = GetNumber[arrayNum].GetComponent<NumberImage>();
@@ -51,7 +51,7 @@ public class NumberImage : MonoBehaviour {
     {
         long num = allNum;
         //符号あり変数
-        num /= (long)digitNum;
+        num /= digitNum;
         //分解
         num %= 10;
         NumberImage sp = GetNumber.GetComponent<NumberImage>();
@@ -73,7 +73,7 @@ public class NumberImage : MonoBehaviour {
                 {
                     //符号あり変数
                     num %= 60;
-                    num /= (long)digitNum;
+                    num /= digitNum;
                     //分解
                     num %= 10;
                     sp.SetNumber((int)num, flag);
@@ -84,7 +84,7 @@ public class NumberImage : MonoBehaviour {
                     //符号あり変数
                     num %= 60 * 60;
                     num /= 60;
-                    num /= (long)digitNum;
+                    num /= digitNum;
                     //分解
                     num %= 10;
                     sp.SetNumber((int)num, flag);
@@ -94,7 +94,7 @@ public class NumberImage : MonoBehaviour {
                 {
                     //符号あり変数
                     num /= (60 * 60);
-                    num /= (long)digitNum;
+                    num /= digitNum;
                     //分解
                     num %= 10;
 
