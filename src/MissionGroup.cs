@@ -71,9 +71,7 @@ public class MissionGroup : MonoBehaviour {
 	/// ロードしたミッションデータをセットする
 	/// </summary>
 	public void LoadMissionGroupForSave() {
-        int value = 0;
-
-        value = SaveData.instance.LoadInt(saveKey, 0, false);
+        int value = SaveData.instance.LoadInt(saveKey, 0, false);
         if (value == 1) {
             clearFlag = true;
         } else {

@@ -88,9 +88,7 @@ public class MissionPage : MonoBehaviour {
 	/// ロードしたミッションデータをセットする
 	/// </summary>
 	public void LoadMissionPageForSave() {
-        int value = 0;
-
-        value = SaveData.instance.LoadInt(saveKey, 0, false);
+        int value = SaveData.instance.LoadInt(saveKey, 0, false);
         if (value == 1) {
             clearFlag = true;
         } else {

@@ -305,8 +305,7 @@ public class NekoData : MonoBehaviour
             SaveData.instance.Save(key, _lv);
             return true;
         }
-        string Exp = _saveKey + "Exp";
-        SaveData.instance.Save(Exp, _exp);
+        SaveData.instance.Save(_saveKey + "Exp", _exp);
 
         return false;
     }
