@@ -36,25 +36,25 @@ public class NumberImage : MonoBehaviour {
     /// digitNum 100 give 4725 / 100 = 47, then 47 % 10 = 7. allNum must be non-negative, since C# %
     /// keeps the sign.
     /// </summary>
-    public  void NumberImageUpdate(long allNum, int digitNum, GameObject[] GetNumber, int arrayNum, bool flag)
+    public  void NumberImageUpdate(long allNum, int digitNum, GameObject[] numberObjects, int arrayNum, bool flag)
     {
         long num = allNum;
         //符号あり変数
         num /= digitNum;
         //分解
         num %= 10;
-        NumberImage sp = GetNumber[arrayNum].GetComponent<NumberImage>();
+        NumberImage sp = numberObjects[arrayNum].GetComponent<NumberImage>();
         sp.SetNumber((int)num, flag);
     }
 
-    public  void NumberImageUpdate(long allNum, int digitNum, GameObject GetNumber, bool flag)
+    public  void NumberImageUpdate(long allNum, int digitNum, GameObject numberObject, bool flag)
     {
         long num = allNum;
         //符号あり変数
         num /= digitNum;
         //分解
         num %= 10;
-        NumberImage sp = GetNumber.GetComponent<NumberImage>();
+        NumberImage sp = numberObject.GetComponent<NumberImage>();
         sp.SetNumber((int)num, flag);
     }
 
@@ -62,10 +62,10 @@ public class NumberImage : MonoBehaviour {
     /// allNum is a total in seconds. Example with 3725 s: SECOND gives 3725 % 60 = 5; MINUTE gives
     /// 3725 % 3600 = 125, then 125 / 60 = 2; HOUR gives 3725 / 3600 = 1.
     /// </summary>
-    public void NumberImageUpdateSexagesimalScale(long allNum, int digitNum, GameObject GetNumber, NumberImage.KIND kind, bool flag)
+    public void NumberImageUpdateSexagesimalScale(long allNum, int digitNum, GameObject numberObject, NumberImage.KIND kind, bool flag)
     {
         long num = allNum;
-        NumberImage sp = GetNumber.GetComponent<NumberImage>();
+        NumberImage sp = numberObject.GetComponent<NumberImage>();
 
         switch(kind)
         {
