@@ -482,7 +482,7 @@ public class ResultManager : MonoBehaviour
 		int keta = 1;
 		for(int i = 0; i < highScoreNumber.Length; i++)
 		{
-			highScoreNumber[i].GetComponent<NumberImage>().NumberImageUpdate((long)resultScore, keta, highScoreNumber[i], true);
+			highScoreNumber[i].GetComponent<NumberImage>().NumberImageUpdate(resultScore, keta, highScoreNumber[i], true);
 			keta *= 10;
 		}	
         AudioManager.instance.PlaySE("23_ハイスコアジングル");
