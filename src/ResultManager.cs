@@ -108,8 +108,7 @@ public class ResultManager : MonoBehaviour
 		if(ItemDataManager.instance.use[ItemDataManager.KIND.ITEMFISHUP])
 		{
 			ItemDataManager.instance.use[ItemDataManager.KIND.ITEMFISHUP] = false;
-			int fish = (int)(fishNum * ItemDataManager.instance.FishUpRandom()); 
-			fishNum = fish;
+			fishNum = (int)(fishNum * ItemDataManager.instance.FishUpRandom()); 
 
 			DailyMissionManager.instance.SetDailyMissionFishItemBonus(fishNum);
 
