@@ -19,7 +19,7 @@ public class PuzzleDataManager : MonoBehaviour {
     Dictionary<NekoData.NekoID, int> removableBallNum;
     int skillCount;
     
-    int connextMax;
+    int connectMax;
 
     Dictionary<Bumb.Kind, int> useBumbNum;
 
@@ -48,7 +48,7 @@ public class PuzzleDataManager : MonoBehaviour {
         fishNum = 0;
         skillCount = 0;
         replacementCount = 0;
-        connextMax = 0;
+        connectMax = 0;
 
         // NekoDataManager and PlayerDataManager instances must already exist when this Awake runs.
         leader = NekoDataManager.instance.GetNekoData(PlayerDataManager.instance.leader);
@@ -89,7 +89,7 @@ public class PuzzleDataManager : MonoBehaviour {
 
     public void SetConnectMax(int connect)
     {
-        connextMax = connect;
+        connectMax = connect;
     }
 
     /// <summary>
@@ -123,7 +123,7 @@ public class PuzzleDataManager : MonoBehaviour {
 
     public int GetConnectMax()
     {
-        return connextMax;
+        return connectMax;
     }
 
     public int GetFishNum()

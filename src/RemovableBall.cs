@@ -66,13 +66,13 @@ public class RemovableBall : MonoBehaviour
         }
     }
 
-    public void Copy(RemovableBall removablBall)
+    public void Copy(RemovableBall removableBall)
     {
-        removableList = new List<int>(removablBall.removableList);
-        delay = removablBall.delay;
-        flag = removablBall.flag;
-        ballID = removablBall.ballID;
-        listKind = removablBall.listKind;
+        removableList = new List<int>(removableBall.removableList);
+        delay = removableBall.delay;
+        flag = removableBall.flag;
+        ballID = removableBall.ballID;
+        listKind = removableBall.listKind;
         // A copy starts unchecked so it can take part in a new chain search.
         checkFlag = false;  
     }

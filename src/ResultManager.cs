@@ -145,7 +145,7 @@ public class ResultManager : MonoBehaviour
 			break;
 
 		    case Mode.ITEMBONUS:         //アイテムボーナス
-				ItemBousNumUpdate();
+				ItemBonusNumUpdate();
 			break;
 
 		    case Mode.COMBO:        //コンボ
@@ -209,7 +209,7 @@ public class ResultManager : MonoBehaviour
 		}
 	}
 
-	void ItemBousNumUpdate()
+	void ItemBonusNumUpdate()
 	{
 		if(currentItemBonus >= itemBonus || Input.GetMouseButtonDown(0))
 		{

@@ -116,7 +116,7 @@ public class SNS : MonoBehaviour
 
         NekoData.NekoID neko = PlayerDataManager.instance.leader;
 
-        NekoData NekoDat = NekoDataManager.instance.GetNekoData(neko);
+        NekoData nekoData = NekoDataManager.instance.GetNekoData(neko);
 
         //結果のスコアをとってくる
         int score = FindObjectOfType<ResultManager>().GetScore();
@@ -124,7 +124,7 @@ public class SNS : MonoBehaviour
         //結果の文を作る
         string intro = text;
         text = text + "結果!\r\n";
-        text = text + "使用にゃんこ:" + NekoDat.nekoName + "\r\n" + "スキル:" + NekoDat.skillMemo + "\r\n" + "スキルレベル" + NekoDat.skill.level + "。\r\n" + "\r\n" + "スコア:" + score + "\r\n" + "\r\n" + "#にゃんこねランキング" + "\r\n" + "#" + NekoDat.nekoName;
+        text = text + "使用にゃんこ:" + nekoData.nekoName + "\r\n" + "スキル:" + nekoData.skillMemo + "\r\n" + "スキルレベル" + nekoData.skill.level + "。\r\n" + "\r\n" + "スコア:" + score + "\r\n" + "\r\n" + "#にゃんこねランキング" + "\r\n" + "#" + nekoData.nekoName;
 
         switch (type)
         {
