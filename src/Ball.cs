@@ -50,7 +50,7 @@ public class Ball : MonoBehaviour
     }
 
     //点滅 (5フレームごとに消えたり出たり)
-    public void Frashing()
+    public void Flashing()
     {
         flashCount++;
         GetComponent<SpriteRenderer>().enabled = flashCount / 5 % 2 == 0;

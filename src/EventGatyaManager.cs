@@ -15,7 +15,7 @@ public class EventGatyaManager : MonoBehaviour {
   }
   [SerializeField]
   private GameObject _normalGatya;
-  public GameObject nomalGatya {
+  public GameObject normalGatya {
     get {
       return _normalGatya;
     }
@@ -68,7 +68,7 @@ public class EventGatyaManager : MonoBehaviour {
     }
 
     if (!eventFlag) {
-      GatyaList.Add(nomalGatya);
+      GatyaList.Add(normalGatya);
     }
 
     // The button maker reads the list, so the list has to be complete before this call.
@@ -102,12 +102,12 @@ public class EventGatyaManager : MonoBehaviour {
     return GatyaList[id];
   }
 
-  public bool CheckEventDatailBoard(int id) {
+  public bool CheckEventDetailBoard(int id) {
     GameObject w = GatyaList[id].GetComponent<GatyaData>().moreDetail;
     return w != null;
   }
 
-  public void CreatMoreDetail(int id) {
+  public void CreateMoreDetail(int id) {
     GameObject w = GatyaList[id].GetComponent<GatyaData>().moreDetail;
     if(w != null) {
       FindObjectOfType<BoardMaker>().CreateBoard(w);

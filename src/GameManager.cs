@@ -91,7 +91,7 @@ public class GameManager : MonoBehaviour {
     }
 
     void Start() {
-        CheckTtorialEnd();
+        CheckTutorialEnd();
     }
 
     void InitApp() {
@@ -115,7 +115,7 @@ public class GameManager : MonoBehaviour {
         GameObject ManagerListObj = new GameObject("ManagerList", typeof(ManagerList));
 
 
-        CheckTtorialEnd();
+        CheckTutorialEnd();
         _tutorialState = TUTORIAL_STATE.OPENING;
 
 
@@ -156,7 +156,7 @@ public class GameManager : MonoBehaviour {
 
 
 
-    public void CheckTtorialEnd()
+    public void CheckTutorialEnd()
     {
         // 1 marks the tutorial as done. The -1 default also covers a missing key.
         if (PlayerPrefs.GetInt(TUTORIAL_KEY, -1) == 1)

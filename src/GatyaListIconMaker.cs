@@ -21,7 +21,7 @@ public class GatyaListIconMaker : ListIconMaker {
 
     SetUpArrowButton();
 
-    datailButton.SetActive(FindObjectOfType<EventGatyaManager>().CheckEventDatailBoard(_nowGroupNum));
+    datailButton.SetActive(FindObjectOfType<EventGatyaManager>().CheckEventDetailBoard(_nowGroupNum));
   }
 
   public override void UpdateSprite() {
@@ -34,7 +34,7 @@ public class GatyaListIconMaker : ListIconMaker {
       }
     }
 
-    datailButton.SetActive(FindObjectOfType<EventGatyaManager>().CheckEventDatailBoard(_nowGroupNum));
+    datailButton.SetActive(FindObjectOfType<EventGatyaManager>().CheckEventDetailBoard(_nowGroupNum));
   }
 
   public void GatyaListBoardSetUp() {
@@ -42,6 +42,6 @@ public class GatyaListIconMaker : ListIconMaker {
   }
 
   public void GatyaDetailBoardSetUp() {
-    FindObjectOfType<EventGatyaManager>().CreatMoreDetail(_nowGroupNum);
+    FindObjectOfType<EventGatyaManager>().CreateMoreDetail(_nowGroupNum);
   }
 }

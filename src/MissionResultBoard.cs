@@ -33,7 +33,7 @@ public class MissionResultBoard : MonoBehaviour {
 		next.SetActive(!order.orderClearFlag);
 	}
 
-	public void MissionResultBaordUpdate() {
+	public void MissionResultBoardUpdate() {
 		if (next.activeSelf && Input.GetMouseButtonDown(0)) {
 			FindObjectOfType<ResultManager>().NextStep();
 		}

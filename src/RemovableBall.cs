@@ -55,13 +55,13 @@ public class RemovableBall : MonoBehaviour
         {
             if(GameManager.instance.tutorialState != GameManager.TUTORIAL_STATE.TUTORIAL_END)
             {
-                TutorialBallManager.instance.ballManagerList[removableList[i]].GetComponent<Ball>().Frashing();
+                TutorialBallManager.instance.ballManagerList[removableList[i]].GetComponent<Ball>().Flashing();
             }
             else
             {
                 // Returns instead of skipping, so in READY no ball of the group flashes.
                 if(PuzzleManager.instance.state == PuzzleManager.STATE.READY) return;
-                BallManager.instance.ballManagerList[removableList[i]].GetComponent<Ball>().Frashing();
+                BallManager.instance.ballManagerList[removableList[i]].GetComponent<Ball>().Flashing();
             }
         }
     }

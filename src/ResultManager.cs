@@ -316,7 +316,7 @@ public class ResultManager : MonoBehaviour
 
 	void ResultMissionUpdate()
 	{
-        missionResultBoard.MissionResultBaordUpdate();
+        missionResultBoard.MissionResultBoardUpdate();
 	}
 
 	void PushBackButton()
