@@ -19,16 +19,16 @@ public class RemovableBall : MonoBehaviour
     /// <summary>
     /// The list is copied so later changes to the caller's list do not affect this group.
     /// </summary>
-    public void Init(List<int> list, float deray,int ballID,KIND kind)
+    public void Init(List<int> list, float delay,int ballID,KIND kind)
     {
         if(list == null)removableList=new List<int>();
         else removableList = new List<int>(list);
-        delay = deray;
+        this.delay = delay;
 
         // Groups made before play starts have no delay.
         if (GameManager.instance.tutorialState == GameManager.TUTORIAL_STATE.TUTORIAL_END && PuzzleManager.instance.state == PuzzleManager.STATE.READY)
         {
-            delay = 0.0f;
+            this.delay = 0.0f;
         }
         flag = false;
         this.ballID = ballID;
