@@ -338,7 +338,7 @@ public class MainNekoBall : MonoBehaviour
         vec.Normalize();
 
         // 速さ計算ー
-        float all = Vector2.Distance(rect.localPosition, pos); ;
+        float all = Vector2.Distance(rect.localPosition, pos);
 
         // Speed equals the last frame's drag distance, kept between speedMin and speedMax, so a
         // 12-unit flick with speedMax 5 gives speed 5.

@@ -44,7 +44,7 @@ public class NumberImage : MonoBehaviour {
         //分解
         num %= 10;
         NumberImage sp = numberObjects[arrayNum].GetComponent<NumberImage>();
-        sp.SetNumber((int)num, flag);
+        sp.SetNumber(num, flag);
     }
 
     public  void NumberImageUpdate(long allNum, int digitNum, GameObject numberObject, bool flag)
@@ -55,7 +55,7 @@ public class NumberImage : MonoBehaviour {
         //分解
         num %= 10;
         NumberImage sp = numberObject.GetComponent<NumberImage>();
-        sp.SetNumber((int)num, flag);
+        sp.SetNumber(num, flag);
     }
 
     /// <summary>
@@ -76,7 +76,7 @@ public class NumberImage : MonoBehaviour {
                     num /= digitNum;
                     //分解
                     num %= 10;
-                    sp.SetNumber((int)num, flag);
+                    sp.SetNumber(num, flag);
                 }
                 break;
             case NumberImage.KIND.MINUTE:
@@ -87,7 +87,7 @@ public class NumberImage : MonoBehaviour {
                     num /= digitNum;
                     //分解
                     num %= 10;
-                    sp.SetNumber((int)num, flag);
+                    sp.SetNumber(num, flag);
                 }
                 break;
             case NumberImage.KIND.HOUR:
@@ -98,7 +98,7 @@ public class NumberImage : MonoBehaviour {
                     //分解
                     num %= 10;
 
-                    sp.SetNumber((int)num, flag);
+                    sp.SetNumber(num, flag);
                 }
                 break;
         }
